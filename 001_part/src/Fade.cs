@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+[Serializable]
+public class Fade : MonoBehaviour
+{
+	
+	public bool FadeOut;
+	public bool FadeIn;
+	public float Speed = (float)10;
+	public Color StartColor;
+	public bool[]  Onces;
+	private Color NoneColor = new Color((float)0,(float)0,(float)0,(float)0);
+		
+	public virtual void  Start (){
+	}
+	
+	public virtual void  UnFade (){
+	}
+	public virtual void FadeOutFunction ()
+    {
+        FadeOut = true;
+    }
+
+    public virtual void FadeInFunction ()
+    {
+        FadeIn = true;
+    }
+	
+	public virtual void  Main (){
+		if (FadeOut == true) {
+			// Lerp by Speed * deltaTime closes a share of the gap each frame. At Speed 10 and 0.02
+			// s that share is 0.2, so alpha slows near 1.
+			GetComponent<CanvasGroup> ().alpha = Mathf.Lerp (GetComponent<CanvasGroup> ().alpha, 1, Speed * Time.deltaTime);
+
+			// Lerp never reaches 1 exactly, so 0.98 counts as done. FadeIn has no such check and
+			// stays set.
+			if (GetComponent<CanvasGroup> ().alpha >= 0.98f) {
+				FadeOut = false;
+			}
+		}
+
+		if (FadeIn == true) {
+			GetComponent<CanvasGroup> ().alpha = Mathf.Lerp (GetComponent<CanvasGroup> ().alpha, 0, Speed * Time.deltaTime);
+		}
+
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class ActionSelectedBtnScript : TORVOROButtonBaseScript
+{
+    public UnityEngine.GameObject deleteBtn;
+    public UISprite spriteButton;
+    private RapidButton btn;
+
+    public override void onAwake()
+    {
+        btn = GetComponent<RapidButton>();
+    }
+
+    protected override void initButton()
+    {
+        refresh();
+    }
+
+    /// <summary>
+    /// An id outside 0..250 means the slot is empty, so the icon is cleared and the button
+    /// disabled.
+    /// </summary>
+    public override void refresh()
+    {
+        int btnId = DigGame.game().getActionIdForPos(btnID);
+
+        if (btnId < 0 || btnId > 250)
+        {
+            spriteButton.spriteName = string.Empty;
+            deleteBtn.SetActive(false);
+            btn.disableBtn();
+        }
+        else
+        {
+            spriteButton.spriteName = DigGame.factory().getActionTextureName(btnId);
+            deleteBtn.SetActive(true);
+            btn.enableBtn();
+        }
+    }
+
+    /// <summary>
+    /// Removes the action in this slot from the active set; -1 asks the parent to refresh.
+    /// </summary>
+    public override void onClickedButton()
+    {
+        DigGame.soundPlayer().playBtnBack();
+        int btnId = DigGame.game().getActionIdForPos(btnID);
+        DigGame.game().setActionAsInActive((ActionButtonType)btnId);
+        refresh();
+        notifyParentWithId(-1);
+    }
+}

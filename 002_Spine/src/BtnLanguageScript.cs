@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Unity creates MonoBehaviours itself, so this constructor does no setup.
+/// </summary>
+public class BtnLanguageScript : MonoBehaviour 
+{
+    public BtnLanguageScript () {}
+}

@@ -1,0 +1,8 @@
+/**
+ * TORVOROGameSettings
+ * 
+ * Contains key for default settings maps
+ */
+public class DefaultValues : TORVOROGameSettings {
+	 
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// returnData is an untyped object, so receivers must cast it to use it.
+/// </summary>
+public delegate void DelegateOnFinishAction(object returnData);

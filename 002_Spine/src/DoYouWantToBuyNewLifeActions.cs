@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DoYouWantToBuyNewLifeActions : GuiPanelInterface {
+	public void onClickedOK(){
+
+		TORVOROAnalyticsUtils.onClickEvent("buy new life - continue playing");
+		GameController.get().buyNewLifeForDiggi();
+		
+		onClickedCancel();
+	}
+	
+	public void onClickedCancel(){
+		onHide();
+	}
+}

@@ -1,0 +1,806 @@
+using System;
+using UnityEngine;
+
+using Object = System.Object;
+using UnityEngine.UI;
+
+public class Game : TORVORO
+{
+	/// <summary>
+	/// Never assigned here; get() reaches the instance through TORVORO.instance() instead.
+	/// </summary>
+	private static Game _gc;
+
+	public static OtherSettings otherSet;
+
+	public static float activeBossLife = 1000f;
+
+	public static float maxBossLife = 1000f;
+
+	public static float volumeInGameMusic = 0.2f;
+
+	public static float volumeMenuMusic = 0.4f;
+
+	/// <summary>
+	/// Diamonds found in the current run, held apart from the saved coin count until saveGame folds
+	/// them in.
+	/// </summary>
+	public static long diamondsOnSession = 0;
+
+	public static int ADS_FREQU = 5;
+
+	private GameSaveData newGameData;
+
+	public static bool isBossMode = false;
+
+	public static bool isUserFrozen = false;
+
+	public static long lastSaveGame = 0L;
+
+	public GameActions defaultGUI;
+
+	public PlayerLogic playerObj;
+
+	public GroundMove groundObj;
+
+	public MovableGround movableGround;
+
+	public MainMenuController mainMenuCtr;
+
+	private IAPMainPanel shopUI;
+
+	public static volatile bool isWorking = false;
+
+	public static int number;
+
+	private Game ()
+	{
+	}
+
+	void showDialog (string title, string message)
+	{
+		TORVORODialogBase panel = TORVORODialog.ShowDialog<TORVORODialogBase>("smallDialogUI", title, message);
+		panel.destroyAfterHide = true;
+	}
+
+	/// <summary>
+	/// Grants the bought item; the config is saved afterwards even if granting threw, so a partial
+	/// grant is still written.
+	/// </summary>
+	public override void onPurchased(string purchaseID, bool withDialog) {
+		try {
+			if (purchaseID.Equals(TORVOROGame.IAP_REMOVE_ADS)) {
+				if (withDialog)
+					this.showDialog("Success", "Full Digger Machine version bought");
+				// The remove-ads product is the one that marks the full version as bought.
+				config().isFullVersionBought = true;
+			} else if (purchaseID.Equals(TORVOROGame.IAP_FULL_LEVEL)) {
+			} else if (purchaseID.Equals(TORVOROGame.IAP_MONEY_PACK_1)) {
+				// These grants go straight to the saved coins rather than the session, so they
+				// survive a run that is never saved.
+				addDiamonds((long)TORVOROGame.IAP_MONEY_1, false);
+				if (withDialog)
+					this.showDialog("Success", "Bought " + TORVOROGame.IAP_MONEY_1 + " diaments.");
+			} else if (purchaseID.Equals(TORVOROGame.IAP_MONEY_PACK_2)) {
+				addDiamonds((long)TORVOROGame.IAP_MONEY_2, false);
+				if (withDialog)
+					this.showDialog("Success", "Bought " + TORVOROGame.IAP_MONEY_2 + " diaments.");
+			} else if (purchaseID.Equals(TORVOROGame.IAP_MONEY_PACK_3)) {
+				addDiamonds((long)TORVOROGame.IAP_MONEY_3, false);
+				if (withDialog)
+					this.showDialog("Success", "Bought " + TORVOROGame.IAP_MONEY_3 + " diaments.");
+			} else if (purchaseID.Equals(TORVOROGame.IAP_MONEY_PACK_4)) {
+				addDiamonds((long)TORVOROGame.IAP_MONEY_4, false);
+				if (withDialog)
+					this.showDialog("Success", "Bought " + TORVOROGame.IAP_MONEY_4 + " diaments.");
+			}
+		} catch (Exception ex) {
+			Debug.LogException (ex);
+		}
+		// Runs outside the try so the config is written for every purchase ID, including unknown
+		// ones.
+		Game.get ().saveConfig ();
+	}
+
+	/// <summary>
+	/// Maps a leaderboard type to the player's stored score; returns null for any type not listed.
+	/// </summary>
+	private UM_Score getLongValue(LeaderboardType typeFor)
+	{
+		switch(typeFor)
+		{
+		case LeaderboardType.TYPE_HEIGHT:
+			return getLeaderboardScoreFor(TORVOROGame.LEADERBOARD_HEIGHT);
+		case LeaderboardType.TYPE_MONEY:
+			return getLeaderboardScoreFor(TORVOROGame.LEADERBOARD_MONEY);
+		case LeaderboardType.TYPE_SCORE:
+			return getLeaderboardScoreFor(TORVOROGame.LEADERBOARD_SCORE);
+		case LeaderboardType.TYPE_DIAMOND:
+			return getLeaderboardScoreFor(TORVOROGame.LEADERBOARD_DIAMOND);
+		default:
+			break;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Submits only when online, in a release build, and when the new value is not below the stored
+	/// leaderboard score.
+	/// </summary>
+	public  void submitAndCheckScore(LeaderboardType typeFor, long newScore)
+	{
+		if (!TORVOROConst.isInternetConnection)
+			return;
+
+		if (TORVOROConst.isRelease == false) 
+			return;
+
+		try {
+			UM_Score longValue = getLongValue(typeFor);
+			// A null stored score also cancels the submit, so a board with no loaded score never
+			// receives one.
+			if (longValue == null || longValue.LongScore > newScore)
+			{
+				TORVORO.d("Submit score - canceled for " + typeFor);
+				return;
+			}
+
+			switch(typeFor)
+			{
+			case LeaderboardType.TYPE_HEIGHT:
+				submitScoreFor(TORVOROGame.LEADERBOARD_HEIGHT, newScore);
+				break;
+			case LeaderboardType.TYPE_MONEY:
+				submitScoreFor(TORVOROGame.LEADERBOARD_MONEY, newScore);
+				break;
+			case LeaderboardType.TYPE_SCORE:
+				submitScoreFor(TORVOROGame.LEADERBOARD_SCORE, newScore);
+				break;
+			case LeaderboardType.TYPE_DIAMOND:
+				submitScoreFor(TORVOROGame.LEADERBOARD_DIAMOND, newScore);
+				break;
+			default:
+				break;
+			}
+		} catch(Exception ex) {
+			Debug.LogException (ex);
+		}
+	}
+
+	/// <summary>
+	/// Devices with more than two cores aim for 60 fps with vSync every frame; others aim for 30
+	/// fps with vSync every second frame.
+	/// </summary>
+	public override void onAwake(){
+		if (SystemInfo.processorCount > 2) {
+            Application.targetFrameRate = 60;
+            QualitySettings.vSyncCount = 1;
+        } else {
+            Application.targetFrameRate = 30;
+            QualitySettings.vSyncCount = 2;
+        }
+		   
+        TORVOROSoundManager.sound();
+
+		// The config is loaded before the other settings so later startup code can read it.
+		loadConfig();
+
+		otherSet = TORVOROFilesUtils.Load<OtherSettings>("otherSvg");
+		// A missing settings file is replaced by defaults and written at once, so the next launch
+		// finds it.
+		if (otherSet == null) {
+			otherSet = new OtherSettings ();
+			TORVOROFilesUtils.Save<OtherSettings> (otherSet, "otherSvg");
+		}
+	}
+
+	public override void gameInit(){
+		// Both init paths run the same save conversion, differing only in the main-thread flag.
+		convertSaves (true);
+	}
+
+	public override void asyncGameInit(){
+		convertSaves (false);
+	}
+
+	public override void startGame(){
+		// The storage permission result is cached here and decides which startup dialog branch
+		// runs below.
+		DefaultValues.weHaveAnAccessToStorage = PermissionsManager.IsPermissionGranted (AN_ManifestPermission.WRITE_EXTERNAL_STORAGE);
+
+		try {
+			// Remote values override the built-in cost and value tables; any failure keeps the
+			// defaults and is only logged.
+			int[] lvl = (int[])TORVORO.data ().getArray ("BASE_COST_VALUE").ToArray (typeof(int));
+			if (lvl != null)
+				Config.BASE_COST_VALUE = lvl;
+			lvl = (int[])TORVORO.data ().getArray ("TRESURE_VALUE").ToArray (typeof(int));
+			if (lvl != null)
+				Config.TRESURE_VALUE = lvl;
+
+			float[] lvl2 = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
+			if (lvl != null)
+				Config.PART_ONE_COST = lvl2;
+			lvl2 = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
+			if (lvl != null)
+				Config.ACTION_COST = lvl2;
+			lvl2 = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
+			if (lvl != null)
+				Config.MINERAL_COST = lvl2;
+
+			// 30 and 10 are the fallbacks when the remote data has no such key.
+			Config.NEW_LIFE_COST = TORVORO.data().getInt("NEW_LIFE_COST", 30);
+			Config.DIAMOND_FOR_ADS = TORVORO.data().getInt("DIAMOND_FOR_ADS", 10);
+		} catch(Exception ex) {
+			Debug.LogException (ex);
+		}
+		MainMenuController.get ().startGame ();
+
+		if (!DefaultValues.weHaveAnAccessToStorage) {
+			this.showNoStorageAllowedData(null);
+			ShowOurGamePanel panel = TORVORODialog.CreateViewAsDialog<ShowOurGamePanel>("ourGameDialogUI");
+			panel.destroyAfterHide = true;
+			panel.showPanel();
+		} else {
+			// When the rate dialog is shown, the other-game panel is skipped for this start.
+			if (MainMenuController.get().showRateDialog())
+				return;
+			
+			ShowOurGamePanel panel = TORVORODialog.CreateViewAsDialog<ShowOurGamePanel>("ourGameDialogUI");
+			panel.destroyAfterHide = true;
+			panel.showPanel();
+		}
+	}
+
+	protected override string createLoadingIAPPanel() {
+		return "panelIAP";
+	}
+
+	protected override string createLoadingScreenPanel() {
+		return "panelLoading";
+	}
+
+	protected override string createLoadingStartScreenPanel() {
+		return "startLogoUI";
+	}
+
+	/// <summary>
+	/// The menu scene counts as active without pausing; any other scene is forced into pause.
+	/// </summary>
+	protected override bool onGameIsActive(int sceneId) {
+		if (sceneId == TORVOROLevelConfig.LevelID.MenuView)
+			return true;
+		
+		GameController.mainGameState = GameLiveStatus.Pause;
+		GameController.get ().needToPauseGame (true);
+		
+		return false;
+	}
+
+	protected override void onGameIsInactive(int sceneID) {
+		if (sceneID == TORVOROLevelConfig.LevelID.InGame) {
+			GameController.get ().needToPauseGame (true);
+		}
+	}
+
+	public void showNoStorageAllowedData(DelegateOnDialogClicked del)
+	{
+		TORVOROGuiPanelInterface panel = TORVORODialog.CreateViewAsDialog<TORVOROGuiPanelInterface>("panelDialogUI", del);
+		panel.destroyAfterHide = true;
+		panel.onShow ();
+	}
+
+	public override void addIAPS()
+	{
+
+	}
+
+	public override void onConnected()
+	{
+		try {
+			// Each achievement gets the same ID on Android, iOS and as its generic ID.
+			for (int q = 0; q < TORVOROGame.ACHIEVEMENTS_LIST.Count; q++) {
+
+				UM_Achievement nAcvmt = new UM_Achievement ();
+				nAcvmt.AndroidId = TORVOROGame.ACHIEVEMENTS_LIST[q];
+				nAcvmt.IOSId = nAcvmt.AndroidId;
+				nAcvmt.id = nAcvmt.AndroidId;
+				UltimateMobileSettings.Instance.AddAchievement (nAcvmt);
+			}
+		} catch(Exception ex) {
+			Debug.LogException (ex);
+		}
+	}
+
+	#region Configs
+
+	public override void loadConfig() {
+		try {
+			this.configGame = DiggerUtils.Load();
+			if (this.configGame == null) {
+				// create new config
+				this.configGame = new Config();
+				this.configGame.isFullVersionBought = false;
+
+				DiggerUtils.Save(this.configGame);
+			}
+
+			// A negative highscore is replaced by long.MaxValue and saved straight away.
+			if (this.configGame.highscore < 0) {
+				this.configGame.highscore = long.MaxValue;
+
+				DiggerUtils.Save(this.configGame);
+			}
+		} catch (Exception ex) {
+			Debug.LogException(ex);
+		}
+	}
+		
+	public override void saveConfig() {
+		try {
+			if (this.configGame == null)
+				return;
+				
+			DiggerUtils.Save(this.configGame);
+		} catch (Exception ex) {
+			Debug.LogException(ex);
+		}
+	}
+
+	#endregion
+		
+	public IAPMainPanel onOpenShopUI(DelegateOnDialogClicked dialogDel) {
+		this.shopUI = TORVORODialog.CreateViewAsDialog<IAPMainPanel>("shopDiamondUI", dialogDel);
+		return this.shopUI;
+	}
+
+	public bool isShopUIOpen() {
+		// Counts as open only while the panel exists and is active and enabled; a closed panel
+		// stays referenced.
+		if (this.shopUI != null && this.shopUI.isActiveAndEnabled)
+			return true;
+
+		return false;
+	}
+
+	#region Helpers
+
+	public static int GetSDKLevel()
+	{
+		IntPtr  VERSION = AndroidJNI.FindClass("android.os.Build$VERSION");
+		IntPtr  f       = AndroidJNI.GetStaticFieldID(VERSION, "SDK_INT", "I");
+		int     num     = AndroidJNI.GetStaticIntField(VERSION, f);
+		
+		Log.d("ANDROID VERSION: " + num);
+
+		return num;
+	}
+
+	/// <summary>
+	/// Converts up to five old save slots, trying the .gd name first and then the .dat name, each
+	/// only when no V2 file exists yet.
+	/// </summary>
+	public void convertSaves(bool isMainThread) {
+		this.updateStatus("Start converting saves...");
+		for (int i = 0; i < 5; i++) {
+			try {
+				// Slots are numbered from 1, so i = 0 gives "/savedGames1.gd".
+				string nameN = "/savedGames" + (i+1) + ".gd";
+
+				
+				if (DiggerUtils.fileExistV2(nameN) == false && DiggerUtils.fileExist(nameN)) {
+					// TRY CONVERT
+					this.updateStatus("File " + nameN + " converting... ");
+
+					GameData toLoad = DiggerUtils.LoadGame(nameN);
+					if (toLoad == null) {
+						// An unreadable old save is skipped, leaving that slot unconverted.
+						continue;
+					}
+
+					GameSaveData newData = new GameSaveData ();
+					newData.convertFromOld (toLoad, nameN, isMainThread);
+					continue;
+				} 
+
+				// Both old formats are converted under the .gd name, so the V2 check above uses
+				// the same name for both.
+				string nameO = "/savedGames" + (i+1) + ".dat";
+				if (DiggerUtils.fileExistV2(nameN) == false && DiggerUtils.fileExist(nameO)) {
+					// TRY CONVERT
+					this.updateStatus("File " + nameN + " converting... ");
+					
+					GameData toLoad = DiggerUtils.LoadGame(nameO);
+					if (toLoad == null) {
+						continue;
+					} 
+					
+					GameSaveData newData = new GameSaveData ();
+					newData.convertFromOld (toLoad, nameN, isMainThread);
+					continue;
+				} 
+			} catch (Exception ex) {
+				Debug.LogException(ex);
+			}
+		}
+	}
+
+	public void saveGame(string toSave) {
+		try {
+			// The session diamonds are added into the saved coins; the cast truncates the long to
+			// int, and a negative total is clamped to 0.
+			Game.get ().configGame.activeCoins += (int)Game.diamondsOnSession;
+			if (Game.get ().configGame.activeCoins < 0)
+				Game.get ().configGame.activeCoins = 0;
+
+			// Cleared after merging so the same diamonds are never added twice.
+			Game.diamondsOnSession = 0L;
+
+			DiggerUtils.SaveGameV2 (newGameData, toSave);
+
+			Game.get ().saveConfig ();
+		} catch(Exception ex) {
+			Debug.LogException (ex);
+		}
+	}
+
+	public void loadGame(string toLoad) {
+		try {
+			// Session diamonds are dropped on load; only saveGame carries them into the config.
+			Game.diamondsOnSession = 0L;
+			this.loadConfig ();
+			BelteRex.LogController.logd("===== LOADING GAME =======");
+			newGameData = DiggerUtils.LoadGameV2 (toLoad);
+			// A missing or failed load falls back to a fresh game rather than leaving the data
+			// null.
+			if (newGameData == null) {
+				Debug.LogError("Error while loading game...");
+				newGameData = new GameSaveData ();
+				newGameData.restartGame();
+			}
+		} catch(Exception ex) {
+			Debug.LogException(ex);
+		}
+	}
+
+	public void saveAchievements() {
+		try {
+			// Outside release builds, records stay unchanged and the config is only saved.
+			if(TORVOROConst.isRelease == false) {
+				DiggerUtils.Save (config());
+				return;
+			}
+			Game.get().submitAndCheckScore(LeaderboardType.TYPE_DIAMOND, config().totalCoins);
+			
+			// Each record is raised only when beaten, and only a new record is submitted to its
+			// leaderboard.
+			if (config().highscore < game().activeScore) {
+				config().highscore = game().activeScore;
+				Game.get().submitAndCheckScore(LeaderboardType.TYPE_SCORE, config().highscore);
+			}
+			
+			if (config().undergroundDistance < game().totalHeight) {
+				config().undergroundDistance = game().totalHeight;
+				Game.get().submitAndCheckScore(LeaderboardType.TYPE_HEIGHT, config().undergroundDistance);
+			}
+			
+			if (config().maxMoney < game().totalMoney) {
+				config().maxMoney = game().totalMoney;
+				Game.get().submitAndCheckScore(LeaderboardType.TYPE_MONEY, config().maxMoney);
+			}
+			
+			DiggerUtils.Save (config());
+		} catch(Exception ex) {
+			Debug.LogException(ex);
+		}
+	}
+
+	/// <summary>
+	/// Out-of-range coordinates read as empty ground; the row length of index 0 is used as the
+	/// width of every row.
+	/// </summary>
+	public static MineralType getMineralTypeInField(int x, int y) {
+		if (x < 0 || y < 0)
+			return MineralType.mineralNone;
+
+		if (x >= game ().activeFieldArray.Length || y >= game ().activeFieldArray [0].Length) {
+			return MineralType.mineralNone;
+		}
+
+		return (MineralType)game().activeFieldArray[x][y];
+	}
+
+	/// <summary>
+	/// Session coins can go negative; saved coins are clamped at 0 after the int cast.
+	/// </summary>
+	public static void addDiamonds(long toAdd, bool onlyToSession) {
+		if (onlyToSession)
+			Game.diamondsOnSession += toAdd;
+		else {
+			Game.config().activeCoins += (int)toAdd;
+			if (Game.config().activeCoins < 0)
+				Game.config().activeCoins = 0;
+		}
+	}
+
+	public static long getDiamonds() {
+		// The total includes unsaved session diamonds, which can be negative.
+		return Game.config().activeCoins + Game.diamondsOnSession;
+	}
+
+	/// <summary>
+	/// Runs the full dig effects first, then marks the cell as still being dug.
+	/// </summary>
+	public static void setFieldAsDigging(int x, int y)
+	{
+		setFieldAsDigged (x, y);
+		setFieldAs (x, y, MineralType.mineralNoneDigging);
+	}
+
+	public static void setFieldAsDigged(int x, int y) {
+		try {
+			if (x < 0 || y < 0)
+				return;
+			
+			if (Game.get ().defaultGUI == null)
+				return;
+			
+			if (x >= game().activeFieldArray.Length || y >= game().activeFieldArray[0].Length)
+				return;
+			
+			// Each dug cell lowers progress bar 1 by 0.1.
+			Game.game().activeProgressBars[1] -= 0.1f;
+
+			MineralType m = Game.getMineralTypeInField (x, y);
+
+			// Every dug cell, including empty ground, is counted and checked against the wiki.
+			Game.checkMineralWiki (m);
+			
+			// Minerals from coal to diamond go to the backpack; a full backpack leaves the cell
+			// unchanged.
+			if ((int)m >= (int)MineralType.mineralCOAL && (int)m <= (int)MineralType.mineralDIAMOND) {
+				if (!Game.get ().updateAndCheckBackpackNumbers ()) {
+					Game.get ().defaultGUI.showActionAs (Localization.Get ("action_backpack_is_full"), ActionTextType.ACTION_INFO);
+					Game.soundPlayer ().playItemUnavailable ();
+					GameController.showTutorialFor (TutorialType.TUTORIAL_SELL_MINERALS, false);
+				} else {
+					Game.soundPlayer ().playFoundSomething ();
+					
+					// Score grows with the mineral index: index 2 gives 5 * 3 = 15.
+					Game.game().activeScore += 5 * ((int)m + 1);
+					Game.game().activeMinerals [(int)m]++;
+					Game.get ().defaultGUI.showActionAs ("+1 " + Localization.Get (Config.MINERAL_TEXT [(int)m]), ActionTextType.ACTION_MINERAL);
+					Game.get ().defaultGUI.showActionAs ("" + Game.get ().numberOfBackpackMinerals () + "/" + Game.game().activeMaxMineralsNumber, ActionTextType.ACTION_INFO);
+				}
+			} else if (m == MineralType.mineral_coins) {
+				Game.soundPlayer ().playFoundSomething ();
+				Game.addDiamonds (1, true);
+				Game.config ().totalCoins++;
+				Game.get ().defaultGUI.showActionAs ("+1 " + Localization.Get ("action_add_coins"), ActionTextType.ACTION_MINERAL);
+			} else if ((int)m >= (int)MineralType.mineralGOLD_BAR && (int)m <= (int)MineralType.mineralCHEST) {
+				// Treasure index counts from the gold bar, so the gold bar maps to 0 and adds 10
+				// points.
+				int indx = (int)m - (int)MineralType.mineralGOLD_BAR;
+				Game.get ().defaultGUI.showActionAs (Localization.Get (Config.TRESURE_TEXT [indx]), ActionTextType.ACTION_MINERAL);
+				Game.game().activeMoney += Config.TRESURE_VALUE [indx];
+				Game.game().totalMoney += Config.TRESURE_VALUE [indx];
+				Game.game().activeScore += 10 * (indx + 1);
+				Game.soundPlayer ().playFoundSomething ();
+			} else {
+				if (m == MineralType.mineral_lawa_0 || m == MineralType.mineral_lawa_1) {
+					// Lava takes 80% of the maximum life, reduced by the resistance: with a max of
+					// 100 and 25% resistance it takes 60.
+					float val = Game.game().maxProgressBars [0] * 0.8f;
+					if (Game.game().activeLawaResistancePercent > 0f) {
+						val -= val * (Game.game().activeLawaResistancePercent / 100f);
+					}
+
+					Game.game().increment (40, true);
+
+					Game.lostLife (val, null);
+					// Lava leaves a bomb item and returns early, so the cell is not cleared below.
+					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemBOMB;
+					return;
+				} else if (m == MineralType.mineral_gas_0 || m == MineralType.mineral_gas_1) {
+					// Gas takes 60% of the maximum life, reduced by gas resistance in the same
+					// way.
+					float val = Game.game().maxProgressBars [0] * 0.6f;
+					if (Game.game().activeGasRersistancePercent > 0f) {
+						val -= val * (Game.game().activeGasRersistancePercent / 100f);
+					}
+
+					Game.game().increment (41, true);
+
+					Game.lostLife (val, null);
+					// Gas leaves a nitro item and likewise skips the final clearing.
+					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemNITRO;
+					return;
+				} 
+				
+				Game.game().activeScore += 5;
+			}
+			
+			Game.game().activeFieldArray [x] [y] = (byte)((int)MineralType.mineralNONE);
+		} catch(Exception ex) {
+			Debug.LogException(ex);
+		}
+	}
+
+	public static void setFieldAs(int x, int y, MineralType newFieldType) {
+		if (x < 0 || y < 0)
+			return;
+
+		if (x >= game().activeFieldArray.Length || y >= game().activeFieldArray [0].Length)
+			return;
+
+		game().activeFieldArray [x] [y] = (byte)((int)newFieldType);
+	}
+
+	/// <summary>
+	/// Life is clamped at 0; damage under 1 still lowers life but plays no sound and shows no text.
+	/// </summary>
+	public static void lostLife(float life, string text) {
+		Game.game().activeProgressBars [0] -= life;
+		
+		// The damage counter is in thousandths: a loss of 1.5 adds 1500.
+		Game.game().incrementBy(43, (int)(life*1000), true);
+		
+		if (Game.game().activeProgressBars [0] < 0) {
+			Game.game().activeProgressBars [0] = 0;
+		}
+
+		if ((int)life <= 0)
+			return;
+		
+		Game.soundPlayer ().playHits ();
+		
+		if (text == null || text.Length == 0)
+			Game.get ().defaultGUI.showActionAs ("-" + (int)life + " " + Localization.Get ("action_life"), ActionTextType.ACTION_ERROR);
+		else
+			Game.get ().defaultGUI.showActionAs ("-" + (int)(life) + " " + text, ActionTextType.ACTION_ERROR);
+	}
+
+	public static void destroyField(int x, int y, MineralType type) {
+		if (x < 0 || y < 0)
+			return;
+		
+		if (Game.get ().defaultGUI == null)
+			return;
+		
+		if (x >= game().activeFieldArray.Length || y >= game().activeFieldArray [0].Length)
+			return;
+		
+		Log.d ("TYPE: " + type);
+		
+		int blockType = game().activeFieldArray [x] [y];
+		
+		// Diamond items and empty cells keep their type; only other cells are overwritten.
+		if (blockType != (int)MineralType.itemDIAMOND && blockType != (int)MineralType.mineralNONE)
+			game().activeFieldArray [x] [y] = (byte)((int)type);
+		
+		Game.get ().playerObj.checkIfNeedDestroyStoneFor (x, y);
+	}
+
+	/// <summary>
+	/// True while the backpack holds fewer minerals than the limit.
+	/// </summary>
+	public bool updateAndCheckBackpackNumbers() {
+		int count = 0;
+
+		for (int i = 0; i < Game.game().activeMinerals.Length; i++) {
+			count += Game.game().activeMinerals [i];
+		}
+
+		if (count >= Game.game().activeMaxMineralsNumber)
+			return false;
+
+		return true;
+	}
+
+	public int numberOfBackpackMinerals() {
+		int count = 0;
+		
+		for (int i = 0; i < Game.game().activeMinerals.Length; i++) {
+			count += Game.game().activeMinerals [i];
+		}
+		
+		return count;
+	}
+
+	public static InfoDialogAction showInfoDialog(string message, string name, string textureName) {
+		// Without the in-game dialog a native Android dialog is shown, and null is returned.
+		if (GameController.get ().infoDialogUI == null) {
+			MNAndroidDialog.Create (Localization.Get(name), Localization.Get (message));
+			return null;
+		}
+
+		GameController.get ().infoDialogUI.gameObject.SetActive (true);
+		GameController.get ().infoDialogUI.showInfoMessage (Localization.Get(message), Localization.Get(name), textureName);
+		GameController.get ().infoDialogUI.onShow ();
+		return GameController.get ().infoDialogUI;
+	}
+
+	public static void checkMineralWiki(MineralType mineralType) {
+		// The per-type count is raised only when the array is long enough for this type.
+		if (Game.game ().activeTotalMinerals != null && Game.game ().activeTotalMinerals.Length > 0 && Game.game ().activeTotalMinerals.Length > (int)mineralType) {
+			Game.game ().activeTotalMinerals [(int)mineralType]++;
+		}
+		// A mineral already in the wiki stops here; only a first find plays the sound and shows
+		// the dialog.
+		if (config ().checkWikiMineralForAndSet (mineralType))
+			return;
+		
+		soundPlayer ().playFoundNewItem ();
+		if (GameController.get ().achevementDialog != null)
+			GameController.get ().achevementDialog.showWithText (mineralType);
+	}
+
+	#endregion
+
+	#region Static accessors
+
+	public static Game get() {
+		return (Game) TORVORO.instance();
+	}
+
+	/// <summary>
+	/// Builds the config lazily; a config created here has isFullVersionBought set to false even
+	/// when it was loaded.
+	/// </summary>
+	public static Config config () {
+		if (Game.get () == null)
+			return null;
+
+		if (Game.get ().configGame == null) {
+			Game.get ().configGame = DiggerUtils.Load();
+			if (Game.get ().configGame == null) {
+				Game.get ().configGame = new Config();
+			}
+			Game.get ().configGame.isFullVersionBought = false;
+		}
+
+		// Makes sure there are exactly five save dates, one per save slot, all reset to 0.
+		if (Game.get ().configGame.saveDate == null || Game.get ().configGame.saveDate.Length != 5) {
+			Game.get ().configGame.saveDate = new long[5];
+			for (int i = 0; i < 5; i++) {
+				Game.get ().configGame.saveDate[i] = 0;
+			}
+		}
+
+		return Game.get ().configGame;
+	}
+
+	/// <summary>
+	/// Never returns null: a missing game is replaced by a fresh, restarted one.
+	/// </summary>
+	public static GameSaveData game() {
+		if (Game.get ().newGameData == null) {
+			Game.get ().newGameData = new GameSaveData ();
+			
+			Game.get ().newGameData.restartGame ();
+		}
+
+		return Game.get ().newGameData;
+	}
+
+	public static FactorySpriteManager factory() {
+		return FactorySpriteManager.factory();
+	}
+
+	public static FactorySoundManager soundPlayer() {
+		return FactorySoundManager.factory ();
+	}
+
+	public static PlayerMove player() {
+		return Game.get ().groundObj.playerMove;
+	}
+
+	public static long getTime() {
+		// Seconds since the Unix epoch in UTC.
+		var time= (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+
+		return time;
+	}
+
+	#endregion
+}

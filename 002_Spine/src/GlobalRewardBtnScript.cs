@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class GlobalRewardBtnScript : TORVOROButtonBaseScript {
+	public UISprite icoSprite;
+	public UILabel tvCount;
+
+    public override void onAwake() {
+    }
+
+    /// <summary>
+    /// The long is cast to ulong before formatting, so a negative amount wraps to a very large
+    /// number.
+    /// </summary>
+    public void attachValues(long txt, string spriteID) {
+        tvCount.text = DigGame.showMoney((ulong)txt);
+        icoSprite.spriteName = spriteID;
+    }
+
+	protected override void initButton() {
+	}
+
+	public void showButton() {
+	}
+
+	public override void onShowTooltip() {
+	}
+}

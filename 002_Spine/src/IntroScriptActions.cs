@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// Intro panel that reveals clip objects one click at a time, then starts a new game in slot 1.
+/// </summary>
+public class IntroScriptActions : RapidPanel
+{
+    public GameObject[] introClipObjects;
+
+    private int activeClip;
+
+    private bool canExit;
+
+    public static new IntroScriptActions create()
+    {
+        return TORVOROGuiPanelInterface.create<IntroScriptActions>("NEWUI/PanelIntro", "PanelIntro");
+    }
+
+    public override void onAwake(TORVOROData data)
+    {
+        destroyOnHide = true;
+        for (int i = 0; i < introClipObjects.Length; i++)
+        {
+            introClipObjects[i].SetActive(false);
+        }
+        canExit = false;
+        activeClip = 0;
+    }
+
+    public override void onShowUpdate()
+    {
+        // The first clip is shown right away, then activeClip is set back to 0, so the next click
+        // shows clip 0 again.
+        canExit = false;
+        onNextClick();
+        activeClip = 0;
+    }
+
+    public void onNextClick()
+    {
+        if (introClipObjects.Length <= activeClip)
+        {
+            canExit = true;
+            endMovie();
+            return;
+        }
+        introClipObjects[activeClip].SetActive(true);
+        activeClip++;
+    }
+
+    private void endMovie()
+    {
+        if (!canExit) return;
+
+        DigGame.@get().startLoadingScreen();
+
+        // Delayed 100 ms so the loading screen appears before assets are unloaded and scene 2
+        // loads.
+        TORVOROThread.onPostStart(this, 100, new RunOnThread(delegate ()
+         {
+             Resources.UnloadUnusedAssets();
+             DiggerUtils.TemporaryRemove();
+
+             DigGame.@get().activeSaveSlot = 1;
+             DigGame.game().restartGame(0);
+             DigGame.@get().onLoadScene(2, false);
+
+             onHide();
+         }));
+    }
+}

@@ -1,0 +1,15 @@
+public enum RewardType
+{
+	REWARD_ACTION_LIFE=0,
+	REWARD_ACTION_FUEL,
+	REWARD_ACTION_TELEPORT,
+	REWARD_ACTION_DYNAMITE,
+	REWARD_ACTION_BOMB,
+	REWARD_ACTION_HOLDER_WOOD,
+
+	/// <summary>
+	/// REWARD_COINS is 6 and REWARD_MONEY is 7, after the six action values 0-5.
+	/// </summary>
+	REWARD_COINS,
+	REWARD_MONEY
+}

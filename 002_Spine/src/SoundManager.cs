@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder with no members; attaching it adds no behaviour.
+/// </summary>
+public class SoundManager : MonoBehaviour 
+{
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+
+/// <summary>
+/// Logo screen shown at start; with more than one language it asks for a choice before going on.
+/// </summary>
+public class TORVOROPopupLogoView : MonoBehaviour, IChooseLanguageInterface
+{
+  private DelegateOnDialogClicked onChoosedDel;
+  public TORVOROSmallLanguagePanelActions mLangPanel;
+  public UILabel tvState;
+
+  private void Awake()
+  {
+    this.updateStatus();
+    if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+      return;
+    this.mLangPanel.onHide();
+  }
+
+  private void Update()
+  {
+    this.updateStatus();
+  }
+
+  public void onShowWithDelegate(bool isFirstOpen, DelegateOnDialogClicked onChoosedLanguage)
+  {
+    this.onChoosedDel = onChoosedLanguage;
+    if (isFirstOpen)
+    {
+      int num = 0;
+      if (TORVOROLocalization.mLanguages != null)
+        num = TORVOROLocalization.mLanguages.Length;
+      if (num > 1)
+      {
+        // Scheduled on TORVORO.instance rather than this object, so the panel opens even if this view
+        // is deactivated within the 1000 ms delay.
+        TORVOROThread.onPostStart((MonoBehaviour) TORVORO.instance(), 1000, (RunOnThread) (() =>
+        {
+          if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+            return;
+          this.mLangPanel.langDelegate = (IChooseLanguageInterface) this;
+          this.mLangPanel.onShow();
+        }));
+        return;
+      }
+    }
+    // With one language or a repeat opening, the callback fires after 50 ms as if OK were pressed,
+    // skipping the picker.
+    TORVOROThread.onPostStart((MonoBehaviour) this, 50, (RunOnThread) (() => onChoosedLanguage(0, TORVORODialogButtonType.DialogOK)));
+  }
+
+  private void updateStatus()
+  {
+    if ((UnityEngine.Object) this.tvState == (UnityEngine.Object) null)
+      return;
+    if (TORVOROConst.TORVOROStatus == null)
+      this.tvState.text = string.Empty;
+    else
+      this.tvState.text = TORVOROConst.TORVOROStatus;
+  }
+
+  void IChooseLanguageInterface.onChoosedLanguage(string newLangID)
+  {
+    // onChoosedDel must have been set by onShowWithDelegate, or this call throws.
+    this.onChoosedDel(0, TORVORODialogButtonType.DialogOK);
+    if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+      return;
+    this.mLangPanel.onHide();
+  }
+
+  public void onDismissLogo()
+  {
+    // Fades out over 1 second but the object is destroyed after 500 ms, halfway through the fade.
+    TweenAlpha.Begin(((Component) this).gameObject, 1f, 0.0f, 0.0f).method = UITweener.Method.EaseOut;
+    TORVOROThread.onPostStart((MonoBehaviour) this, 500, (RunOnThread) (() =>
+    {
+      ((Component) this).gameObject.SetActive(false);
+      UnityEngine.Object.DestroyImmediate((UnityEngine.Object) ((Component) this).gameObject);
+    }));
+  }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class TORVOROVersionScript : MonoBehaviour {
+	UILabel tvVersion;
+
+	void Awake () {
+		tvVersion = GetComponent<UILabel>();
+
+		tvVersion.text = string.Empty;
+	}
+
+	void Start () {
+        // The label stays empty unless DigGame.get() returns a value here.
+        if (DigGame.@get () != null) {
+			tvVersion.text = "v" + Application.version;
+		}
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the translations as one string, not as parsed entries.
+/// </summary>
+public delegate void onFinishTranslationDownload (string newTranslations);
