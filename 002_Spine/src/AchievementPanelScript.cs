@@ -61,20 +61,20 @@ public class AchievementPanelScript : MonoBehaviour
         // ix, including the +50 offset for world 1, is not read; the name comes from mineralType
         // and worldTypeID.
         int ix = (int)mineralType;
-        if (DigGame.game().worldTypeID == 1)
+        if (Game.game().worldTypeID == 1)
         {
             ix += 50;
         }
 
-        tvDescription.text = Config.getMineralName((int)mineralType, DigGame.game().worldTypeID);
-        icoImage.sprite2D = DigGame.factory().getMineral(mineralType);
+        tvDescription.text = Config.getMineralName((int)mineralType, Game.game().worldTypeID);
+        icoImage.sprite2D = Game.factory().getMineral(mineralType);
     }
 
     private void showMission()
     {
         tvTitle.text = TORVOROLoc.Get("unlocked_new_missions");
         tvDescription.text = TORVOROLoc.Get("check_your_mission_panel");
-        icoImage.sprite2D = DigGame.factory().boardIcoTexture;
+        icoImage.sprite2D = Game.factory().boardIcoTexture;
     }
 
     public void setMineralType(MineralType minType)

@@ -23,7 +23,7 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
         updateNumberPerSecond = 30f;
         actionButtonType = type;
 
-        spriteButton.spriteName = DigGame.factory().getActionTextureName((int)actionButtonType);
+        spriteButton.spriteName = Game.factory().getActionTextureName((int)actionButtonType);
         tvTitle.text = Localization.Get("action_button_type_" + (int)type, true);
         ivDiamondsNeed.SetActive(false);
         btnSet = GetComponent<UIButton>();
@@ -42,9 +42,9 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
     {
         float ret = Config.ACTION_COST[(int)actionButtonType];
 
-        if (DigGame.game().activeItemCostBonus > 0f)
+        if (Game.game().activeItemCostBonus > 0f)
         {
-            ret = ret - ((ret * DigGame.game().activeItemCostBonus) / 100f);
+            ret = ret - ((ret * Game.game().activeItemCostBonus) / 100f);
         }
 
         return ret;
@@ -60,7 +60,7 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
         float iPrice = getCost();
 
         // Shows the need-diamonds hint when the discounted price exceeds current money.
-        if (iPrice > DigGame.game().activeMoney)
+        if (iPrice > Game.game().activeMoney)
         {
             if (!ivDiamondsNeed.activeSelf)
             {
@@ -82,7 +82,7 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
             return;
         }
 
-        if (DigGame.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
+        if (Game.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
         {
             btnSet.SetState(UIButtonColor.State.Disabled, true);
             btnSet.enabled = false;
@@ -96,16 +96,16 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
 
     void IBuyInterface.onBuyElement()
     {
-        DigGame.game().activeAction[(int)actionButtonType]++;
+        Game.game().activeAction[(int)actionButtonType]++;
         // Counter ids for purchases are the action type offset by 44.
-        DigGame.game().increment((int)actionButtonType + 44, true);
+        Game.game().increment((int)actionButtonType + 44, true);
         updateText();
-        DigGame.soundPlayer().playBtnSell();
+        Game.soundPlayer().playBtnSell();
     }
 
     public override void onRunAction()
     {
-        if (DigGame.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
+        if (Game.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
         {
             return;
         }
@@ -125,20 +125,20 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
     /// </summary>
     private void onLongClick()
     {
-        if (DigGame.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
+        if (Game.game().activeAction[(int)actionButtonType] >= MAX_ITEMS)
         {
             return;
         }
 
-        if (DigGame.game().activeMoney < getCost())
+        if (Game.game().activeMoney < getCost())
         {
             return;
         }
 
         // The float cost is truncated, so a discounted 74.5 charges 74.
-        DigGame.game().activeMoney -= (long)getCost();
-        DigGame.game().activeAction[(int)actionButtonType]++;
-        DigGame.game().increment((int)actionButtonType + 44, true);
+        Game.game().activeMoney -= (long)getCost();
+        Game.game().activeAction[(int)actionButtonType]++;
+        Game.game().increment((int)actionButtonType + 44, true);
         updateText();
     }
 

@@ -16,7 +16,7 @@ public class ActionButtonScript : CustomTimeRefreshScript
         // Set in Start, so it overrides initAs in the buy subclass only if Start runs after it.
         updateNumberPerSecond = 10f;
         btn = GetComponent<UIButton>();
-        spriteButton.spriteName = DigGame.factory().getActionTextureName((int)actionButtonType);
+        spriteButton.spriteName = Game.factory().getActionTextureName((int)actionButtonType);
 
         updateText();
     }
@@ -33,14 +33,14 @@ public class ActionButtonScript : CustomTimeRefreshScript
             return;
         }
 
-        numberOfItems.text = string.Empty + DigGame.game().activeAction[(int)actionButtonType];
+        numberOfItems.text = string.Empty + Game.game().activeAction[(int)actionButtonType];
 
         if (!btn)
         {
             return;
         }
 
-        if (DigGame.game().activeAction[(int)actionButtonType] <= 0)
+        if (Game.game().activeAction[(int)actionButtonType] <= 0)
         {
             btn.SetState(UIButtonColor.State.Disabled, true);
             btn.isEnabled = false;
@@ -62,13 +62,13 @@ public class ActionButtonScript : CustomTimeRefreshScript
             return;
         }
 
-        if (DigGame.game().activeAction[(int)actionButtonType] <= 0)
+        if (Game.game().activeAction[(int)actionButtonType] <= 0)
         {
-            DigGame.game().activeAction[(int)actionButtonType] = 0;
+            Game.game().activeAction[(int)actionButtonType] = 0;
             return;
         }
 
-        DigGame.game().activeAction[(int)actionButtonType]--;
+        Game.game().activeAction[(int)actionButtonType]--;
         updateText();
     }
 }

@@ -15,12 +15,12 @@ public class ActionNumberScript : CustomTimeRefreshScript
     public void initButtonAs(ActionButtonType buttonType)
     {
         actionButtonType = buttonType;
-        spriteButton.spriteName = DigGame.factory().getActionTextureName((int)actionButtonType);
+        spriteButton.spriteName = Game.factory().getActionTextureName((int)actionButtonType);
         customUpdate();
     }
 
     public override void customUpdate()
     {
-        numberOfItems.text = string.Empty + DigGame.game().activeAction[(int)actionButtonType];
+        numberOfItems.text = string.Empty + Game.game().activeAction[(int)actionButtonType];
     }
 }

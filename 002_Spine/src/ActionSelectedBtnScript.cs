@@ -4,11 +4,11 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
 {
     public UnityEngine.GameObject deleteBtn;
     public UISprite spriteButton;
-    private RapidButton btn;
+    private TORVOROButton btn;
 
     public override void onAwake()
     {
-        btn = GetComponent<RapidButton>();
+        btn = GetComponent<TORVOROButton>();
     }
 
     protected override void initButton()
@@ -22,7 +22,7 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
     /// </summary>
     public override void refresh()
     {
-        int btnId = DigGame.game().getActionIdForPos(btnID);
+        int btnId = Game.game().getActionIdForPos(btnID);
 
         if (btnId < 0 || btnId > 250)
         {
@@ -32,7 +32,7 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
         }
         else
         {
-            spriteButton.spriteName = DigGame.factory().getActionTextureName(btnId);
+            spriteButton.spriteName = Game.factory().getActionTextureName(btnId);
             deleteBtn.SetActive(true);
             btn.enableBtn();
         }
@@ -43,9 +43,9 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
     /// </summary>
     public override void onClickedButton()
     {
-        DigGame.soundPlayer().playBtnBack();
-        int btnId = DigGame.game().getActionIdForPos(btnID);
-        DigGame.game().setActionAsInActive((ActionButtonType)btnId);
+        Game.soundPlayer().playBtnBack();
+        int btnId = Game.game().getActionIdForPos(btnID);
+        Game.game().setActionAsInActive((ActionButtonType)btnId);
         refresh();
         notifyParentWithId(-1);
     }

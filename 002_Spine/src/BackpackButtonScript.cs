@@ -28,12 +28,12 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
         wasChanged = true;
         // btnID doubles as the mineral index.
         mineralType = (MineralType)btnID;
-        mineralSprite.sprite2D = DigGame.factory().getMineral(mineralType);
+        mineralSprite.sprite2D = Game.factory().getMineral(mineralType);
 
-        if (!(DigGame.cf().checkIfMineralWasFound(mineralType)))
+        if (!(Game.config().checkIfMineralWasFound(mineralType)))
         {
             wasChanged = false;
-            mineralSprite.sprite2D = DigGame.factory().getUnknown();
+            mineralSprite.sprite2D = Game.factory().getUnknown();
         }
 
         // The name and price start as unknown; updateText puts in the real name once the mineral
@@ -67,15 +67,15 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
     /// </summary>
     public void removeElement()
     {
-        if (DigGame.game().activeMinerals[(int)mineralType] <= 0)
+        if (Game.game().activeMinerals[(int)mineralType] <= 0)
         {
-            DigGame.game().activeMinerals[(int)mineralType] = 0;
+            Game.game().activeMinerals[(int)mineralType] = 0;
             notifyParentWithId(-1);
             return;
         }
 
-        DigGame.soundPlayer().playThrowItem();
-        DigGame.game().activeMinerals[(int)mineralType]--;
+        Game.soundPlayer().playThrowItem();
+        Game.game().activeMinerals[(int)mineralType]--;
 
         updateText();
         notifyParentWithId(-1);
@@ -83,20 +83,20 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
 
     public void sellElement()
     {
-        if (DigGame.game().activeMinerals[(int)mineralType] <= 0)
+        if (Game.game().activeMinerals[(int)mineralType] <= 0)
         {
-            DigGame.game().activeMinerals[(int)mineralType] = 0;
+            Game.game().activeMinerals[(int)mineralType] = 0;
             notifyParentWithId(-1);
             return;
         }
 
-        DigGame.soundPlayer().playBtnSell();
-        DigGame.game().activeMinerals[(int)mineralType]--;
+        Game.soundPlayer().playBtnSell();
+        Game.game().activeMinerals[(int)mineralType]--;
 
         float price = getPrice();
         // Both the spendable and the lifetime totals rise by the truncated bonus price.
-        DigGame.game().activeMoney += (long)price;
-        DigGame.game().totalMoney += (long)price;
+        Game.game().activeMoney += (long)price;
+        Game.game().totalMoney += (long)price;
 
         updateText();
         notifyParentWithId(-1);
@@ -109,9 +109,9 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
     {
         float ret = Config.getMineralValue((int)mineralType);
 
-        if (DigGame.game().activeSellMoneyBonus > 0f)
+        if (Game.game().activeSellMoneyBonus > 0f)
         {
-            ret = ret + ((ret * DigGame.game().activeSellMoneyBonus) / 100f);
+            ret = ret + ((ret * Game.game().activeSellMoneyBonus) / 100f);
         }
 
         return ret;
@@ -125,16 +125,16 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
         }
 
         // Skips a mineral index outside the activeMinerals array instead of throwing.
-        if ((int)mineralType < 0 || DigGame.game().activeMinerals.Length <= (int)mineralType)
+        if ((int)mineralType < 0 || Game.game().activeMinerals.Length <= (int)mineralType)
         {
             return;
         }
 
         // Zero or negative counts are clamped to 0 here, and the slot is greyed out and disabled.
-        if (DigGame.game().activeMinerals[(int)mineralType] <= 0)
+        if (Game.game().activeMinerals[(int)mineralType] <= 0)
         {
             panelSprite.color = Color.gray;
-            DigGame.game().activeMinerals[(int)mineralType] = 0;
+            Game.game().activeMinerals[(int)mineralType] = 0;
 
             if (btnBackpack != null)
             {
@@ -148,28 +148,28 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
             btnBackpack.enabled = true;
         }
 
-        if (DigGame.game().activeMinerals[(int)mineralType] > 0)
+        if (Game.game().activeMinerals[(int)mineralType] > 0)
         {
             panelSprite.color = Color.white;
         }
 
-        tvCounter.text = string.Empty + DigGame.game().activeMinerals[(int)mineralType];
+        tvCounter.text = string.Empty + Game.game().activeMinerals[(int)mineralType];
 
         if (tvName != null)
         {
             if (wasChanged)
             {
-                tvName.text = Config.getMineralName((int)mineralType, DigGame.game().worldTypeID);
+                tvName.text = Config.getMineralName((int)mineralType, Game.game().worldTypeID);
             }
         }
 
         // Swaps in the real sprite when the mineral is found while the slot is open.
         if (!wasChanged)
         {
-            if (DigGame.cf().checkIfMineralWasFound(mineralType))
+            if (Game.config().checkIfMineralWasFound(mineralType))
             {
                 wasChanged = true;
-                mineralSprite.sprite2D = DigGame.factory().getMineral(mineralType);
+                mineralSprite.sprite2D = Game.factory().getMineral(mineralType);
             }
         }
 
@@ -178,7 +178,7 @@ public class BackpackButtonScript : TORVOROButtonBaseScript
             return;
         }
 
-        if (DigGame.cf().checkIfMineralWasFound(mineralType))
+        if (Game.config().checkIfMineralWasFound(mineralType))
         {
             // The per-unit label shows the base value, without the sell bonus getPrice adds.
             tvPriceOne.text = string.Empty + Config.getMineralValue((int)mineralType);

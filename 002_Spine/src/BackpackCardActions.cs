@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BackpackCardActions : MonoBehaviour {
 
-	public GuiPanelInterface[] shoopPanels;
+	public TORVOROGuiPanelInterface[] shoopPanels;
 
 	public BelteRex.CheckButtonScript[] panelButtons;
 

@@ -3,13 +3,13 @@ using UnityEngine;
 /// <summary>
 /// Three fixed selected-action slots above a grid with one button per action.
 /// </summary>
-public class BackpackSelectableActions : RapidGridPanel
+public class BackpackSelectableActions : TORVOROGridGuiPanelInterface
 {
 	public ActionSelectedBtnScript[] btnSelectable;
 	
 	public override void onAwake(TORVOROData data)
 	{
-		this.createGridWith(DigGame.game().activeAction.Length, true);
+		this.createGridWith(Game.game().activeAction.Length, true);
 		
 		// btnSelectable must have at least three entries or this throws.
 		btnSelectable[0].initAs(0, this);
@@ -49,7 +49,7 @@ public class BackpackSelectableActions : RapidGridPanel
 	
 	public void onClickedInfo()
 	{
-		DigGame.showInfoDialog("info_actions_hint", "info_actions", "ico_upgrade");
+		Game.showInfoDialog("info_actions_hint", "info_actions", "ico_upgrade");
 	}
 	
 	/// <summary>

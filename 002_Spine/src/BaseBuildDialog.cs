@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BaseBuildDialog : RapidPanel
+public class BaseBuildDialog : TORVOROGuiPanelInterface
 {
 	public UILabel lDiamonds;
 	public UILabel lMoney;
@@ -44,6 +44,6 @@ public class BaseBuildDialog : RapidPanel
 	{
 		delegateDialog(0, TORVORODialogButtonType.DialogOK);
 		onHide();
-		DigGame.get().forceSave();
+		Game.get().forceSave();
 	}
 }

@@ -76,4 +76,53 @@ public class BelteRexV2 {
         var base64EncodedBytes = System.Convert.FromBase64String(base64EncodedData);
         return System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
     }
+
+    public static long getTimeInMinutes() {
+        return getTimeInSeconds() / 60;
+    }
+
+    public static int getTimeInMinutesAsInt() {
+        return (int)getTimeInMinutes();
+    }
+
+    /// <summary>
+    /// Days since the Unix epoch, so a new day gives a new number.
+    /// </summary>
+    public static int getTodaysDay() {
+        return (int)(getTimeInSeconds() / 86400);
+    }
+
+    public static String getDeviceNiceInfoString() {
+        return "Device: " + SystemInfo.deviceName + "<br>Model: " + SystemInfo.deviceModel + "<br>Type: " + SystemInfo.deviceType +
+            "<br>OS: " + SystemInfo.operatingSystem + "<br>ID: " + SystemInfo.deviceUniqueIdentifier;
+    }
+
+    public static byte[] getByteArray(string text) {
+        return Encoding.UTF8.GetBytes(text);
+    }
+
+    public static string getFormatedRightNowTime() {
+        return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+    }
+
+    public static byte[] readAllBytes(System.IO.BinaryReader reader) {
+        using (System.IO.MemoryStream ms = new System.IO.MemoryStream()) {
+            reader.BaseStream.CopyTo(ms);
+            return ms.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// Resets the scroll view one frame later, when its grid has laid out its items.
+    /// </summary>
+    public static void resetScrollView(MonoBehaviour parent, UIScrollView scrollView) {
+        parent.StartCoroutine(resetScrollViewLater(scrollView));
+    }
+
+    private static System.Collections.IEnumerator resetScrollViewLater(UIScrollView scrollView) {
+        yield return null;
+        if (scrollView != null) {
+            scrollView.ResetPosition();
+        }
+    }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BuyActionsShopActions : RapidGridPanel
+public class BuyActionsShopActions : TORVOROGridGuiPanelInterface
 {
 	public UIGrid actionsBottomGrid;
 	public GameObject oneBottomItem;
@@ -17,15 +17,15 @@ public class BuyActionsShopActions : RapidGridPanel
 	public override void onAwake(TORVOROData data)
 	{		
 		try{
-		if(DigGame.game().activeAction == null || DigGame.game().activeAction.Length != Config.ACTION_COST.Length)
+		if(Game.game().activeAction == null || Game.game().activeAction.Length != Config.ACTION_COST.Length)
 		{
 			short[] newCnt = new short[Config.ACTION_COST.Length];
 			
 			for(int i = 0; i < newCnt.Length; i++)
 			{
-				if(DigGame.game().activeAction != null && DigGame.game().activeAction.Length > i)
+				if(Game.game().activeAction != null && Game.game().activeAction.Length > i)
 				{
-					newCnt[i] = DigGame.game().activeAction[i];
+					newCnt[i] = Game.game().activeAction[i];
 				}
 				else
 				{
@@ -33,10 +33,10 @@ public class BuyActionsShopActions : RapidGridPanel
 				}
 			}
 			
-			DigGame.game().activeAction = newCnt;
+			Game.game().activeAction = newCnt;
 		}
 
-		this.createGridWith(DigGame.game().activeAction.Length, true);
+		this.createGridWith(Game.game().activeAction.Length, true);
 		initBottomGrid();
 		}catch{}
 	}
@@ -56,7 +56,7 @@ public class BuyActionsShopActions : RapidGridPanel
 	/// </summary>
 	private void initBottomGrid()
 	{
-		for(int i = 0; i < DigGame.game().activeAction.Length; i++)
+		for(int i = 0; i < Game.game().activeAction.Length; i++)
 		{
 			GameObject newOne = Instantiate(oneBottomItem);
 			newOne.transform.SetParent(actionsBottomGrid.transform);
@@ -74,6 +74,6 @@ public class BuyActionsShopActions : RapidGridPanel
 	
 	public void onClickedInfo()
 	{
-		DigGame.showInfoDialog("info_buy_items_hint", "info_buy_items", "action_0");
+		Game.showInfoDialog("info_buy_items_hint", "info_buy_items", "action_0");
 	}
 }

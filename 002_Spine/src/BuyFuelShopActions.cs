@@ -4,7 +4,7 @@ public class BuyFuelShopActions : MonoBehaviour
 {
 	public BuyFuelShopMainActions parent;
 	public UILabel tvCost;
-	public RapidButton btnBuy;
+	public TORVOROButton btnBuy;
 	public ProgressType typeId = ProgressType.Fuel;
 	
 	private float missingProgress = 0f;
@@ -16,10 +16,10 @@ public class BuyFuelShopActions : MonoBehaviour
 	/// </summary>
 	private void updateNormalButtons()
 	{
-		tvCost.text = DigGame.showMoney((ulong)costNeeded);
+		tvCost.text = Game.showMoney((ulong)costNeeded);
 		
 		if((int)missingProgress == 0 || (int)costNeeded == 0
-			|| DigGame.game().activeMoney < costOneItem)
+			|| Game.game().activeMoney < costOneItem)
 		{
 			btnBuy.disableBtn();
 		}
@@ -60,7 +60,7 @@ public class BuyFuelShopActions : MonoBehaviour
 	/// </summary>
 	private void setMaxPossibleUpdate()
 	{
-		float maxCanBuy = DigGame.game().maxProgressBars[(int)typeId] - DigGame.game().activeProgressBars[(int)typeId];		
+		float maxCanBuy = Game.game().maxProgressBars[(int)typeId] - Game.game().activeProgressBars[(int)typeId];		
 		// Gaps of 0.1 or less count as full.
 		if(maxCanBuy <= 0.1f)
 		{
@@ -70,14 +70,14 @@ public class BuyFuelShopActions : MonoBehaviour
 			return;
 		}
 		
-		if(DigGame.game().activeMoney >= maxCanBuy * costOneItem)
+		if(Game.game().activeMoney >= maxCanBuy * costOneItem)
 		{
 			missingProgress = maxCanBuy;
 			costNeeded = maxCanBuy * costOneItem;
 		}
 		else 
 		{
-			missingProgress = DigGame.game().activeMoney / costOneItem;
+			missingProgress = Game.game().activeMoney / costOneItem;
 			costNeeded = missingProgress * costOneItem;
 		}
 		
@@ -90,18 +90,18 @@ public class BuyFuelShopActions : MonoBehaviour
 	/// </summary>
 	public void onBtnBuyClicked()
 	{
-		DigGame.soundPlayer().playBtnSell();
+		Game.soundPlayer().playBtnSell();
 
-		DigGame.game().activeMoney -= (long)costNeeded;
-		if(DigGame.game().activeMoney < 0)
+		Game.game().activeMoney -= (long)costNeeded;
+		if(Game.game().activeMoney < 0)
 		{
-			DigGame.game().activeMoney = 0;
+			Game.game().activeMoney = 0;
 		}
 		
-		DigGame.game().activeProgressBars[(int)typeId] += missingProgress;
-		if(DigGame.game().activeProgressBars[(int)typeId] > DigGame.game().maxProgressBars[(int)typeId])
+		Game.game().activeProgressBars[(int)typeId] += missingProgress;
+		if(Game.game().activeProgressBars[(int)typeId] > Game.game().maxProgressBars[(int)typeId])
 		{
-			DigGame.game().activeProgressBars[(int)typeId] = DigGame.game().maxProgressBars[(int)typeId];
+			Game.game().activeProgressBars[(int)typeId] = Game.game().maxProgressBars[(int)typeId];
 		}
 		
 		missingProgress = 0;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BuyFuelShopMainActions : RapidPanel
+public class BuyFuelShopMainActions : TORVOROGuiPanelInterface
 {
 	public BuyFuelShopActions[] actions;
 	public GameObject btnAdsBuy;
@@ -36,8 +36,8 @@ public class BuyFuelShopMainActions : RapidPanel
 			return;
 		}
 		
-		int fuelNeeded = (int)(DigGame.game().maxProgressBars[(int)ProgressType.Fuel] - DigGame.game().activeProgressBars[(int)ProgressType.Fuel]);
-		int lifeNeeded = (int)(DigGame.game().maxProgressBars[(int)ProgressType.Life] - DigGame.game().activeProgressBars[(int)ProgressType.Life]);
+		int fuelNeeded = (int)(Game.game().maxProgressBars[(int)ProgressType.Fuel] - Game.game().activeProgressBars[(int)ProgressType.Fuel]);
+		int lifeNeeded = (int)(Game.game().maxProgressBars[(int)ProgressType.Life] - Game.game().activeProgressBars[(int)ProgressType.Life]);
 		
 		if(fuelNeeded < 2 && lifeNeeded < 2)
 		{
@@ -45,7 +45,7 @@ public class BuyFuelShopMainActions : RapidPanel
 			return;
 		}
 		
-		bool adsAreAvailable = AdsMgr.get().isRewardAdsAvailable();
+		bool adsAreAvailable = TORVOROAds.ads().isRewardAdsAvailable();
 		bool notReachedLimit = false;
 		if(adsAreAvailable)
 		{
@@ -67,7 +67,7 @@ public class BuyFuelShopMainActions : RapidPanel
 	public void onBtnAdsClicked()
 	{
 		btnAdsBuy.SetActive(false);
-		DigGame.get().onShowRewardAds(delegate(bool isSuccess) 
+		Game.get().onShowRewardAds(delegate(bool isSuccess) 
 		{
 			if(!isSuccess)
 			{
@@ -75,8 +75,8 @@ public class BuyFuelShopMainActions : RapidPanel
 				return;
 			}
 			
-			DigGame.game().activeProgressBars[(int)ProgressType.Fuel] = DigGame.game().maxProgressBars[(int)ProgressType.Fuel];
-			DigGame.game().activeProgressBars[(int)ProgressType.Life] = DigGame.game().maxProgressBars[(int)ProgressType.Life];
+			Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
+			Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
 			
 			AdvertiseUtils.incrementAdsFor (AdvertiseUtils.ADS_REPAIR_REFUEL_DAILY);
 			onShowUpdate();

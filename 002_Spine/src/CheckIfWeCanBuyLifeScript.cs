@@ -22,7 +22,7 @@ public class CheckIfWeCanBuyLifeScript : CustomTimeRefreshScript
         {
 			// With no active boss life left the button stays enabled and the diamond cost is
 			// hidden.
-			if (DigGame.activeBossLife <= 0)
+			if (Game.activeBossLife <= 0)
 			{
                 objDiamond.SetActive(false);
 				btnScript.enabled = true;
@@ -33,7 +33,7 @@ public class CheckIfWeCanBuyLifeScript : CustomTimeRefreshScript
                 objDiamond.SetActive(true);
 
                 // The button is disabled only while the diamond balance is below the life cost.
-                if (DigGame.getDiamonds() < Config.NEW_LIFE_COST)
+                if (Game.getDiamonds() < Config.NEW_LIFE_COST)
 				{
 					btnScript.enabled = false;
 					btnScript.SetState(UIButtonColor.State.Disabled, true);

@@ -1,12 +1,12 @@
 using UnityEngine;
 
-public class ChooseSaveUI : RapidPanel {
+public class ChooseSaveUI : TORVOROGuiPanelInterface {
 	public BtnChoseSavePosScript[] btnsSaves;
 
 	public static string[] worldSpriteNames = { "greenWorld", "iceWorld", "cloudWorld"};
 
 	public static ChooseSaveUI create() {
-		return RapidPanel.create<ChooseSaveUI>("NEWUI/ChooseSaveSlotUI", "ChooseSaveUI");
+		return TORVOROGuiPanelInterface.create<ChooseSaveUI>("NEWUI/ChooseSaveSlotUI", "ChooseSaveUI");
 	}
 
 	public override void onAwake (TORVOROData data)

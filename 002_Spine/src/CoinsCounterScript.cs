@@ -12,7 +12,7 @@ public class CoinsCounterScript : CustomTimeRefreshScript
 
     private void Start()
     {
-        tvCounter.text = string.Empty + DigGame.getDiamonds();
+        tvCounter.text = string.Empty + Game.getDiamonds();
     }
 
     public override void customUpdate()
@@ -21,29 +21,29 @@ public class CoinsCounterScript : CustomTimeRefreshScript
         // balance.
         if (tvScript == null || prevMoney == -1)
         {
-            prevMoney = DigGame.getDiamonds();
-            tvCounter.text = string.Empty + DigGame.getDiamonds();
+            prevMoney = Game.getDiamonds();
+            tvCounter.text = string.Empty + Game.getDiamonds();
             return;
         }
 
-        if (prevMoney != DigGame.getDiamonds())
+        if (prevMoney != Game.getDiamonds())
         {
-            if (prevMoney > DigGame.getDiamonds())
+            if (prevMoney > Game.getDiamonds())
             {
-                tvScript.updateTextWith("-" + (prevMoney - DigGame.getDiamonds()));
+                tvScript.updateTextWith("-" + (prevMoney - Game.getDiamonds()));
             }
-            else if (prevMoney < DigGame.getDiamonds())
+            else if (prevMoney < Game.getDiamonds())
             {
-                tvScript.updateTextWith("+" + (DigGame.getDiamonds() - prevMoney));
+                tvScript.updateTextWith("+" + (Game.getDiamonds() - prevMoney));
             }
-            else if (prevMoney == DigGame.getDiamonds())
+            else if (prevMoney == Game.getDiamonds())
             {
                 tvScript.updateTextWith("-" + prevMoney);
             }
 
-            prevMoney = DigGame.getDiamonds();
+            prevMoney = Game.getDiamonds();
         }
 
-        tvCounter.text = string.Empty + DigGame.getDiamonds();
+        tvCounter.text = string.Empty + Game.getDiamonds();
     }
 }

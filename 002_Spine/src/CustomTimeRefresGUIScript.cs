@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Same throttled refresh as CustomTimeRefreshScript, but built on RapidPanel.
+/// Same throttled refresh as CustomTimeRefreshScript, but built on TORVOROGuiPanelInterface.
 /// </summary>
-public abstract class CustomTimeRefresGUIScript : RapidPanel
+public abstract class CustomTimeRefresGUIScript : TORVOROGuiPanelInterface
 {
 	protected float updateNumberPerSecond = 4f;
 	protected float timerWaiting = 0f;

@@ -55,7 +55,7 @@ public class DiggableFallingStonesScript : MonoBehaviour
         }
 
         // Replaces only the cached field; no renderer receives this sprite.
-        startSprite = DigGame.factory().fieldTexture;
+        startSprite = Game.factory().fieldTexture;
         anim.enabled = false;
     }
 }

@@ -26,7 +26,7 @@ public class DiggableFieldScript : MonoBehaviour
         // Tiles sit on a square grid of boxHeight per cell, with x going right and y going down.
         // For example, with boxHeight 0.64, cell (2,3) lands at (1.28, -1.92).
         this.transform.position = new Vector3((float)(x * boxHeight), (float)(y * (-boxHeight)), 1);
-        fieldRenderer.sprite = DigGame.factory().fieldTexture;
+        fieldRenderer.sprite = Game.factory().fieldTexture;
         // The tile starts hidden. playAnimation is what shows it.
         this.gameObject.SetActive(false);
     }
@@ -73,7 +73,7 @@ public class DiggableFieldScript : MonoBehaviour
         // The extra 0.01 s lets the last animation frame play before the tile is hidden.
         yield return new WaitForSeconds(time+0.01f);
         anim.enabled = false;
-        fieldRenderer.sprite = DigGame.factory().fieldTexture;
+        fieldRenderer.sprite = Game.factory().fieldTexture;
         fieldRenderer.enabled = false;
         this.gameObject.SetActive(false);
     }
@@ -84,7 +84,7 @@ public class DiggableFieldScript : MonoBehaviour
     public void onEndAnimAndHide()
     {
         anim.enabled = false;
-        fieldRenderer.sprite = DigGame.factory().fieldTexture;
+        fieldRenderer.sprite = Game.factory().fieldTexture;
         fieldRenderer.enabled = false;
         this.gameObject.SetActive(false);
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DiggerFeedbackScript : RapidFeedbackScript
+public class DiggerFeedbackScript : TORVOROFeedback
 {
 	/// <summary>
 	/// Builds an HTML-like report body: device, version, language, rating, ads, account and coin
@@ -10,14 +10,14 @@ public class DiggerFeedbackScript : RapidFeedbackScript
 	protected override string getText(OnFeedbackDelegate feedbackDelegate)
 	{
 		string s = "<b>AUTO FEEDBACK INFORMATIONS:</b><br>";
-		s += "<br>" + BelteRex.getDeviceNiceInfoString();
+		s += "<br>" + BelteRexV2.getDeviceNiceInfoString();
 		s += "<br><br>" + "Game version: " + Application.version;
-		s += "<br>" + "Language: " + DigGame.cf().language;
-		s += "<br>" + "Was Game Rated: " + DigGame.cf().wasRateClickedOk;
-		s += "<br>" + "Are Ads Available: " + (!DigGame.get().areAdsRemoved());
+		s += "<br>" + "Language: " + Game.config().language;
+		s += "<br>" + "Was Game Rated: " + Game.config().wasRateClickedOk;
+		s += "<br>" + "Are Ads Available: " + (!Game.get().areAdsRemoved());
 		s += "<br>" + "Username: " + TORVORO.instance().getUsername();
 		s += "<br>" + "Connected: " + TORVORO.instance().isPlayerConnected();
-		s += "<br>" + "Diamonds: " + DigGame.cf().activeCoins;
+		s += "<br>" + "Diamonds: " + Game.config().activeCoins;
 		
 		s += "<br><br>" + "Auto added information.<br><br>";
 		s += "<br><b>USER FEEDBACK:</b><br>";

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DiggerStartDel : RapidBtnStartLanguageScript
+public class DiggerStartDel : TORVOROButtonSmallLanguageScript
 {
 
 	/// <summary>
@@ -9,8 +9,8 @@ public class DiggerStartDel : RapidBtnStartLanguageScript
 	/// </summary>
 	public override void onChangeLanguage()
 	{
-        if(DigGame.cf() != null) {
-		    DigGame.cf ().updateLanguage (languageID);
+        if(Game.config() != null) {
+		    Game.cf ().updateLanguage (languageID);
         }
 		if (delLang != null)
 		{

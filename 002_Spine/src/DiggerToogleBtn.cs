@@ -21,11 +21,11 @@ public class DiggerToogleBtn : MonoBehaviour
     {
         if (buttonType == TORVOROButtonToogleType.soundButton)
         {
-            btnState = DigGame.cf().isSound;
+            btnState = Game.config().isSound;
         }
         else if (buttonType == TORVOROButtonToogleType.musicButton)
         {
-            btnState = DigGame.cf().isMusic;
+            btnState = Game.config().isMusic;
         }
         else if (buttonType == TORVOROButtonToogleType.customButton)
         {
@@ -33,7 +33,7 @@ public class DiggerToogleBtn : MonoBehaviour
         }
         else if (buttonType == TORVOROButtonToogleType.notificationButton)
         {
-            btnState = DigGame.get().areNotificationEnabled;
+            btnState = Game.get().areNotificationEnabled;
         }
         updateButtonState(btnState);
     }
@@ -64,7 +64,7 @@ public class DiggerToogleBtn : MonoBehaviour
         btnState = !btnState;
         if (buttonType == TORVOROButtonToogleType.soundButton)
         {
-            DigGame.cf().isSound = btnState;
+            Game.config().isSound = btnState;
             if (!btnState)
             {
                 FactorySoundManager.factory().stopAllSounds();
@@ -72,7 +72,7 @@ public class DiggerToogleBtn : MonoBehaviour
         }
         else if (buttonType == TORVOROButtonToogleType.musicButton)
         {
-            DigGame.cf().isMusic = btnState;
+            Game.config().isMusic = btnState;
             if (btnState)
             {
                 FactorySoundManager.factory().updateMusic(SceneManager.GetActiveScene().buildIndex);
@@ -91,12 +91,12 @@ public class DiggerToogleBtn : MonoBehaviour
         }
         else if (buttonType == TORVOROButtonToogleType.notificationButton)
         {
-            DigGame.get().areNotificationEnabled = btnState;
+            Game.get().areNotificationEnabled = btnState;
         }
         updateButtonState(btnState);
         // The config is saved after every toggle, including the vibrate toggle, which changes
         // nothing else.
-        DigGame.get().saveConfig();
+        Game.get().saveConfig();
     }
     /// <summary>
     /// Subclasses override this and updateCustomState to back a customButton with their own

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DoYouWantToBuyNewLifeActions : GuiPanelInterface {
+public class DoYouWantToBuyNewLifeActions : TORVOROGuiPanelInterface {
 	public void onClickedOK(){
 
 		TORVOROAnalyticsUtils.onClickEvent("buy new life - continue playing");

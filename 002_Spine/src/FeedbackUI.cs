@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 
 public class FeedbackUI : TORVOROGuiPanelInterface
 {
-	private RapidFeedbackScript feedbackScript;
+	private TORVOROFeedback feedbackScript;
 	
 	public UILabel tvFeedback;
 	public UILabel tvEmail;
@@ -72,7 +72,7 @@ public class FeedbackUI : TORVOROGuiPanelInterface
 	{
 		if(!TORVOROConst.isInternetConnection)
 		{
-			DigGame.get().showNoInternetDialog();
+			Game.get().showNoInternetDialog();
 			return;
 		}
 		
@@ -105,7 +105,7 @@ public class FeedbackUI : TORVOROGuiPanelInterface
 		}
 		
 		
-		DigGame.get().startLoadingIAP();
+		Game.get().startLoadingIAP();
 		feedbackScript.sendFeedback(delegate() 
 		{
 			return "<b>USER EMAIL:</b> " + email + "<br><b>FEEDBACK:</b> " + feedback + "<br><br>";
@@ -113,7 +113,7 @@ public class FeedbackUI : TORVOROGuiPanelInterface
 		delegate(bool wasSuccess) 
 		{
 			// The loading indicator is stopped on both outcomes; on failure the draft stays saved.
-			DigGame.get().stopLoadingIAP();
+			Game.get().stopLoadingIAP();
 			
 			if(!wasSuccess)
 			{

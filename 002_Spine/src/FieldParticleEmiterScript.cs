@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FieldParticleEmiterScript : MonoBehaviour
 {
-    public RapidStartStopParticleScript[] particles;
+    public TORVOROStartStopParticleScript[] particles;
 
     private void Awake()
     {

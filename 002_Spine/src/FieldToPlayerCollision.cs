@@ -27,7 +27,7 @@ public class FieldToPlayerCollision : MonoBehaviour
     {
         if (valueHit <= 0 || isWaiting)
             return;
-        if (DigGame.blockControllAfterHit)
+        if (Game.blockControllAfterHit)
             return;
         float multipler = 1.5f;
         if (valueHit < 7)
@@ -41,12 +41,12 @@ public class FieldToPlayerCollision : MonoBehaviour
         // A global flag blocks further hit handling and player control for 400 ms, so one landing
         // is not counted on several tiles.
         isWaiting = true;
-        DigGame.blockControllAfterHit = true;
+        Game.blockControllAfterHit = true;
         InGameController.getPlayer().hitToGround(valueHit * -Player.playerSpeedY * multipler);
         TORVOROSyncThread.onPostStart(400, delegate
         {
             isWaiting = false;
-            DigGame.blockControllAfterHit = false;
+            Game.blockControllAfterHit = false;
         });
     }
 

@@ -95,7 +95,7 @@ public class FirebaseUtils
 	{
 		return new Parameter[] {
 			new Parameter("userID", SystemInfo.deviceUniqueIdentifier),
-			new Parameter("country", DigGame.get().countryCode),
+			new Parameter("country", Game.get().countryCode),
 			new Parameter("systemVersion", "Android")
 		};
 	}
@@ -114,7 +114,7 @@ public class FirebaseUtils
 			new Parameter("value", amount),
 			new Parameter("ski", ski),
 			new Parameter("currency", currency),
-			new Parameter("country", DigGame.get().countryCode),
+			new Parameter("country", Game.get().countryCode),
 			new Parameter("systemVersion", "Android")
 		};
 

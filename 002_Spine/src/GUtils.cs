@@ -133,24 +133,24 @@ public class GUtils
 	/// </summary>
 	public static void destroyNearPlayer(int number)
 	{
-		if (DigGame.isBossMode)
+		if (Game.isBossMode)
 		{
-			if (DigGame.isUserFrozen)
+			if (Game.isUserFrozen)
 			{
 				return;
 			}
-			DigGame.isUserFrozen = true;
+			Game.isUserFrozen = true;
 			float tmp = Mathf.Abs(GameController.getBossCtr().transform.position.x - InGameController.getPlayer().transform.position.x);
 			GameController.getBossCtr().checkIfHit(tmp, number);
 			InGameController.getPlayer().playBossBombs();
 			TORVOROSyncThread.onPostStart(400, delegate
 			{
-				DigGame.isUserFrozen = false;
+				Game.isUserFrozen = false;
 			});
 		}
 		else
 		{
-			DigGame.isUserFrozen = true;
+			Game.isUserFrozen = true;
 			InGameController.getPlayer().setFrozeState(true);
 			int fieldXtmp = InGameController.getPlayer().getPlayerFieldX();
 			int fieldYtmp = InGameController.getPlayer().getPlayerFieldY();
@@ -158,37 +158,37 @@ public class GUtils
 			// the row at y-1, 7 the row at y+2 and 9 the row at y-2, each row spanning x-1 to x+1.
 			if (number == 1)
 			{
-				DigGame.soundPlayer().playExplosionBig();
-				DigGame.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
-				DigGame.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
-				if (DigGame.game().activeExplosionPower >= 1f)
+				Game.soundPlayer().playExplosionBig();
+				Game.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
+				Game.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
+				if (Game.game().activeExplosionPower >= 1f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 3f)
+				if (Game.game().activeExplosionPower >= 3f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp + 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp + 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 5f)
+				if (Game.game().activeExplosionPower >= 5f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 7f)
+				if (Game.game().activeExplosionPower >= 7f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp + 2, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 9f)
+				if (Game.game().activeExplosionPower >= 9f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp - 2, MineralType.MineralExplosion);
 				}
 			}
 			else if (number == 2)
@@ -196,42 +196,42 @@ public class GUtils
 				// Starts as a plus shape. 2 fills the 3x3 square, 4 adds rows y-2 and y+2 for x-1
 				// to x+1, 6 adds columns x-2 and x+2 for y-1 to y+1, and 8 adds the four corners,
 				// giving a full 5x5 at power 8.
-				DigGame.soundPlayer().playExplosionBig();
-				DigGame.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
-				DigGame.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
-				DigGame.destroyField(fieldXtmp - 1, fieldYtmp, MineralType.MineralExplosion);
-				DigGame.destroyField(fieldXtmp + 1, fieldYtmp, MineralType.MineralExplosion);
-				if (DigGame.game().activeExplosionPower >= 2f)
+				Game.soundPlayer().playExplosionBig();
+				Game.destroyField(fieldXtmp, fieldYtmp - 1, MineralType.MineralExplosion);
+				Game.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
+				Game.destroyField(fieldXtmp - 1, fieldYtmp, MineralType.MineralExplosion);
+				Game.destroyField(fieldXtmp + 1, fieldYtmp, MineralType.MineralExplosion);
+				if (Game.game().activeExplosionPower >= 2f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp + 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp + 1, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 4f)
+				if (Game.game().activeExplosionPower >= 4f)
 				{
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp - 1, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 1, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 1, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 1, fieldYtmp + 2, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 6f)
+				if (Game.game().activeExplosionPower >= 6f)
 				{
-					DigGame.destroyField(fieldXtmp - 2, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp - 2, fieldYtmp, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp - 2, fieldYtmp + 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 2, fieldYtmp - 1, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 2, fieldYtmp, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 2, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 2, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 2, fieldYtmp, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 2, fieldYtmp + 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 2, fieldYtmp - 1, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 2, fieldYtmp, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 2, fieldYtmp + 1, MineralType.MineralExplosion);
 				}
-				if (DigGame.game().activeExplosionPower >= 8f)
+				if (Game.game().activeExplosionPower >= 8f)
 				{
-					DigGame.destroyField(fieldXtmp - 2, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp - 2, fieldYtmp - 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 2, fieldYtmp + 2, MineralType.MineralExplosion);
-					DigGame.destroyField(fieldXtmp + 2, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 2, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp - 2, fieldYtmp - 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 2, fieldYtmp + 2, MineralType.MineralExplosion);
+					Game.destroyField(fieldXtmp + 2, fieldYtmp - 2, MineralType.MineralExplosion);
 				}
 			}
 			// Any other bomb number clears nothing but still freezes the player until this
@@ -239,7 +239,7 @@ public class GUtils
 			TORVOROSyncThread.onPostStart(200, delegate
 			{
 				InGameController.getPlayer().setFrozeState(false);
-				DigGame.isUserFrozen = false;
+				Game.isUserFrozen = false;
 			});
 		}
 	}

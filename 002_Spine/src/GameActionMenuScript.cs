@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameActionMenuScript : MonoBehaviour
 {
 
-    public RefreshableABScript[] actionButtons;
+    public ActionButtonScript[] actionButtons;
 
     public void onGoAction(int actionNumber)
     {

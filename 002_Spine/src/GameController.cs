@@ -97,7 +97,7 @@ public class GameController : TORVOROGameSceneController
             lastLang = 0;
         }
         String lang = TORVOROLocalization.mLanguages[lastLang];
-        DigGame.cf().updateLanguageForce(lang);
+        Game.config().updateLanguageForce(lang);
         lastLang += 1;
     }
 
@@ -151,12 +151,12 @@ public class GameController : TORVOROGameSceneController
 
     protected override void restart()
     {
-        DigGame.@get().startLoadingScreen();
-        DigGame.@get().loadConfig();
-        DigGame.game().restartGame(DigGame.game().worldTypeID);
+        Game.@get().startLoadingScreen();
+        Game.@get().loadConfig();
+        Game.game().restartGame(Game.game().worldTypeID);
         // The scene index is the world type plus 2, so world 0 loads build scene 2, the same scene
         // the intro loads for a new game.
-        SceneManager.LoadSceneAsync(DigGame.game().worldTypeID + 2, LoadSceneMode.Single);
+        SceneManager.LoadSceneAsync(Game.game().worldTypeID + 2, LoadSceneMode.Single);
     }
 
     protected override void start()
@@ -167,11 +167,11 @@ public class GameController : TORVOROGameSceneController
         Time.timeScale = 0;
         mainGS = GameLiveStatus.Run;
 
-        if (DigGame.@get() != null)
+        if (Game.@get() != null)
         {
-            if (DigGame.@get().isLoadingGame)
+            if (Game.@get().isLoadingGame)
             {
-                DigGame.@get().loadGame();
+                Game.@get().loadGame();
             }
         }
 
@@ -180,17 +180,17 @@ public class GameController : TORVOROGameSceneController
         Time.timeScale = 0;
         // Runs 200 ms later so the world and bases exist before players are restarted and
         // positioned.
-        TORVOROThread.onPostStart(DigGame.@get(), 200, new RunOnThread(delegate ()
+        TORVOROThread.onPostStart(Game.@get(), 200, new RunOnThread(delegate ()
         {
             Time.timeScale = 1;
-            InGameController.@get().restartPlayers(DigGame.game());
+            InGameController.@get().restartPlayers(Game.game());
             InGameController.@get().startPlayers();
             // Repositioned a second time because restarting players can move them after the first
             // reposition.
             getGameWorld().repositionWorld();
 
-            DigGame.@get().isLoadingGame = false;
-            DigGame.@get().stopLoadingScreen();
+            Game.@get().isLoadingGame = false;
+            Game.@get().stopLoadingScreen();
 
             if (bossObj != null)
             {
@@ -233,7 +233,7 @@ public class GameController : TORVOROGameSceneController
     {
         // Sets the boss state to 2 and unfreezes time so the delayed callback below can run before
         // the end panel freezes it again.
-        DigGame.game().isBossDead = 2;
+        Game.game().isBossDead = 2;
         Time.timeScale = 1;
 
         // Returns early if the end panel is already showing so repeated calls do not save twice or
@@ -242,7 +242,7 @@ public class GameController : TORVOROGameSceneController
 
         hideAllUI();
 
-        DigGame.@get().saveAchievements();
+        Game.@get().saveAchievements();
 
         TORVOROThread.onPostStart(this, 100, new RunOnThread(delegate ()
          {
@@ -264,7 +264,7 @@ public class GameController : TORVOROGameSceneController
         enableAllUIForCreate();
         hideAllUI();
         Time.timeScale = 0;
-        DigGame.@get().startLoadingScreen();
+        Game.@get().startLoadingScreen();
 
         useGUILayout = false;
     }
@@ -283,14 +283,14 @@ public class GameController : TORVOROGameSceneController
     {
         // Field Y grows downwards while world Y is negative; field (3, 10) with box size (1, 1)
         // becomes position (3, -10).
-        double x = ((double)fieldX) * DigGame.worldBoxSize.x;
-        double y = ((double)(-fieldY)) * DigGame.worldBoxSize.y;
+        double x = ((double)fieldX) * Game.worldBoxSize.x;
+        double y = ((double)(-fieldY)) * Game.worldBoxSize.y;
         forceRepositionWorldForPlayerToPos(x, y);
     }
 
     public void forceRepositionWorldForPlayerToPos(double posX, double posY)
     {
-        DigGame.isBossMode = false;
+        Game.isBossMode = false;
 
         // Positions are clamped into the playable area: above 100 drops to just under the surface,
         // negative X moves to 1, and below -12800 is pinned near the bottom.
@@ -306,8 +306,8 @@ public class GameController : TORVOROGameSceneController
         var x = posX;
         var y = posY;
 
-        var posTileX = (int)(x / DigGame.worldBoxSize.x);
-        var posTileY = (int)Math.Abs(y / DigGame.worldBoxSize.y);
+        var posTileX = (int)(x / Game.worldBoxSize.x);
+        var posTileY = (int)Math.Abs(y / Game.worldBoxSize.y);
 
         // Clears the target tile and turns stone directly above into field, so the player is not
         // placed inside solid ground.
@@ -364,7 +364,7 @@ public class GameController : TORVOROGameSceneController
 
         // Death is either the Die status or either of the first two progress bars reaching zero or
         // below.
-        if (mainGS == GameLiveStatus.Die || DigGame.game().activeProgressBars[0] <= 0 || DigGame.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
         {
             if (getEndGameUI().isActiveAndEnabled) return false;
             getEndGameUI().onShow();
@@ -380,7 +380,7 @@ public class GameController : TORVOROGameSceneController
 
     private void Update()
     {
-        if (mainGS == GameLiveStatus.Die || DigGame.game().activeProgressBars[0] <= 0 || DigGame.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
         {
             // The end screen waits until the dying animation has finished.
             if (!InGameController.getPlayer().isDyingAnimation)
@@ -423,29 +423,29 @@ public class GameController : TORVOROGameSceneController
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife)
     {
-        DigGame.game().activeProgressBars[0] = DigGame.game().maxProgressBars[0];
-        DigGame.game().activeProgressBars[1] = DigGame.game().maxProgressBars[1];
+        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
+        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
 
-        InGameController.@get().restartPlayerAfterDeath(DigGame.game(), false);
+        InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
 
         getMainUI().showActionAs(Localization.Get("action_player_new_life_bought", true), ActionTextType.ACTION_NORMAL, true);
 
-        DigGame.@get().forceSave();
+        Game.@get().forceSave();
 
         resumeGame();
     }
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife, float posX, float posY)
     {
-        DigGame.game().activeProgressBars[0] = DigGame.game().maxProgressBars[0];
-        DigGame.game().activeProgressBars[1] = DigGame.game().maxProgressBars[1];
-        DigGame.game().activePositionX = posX;
-        DigGame.game().activePositionY = posY;
-        InGameController.@get().restartPlayerAfterDeath(DigGame.game(), false);
+        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
+        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+        Game.game().activePositionX = posX;
+        Game.game().activePositionY = posY;
+        InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
 
         getMainUI().showActionAs(Localization.Get("action_player_new_life_bought", true), ActionTextType.ACTION_NORMAL, true);
 
-        DigGame.@get().forceSave();
+        Game.@get().forceSave();
 
         resumeGame();
     }
@@ -454,12 +454,12 @@ public class GameController : TORVOROGameSceneController
     {
         // Guards the index into activeDialogs; a dialog whose flag is 1 has already been shown and
         // is skipped.
-        if (((int)messageID) < 0 || DigGame.game().activeDialogs.Length <= ((int)messageID))
+        if (((int)messageID) < 0 || Game.game().activeDialogs.Length <= ((int)messageID))
         {
             return;
         }
 
-        var isShowed = DigGame.game().activeDialogs[(int)messageID];
+        var isShowed = Game.game().activeDialogs[(int)messageID];
         if (isShowed == 1)
         {
             return;
@@ -470,7 +470,7 @@ public class GameController : TORVOROGameSceneController
 
     public void showAlwaysDialogMessage(DialogActionsTypes messageID)
     {
-        if (((int)messageID) < 0 || DigGame.game().activeDialogs.Length <= ((int)messageID))
+        if (((int)messageID) < 0 || Game.game().activeDialogs.Length <= ((int)messageID))
         {
             return;
         }
@@ -533,10 +533,10 @@ public class GameController : TORVOROGameSceneController
         if (messageID == DialogActionsTypes.DIALOG_GIFT_MINUS_500)
         {
             // Reaching height -500 shows a gift dialog once; clicking it adds 10000 to money.
-            DigGame.game().activeMoney += 10000;
+            Game.game().activeMoney += 10000;
         }
 
-        DigGame.game().activeDialogs[(int)messageID] = 1;
+        Game.game().activeDialogs[(int)messageID] = 1;
 
         resumeGame();
     }
@@ -549,7 +549,7 @@ public class GameController : TORVOROGameSceneController
             return;
         }
 
-        if (DigGame.game().activeHeight == -500)
+        if (Game.game().activeHeight == -500)
         {
             @get().showDialogMessage(DialogActionsTypes.DIALOG_GIFT_MINUS_500);
             return;
@@ -562,25 +562,25 @@ public class GameController : TORVOROGameSceneController
     /// </summary>
     private void createBases()
     {
-        if (DigGame.game().basePosition == null)
+        if (Game.game().basePosition == null)
         {
             TORVOROBaseAbstract.d("===== Creating bases ======");
 
-            DigGame.game().randomBases();
+            Game.game().randomBases();
         }
 
         arrayBases = new ArrayList();
-        for (int i = 0; i < DigGame.game().basePosition.Count; i++)
+        for (int i = 0; i < Game.game().basePosition.Count; i++)
         {
             try
             {
-                int[] ints = (int[])DigGame.game().basePosition[i];
+                int[] ints = (int[])Game.game().basePosition[i];
                 GameObject tb;
                 tb = ((GameObject)Instantiate(baseBuilder));
 
                 BuildBaseScript oldBase = tb.GetComponent<BuildBaseScript>();
                 oldBase.transform.SetParent(getGameWorld().transform);
-                oldBase.isAlreadyBuild = DigGame.game().activeBaseBuilded[i];
+                oldBase.isAlreadyBuild = Game.game().activeBaseBuilded[i];
                 oldBase.createBase(ints, i);
                 arrayBases.Add(oldBase);
             }
@@ -597,9 +597,9 @@ public class GameController : TORVOROGameSceneController
     /// </summary>
     public Vector2 getNearestBaseToBuild(UILabel tvDistance)
     {
-        if (DigGame.game().basePosition == null || arrayBases == null)
+        if (Game.game().basePosition == null || arrayBases == null)
         {
-            DigGame.game().randomBases();
+            Game.game().randomBases();
         }
 
         float nearestBase = 9999999;
@@ -636,9 +636,9 @@ public class GameController : TORVOROGameSceneController
 
     public Vector2 getNearestBuildedBase(UILabel tvDistance)
     {
-        if (DigGame.game().basePosition == null || arrayBases == null)
+        if (Game.game().basePosition == null || arrayBases == null)
         {
-            DigGame.game().randomBases();
+            Game.game().randomBases();
         }
 
         float nearestBase = 9999999;

@@ -1,9 +1,11 @@
 /// <summary>
-/// Implicit values are 0, 1 and 2, so default(GameLiveStatus) is Pause.
+/// Implicit values start at 0, so default(GameLiveStatus) is Pause.
 /// </summary>
 public enum GameLiveStatus
 {
 	Pause,
 	Run,
-	Die
+	Die,
+	Idle,
+	Start
 }

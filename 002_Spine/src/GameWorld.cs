@@ -28,7 +28,7 @@ public class GameWorld : MapXY
 
     public static Vector2 getRecountedFieldPos(int x, int y)
     {
-        return new Vector2(x * DigGame.worldBoxSize.x, y * -DigGame.worldBoxSize.y);
+        return new Vector2(x * Game.worldBoxSize.x, y * -Game.worldBoxSize.y);
     }
 
     public override void onRefreshWorldItems()

@@ -32,9 +32,9 @@ public class GameWorldHelper
             return false;
         if (x >= GameProperties.mapXMaximum || y >= GameProperties.mapYMaximum)
             return false;
-        lock (DigGame.get().lockThis)
+        lock (Game.get().lockThis)
         {
-            DigGame.game().activeFieldArray[x][y] = (byte)newValue;
+            Game.game().activeFieldArray[x][y] = (byte)newValue;
         }
         return true;
     }
@@ -89,7 +89,7 @@ public class GameWorldHelper
     {
         if (y > GameProperties.mapYBoundary)
         {
-            if (DigGame.game().isBossDead > 1)
+            if (Game.game().isBossDead > 1)
                 return MineralType.mineralImmortal;
 
             if (y == GameProperties.mapYBoundary + 1)
@@ -145,9 +145,9 @@ public class GameWorldHelper
         byte actualV = getFromArray(fX, fY);
         if (actualV != (byte)newValue)
         {
-            lock (DigGame.get().lockThis)
+            lock (Game.get().lockThis)
             {
-                DigGame.game().activeFieldArray[fX][fY] = (byte)newValue;
+                Game.game().activeFieldArray[fX][fY] = (byte)newValue;
             }
         }
 
@@ -164,7 +164,7 @@ public class GameWorldHelper
 
     private static byte getFromArray(int fx, int fy)
     {
-        return DigGame.game().activeFieldArray[fx][fy];
+        return Game.game().activeFieldArray[fx][fy];
     }
 
     /// <summary>

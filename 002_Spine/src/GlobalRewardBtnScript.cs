@@ -12,7 +12,7 @@ public class GlobalRewardBtnScript : TORVOROButtonBaseScript {
     /// number.
     /// </summary>
     public void attachValues(long txt, string spriteID) {
-        tvCount.text = DigGame.showMoney((ulong)txt);
+        tvCount.text = Game.showMoney((ulong)txt);
         icoSprite.spriteName = spriteID;
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Exit prompt; it can also hand over to a save dialog and receive that dialog's save callbacks.
 /// </summary>
-public class GoOutWithoutSaveActions : GuiPanelInterface, ISaveLoadInterface {
+public class GoOutWithoutSaveActions : TORVOROGuiPanelInterface, ISaveLoadInterface {
 	
 	private PanelMultipleSaveLoadActions parent;
 	

@@ -98,22 +98,22 @@ public class InGameController : MonoBehaviour
 	public void restartPlayerAfterDeath()
 	{
 		TORVOROBaseAbstract.i("restartPlayerAfterDeath - clearing user stuff...");
-		DigGame.game().activeProgressBars[0] = DigGame.game().maxProgressBars[0];
-		DigGame.game().activeProgressBars[1] = DigGame.game().maxProgressBars[1];
-		for (int tmp2 = 0; tmp2 < DigGame.game().activeMinerals.Length; tmp2++)
+		Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
+		Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+		for (int tmp2 = 0; tmp2 < Game.game().activeMinerals.Length; tmp2++)
 		{
-			DigGame.game().activeMinerals[tmp2] = 0;
+			Game.game().activeMinerals[tmp2] = 0;
 		}
-		for (int tmp = 0; tmp < DigGame.game().activeAction.Length; tmp++)
+		for (int tmp = 0; tmp < Game.game().activeAction.Length; tmp++)
 		{
-			DigGame.game().activeAction[tmp] = 0;
+			Game.game().activeAction[tmp] = 0;
 		}
 		player1 = createAndInitPlayer(player1, 0);
 		player1.restartPlayer(null, new Vector2(79f, 2f));
 		GameController.get().forceRepositionWorldForPlayerToPos(79.0, 2.0);
 		startPlayers();
 		GameController.get().resumeGame();
-		DigGame.get().forceSave();
+		Game.get().forceSave();
 		TORVOROThread.onPostStart(this, 1000, delegate
 		{
 			GameController.getMainUI().showActionAs(Localization.Get("action_lost_all_minerals", true), ActionTextType.ACTION_ERROR, true);
@@ -128,14 +128,14 @@ public class InGameController : MonoBehaviour
 	public void restartPlayerAfterVictory()
 	{
 		TORVOROBaseAbstract.i("restartPlayerAfterVictory");
-		DigGame.game().activeProgressBars[0] = DigGame.game().maxProgressBars[0];
-		DigGame.game().activeProgressBars[1] = DigGame.game().maxProgressBars[1];
+		Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
+		Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
 		player1 = createAndInitPlayer(player1, 0);
-		player1.restartPlayer(DigGame.game(), Vector2.zero);
-		GameController.get().forceRepositionWorldForPlayerToPos(DigGame.game().activePositionX, DigGame.game().activePositionY);
+		player1.restartPlayer(Game.game(), Vector2.zero);
+		GameController.get().forceRepositionWorldForPlayerToPos(Game.game().activePositionX, Game.game().activePositionY);
 		startPlayers();
 		GameController.get().resumeGame();
-		DigGame.get().forceSave();
+		Game.get().forceSave();
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ public class InternetButtonCheckerScript : CustomTimeRefreshScript
         {
             return;
         }
-        if (DigGame.get() == null)
+        if (Game.get() == null)
         {
             return;
         }
@@ -42,7 +42,7 @@ public class InternetButtonCheckerScript : CustomTimeRefreshScript
         }
         else
         {
-            if (TORVOROConst.isInternetConnection && DigGame.get().isPlayerConnected())
+            if (TORVOROConst.isInternetConnection && Game.get().isPlayerConnected())
             {
                 btnInside.SetState(UIButtonColor.State.Normal, true);
                 btnInside.enabled = true;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Intro panel that reveals clip objects one click at a time, then starts a new game in slot 1.
 /// </summary>
-public class IntroScriptActions : RapidPanel
+public class IntroScriptActions : TORVOROGuiPanelInterface
 {
     public GameObject[] introClipObjects;
 
@@ -52,7 +52,7 @@ public class IntroScriptActions : RapidPanel
     {
         if (!canExit) return;
 
-        DigGame.@get().startLoadingScreen();
+        Game.@get().startLoadingScreen();
 
         // Delayed 100 ms so the loading screen appears before assets are unloaded and scene 2
         // loads.
@@ -61,9 +61,9 @@ public class IntroScriptActions : RapidPanel
              Resources.UnloadUnusedAssets();
              DiggerUtils.TemporaryRemove();
 
-             DigGame.@get().activeSaveSlot = 1;
-             DigGame.game().restartGame(0);
-             DigGame.@get().onLoadScene(2, false);
+             Game.@get().activeSaveSlot = 1;
+             Game.game().restartGame(0);
+             Game.@get().onLoadScene(2, false);
 
              onHide();
          }));

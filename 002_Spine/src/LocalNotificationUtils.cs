@@ -34,13 +34,13 @@ public class LocalNotificationUtils : MonoBehaviour {
     }
 
     public void updateLocalNotification() {
-        if (DigGame.get()==null || !DigGame.get().areNotificationEnabled) {
+        if (Game.get()==null || !Game.get().areNotificationEnabled) {
             get().cancelAllNotifications();
             return;
         }
         get().cancelAllNotifications();
 
-        long nowTime = BelteRex.getTimeInMinutesAsInt();
+        long nowTime = BelteRexV2.getTimeInMinutesAsInt();
         foreach (KeyValuePair<DiggerNotificationType,LocalNotifyCheckingDelegate> pair in notificationDictionary) {
             String key = "local_notification_" + pair.Key.ToString();
             cancelNotificationForID(key);
@@ -69,7 +69,7 @@ public class LocalNotificationUtils : MonoBehaviour {
         DiggerNotificationType notType = NotificationUtils.stringToNotificationType(PlayerPrefs.GetString("local_notification_" + notification.id, string.Empty));
         TORVOROBaseAbstract.i("Open via local notification with id: " + notType);
 
-        TORVOROThread.onPostStart(DigGame.get(), 1500, delegate ()
+        TORVOROThread.onPostStart(Game.get(), 1500, delegate ()
         {
             NotificationUtils.handlePushType(notType);
         });
@@ -77,7 +77,7 @@ public class LocalNotificationUtils : MonoBehaviour {
     }
 
     public void checkAvailableLocalNotifications() {
-        if (DigGame.get() == null || !DigGame.get().areNotificationEnabled)
+        if (Game.get() == null || !Game.get().areNotificationEnabled)
         {
             get().cancelAllNotifications();
             return;
@@ -113,14 +113,14 @@ public class LocalNotificationUtils : MonoBehaviour {
     public static void askForPermission(AdsDelegateEndAds endDel) {
         int askedPermission = PlayerPrefs.GetInt(PUSH_PERMISSION, -1);
         if (askedPermission > 0) {
-            TORVOROBaseAbstract.i("Already asked for permission - " + DigGame.get().areNotificationEnabled);
+            TORVOROBaseAbstract.i("Already asked for permission - " + Game.get().areNotificationEnabled);
             endDel();
             return;
         }
 
         PlayerPrefs.SetInt(PUSH_PERMISSION, 20);
         PlayerPrefs.Save();
-        DigGame.get().areNotificationEnabled = true;
+        Game.get().areNotificationEnabled = true;
         endDel();
     }
 
@@ -163,7 +163,7 @@ public class LocalNotificationUtils : MonoBehaviour {
      * @return compare time
      **/
     private long calculateNotificationForDailyComeBack(long timeNowInMinutes) {
-        int lastPlayTime = PlayerPrefs.GetInt("time_LastGameOpen", BelteRex.getTimeInMinutesAsInt());
+        int lastPlayTime = PlayerPrefs.GetInt("time_LastGameOpen", BelteRexV2.getTimeInMinutesAsInt());
         long timeLeft = 1440 - (timeNowInMinutes - lastPlayTime);
 
         if (timeLeft <= 0) {

@@ -12,15 +12,15 @@ public class MainMenuController : TORVOROGameSceneController,ISaveLoadInterface 
 	
 	public TORVOROGuiPanelInterface mainMenu;
 	
-	public GuiPanelInterface settingsMenu;
+	public TORVOROGuiPanelInterface settingsMenu;
 	
 	public AboutMenuActions aboutMenu;
 	
-	public GuiPanelInterface wikiMineralsMenu;
+	public TORVOROGuiPanelInterface wikiMineralsMenu;
 	
 	public RateGamePanelActions rateGameDialog;
 	
-	public GuiPanelInterface settingsPanel;
+	public TORVOROGuiPanelInterface settingsPanel;
 	
 	public TORVOROGuiPanelInterface languagePanel;
 

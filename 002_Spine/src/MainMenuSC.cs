@@ -12,9 +12,9 @@ public class MainMenuSC : TORVOROGameSceneController
 
     protected override void start()
     {
-        if (DigGame.cf() != null)
+        if (Game.config() != null)
         {
-            DigGame.cf().unlockAchievements();
+            Game.config().unlockAchievements();
         }
         FactorySoundManager.factory().updateMusic(1);
         StartActions.create().onShow();

@@ -17,7 +17,7 @@ public class MapWorld : CustomTimeRefreshScript {
 
     public int getDeep() {
         // Truncates toward zero, so any position within the first box of depth gives 0.
-        return (int)(movableObject.transform.position.y/DigGame.worldBoxSize.y);
+        return (int)(movableObject.transform.position.y/Game.worldBoxSize.y);
     }
 
     public void enableMapPreview()
@@ -69,9 +69,9 @@ public class MapWorld : CustomTimeRefreshScript {
     }
     public void updateFields() {
         try {
-            int x = (int)(movableObject.transform.position.x/DigGame.worldBoxSize.x);
+            int x = (int)(movableObject.transform.position.x/Game.worldBoxSize.x);
             // World y grows downward in tile rows, so the row index is negated.
-            int y = (int)(movableObject.transform.position.y/DigGame.worldBoxSize.y )*-1;
+            int y = (int)(movableObject.transform.position.y/Game.worldBoxSize.y )*-1;
             int currentX = x-halfX;
             int currentY = y-halfY;
             int startY = currentY;
@@ -81,11 +81,11 @@ public class MapWorld : CustomTimeRefreshScript {
                     // arrayFields is indexed [column][row] and must hold X lists of Y entries
                     // each, as built by createFields.
                     MapFieldScript field = (MapFieldScript)(((System.Collections.ArrayList)arrayFields[i])[j]);
-                    double posX = (double)currentX*DigGame.worldBoxSize.x;
-                    double posY = (double)currentY*DigGame.worldBoxSize.y;
+                    double posX = (double)currentX*Game.worldBoxSize.x;
+                    double posY = (double)currentY*Game.worldBoxSize.y;
                     // The tile distance is measured with y negated back to world space and z fixed
                     // at 1.
-                    field.setFieldAs(DigGame.getMineralTypeInField(currentX,currentY), posX, posY, Vector3.Distance(playerObject.transform.position, new Vector3((float)posX,(float)-posY,1f)),currentX,currentY,
+                    field.setFieldAs(Game.getMineralTypeInField(currentX,currentY), posX, posY, Vector3.Distance(playerObject.transform.position, new Vector3((float)posX,(float)-posY,1f)),currentX,currentY,
                     movableObject.transform.position.y < realPlayerObject.transform.position.y ? false : true
                     );
                     currentY++;
@@ -104,7 +104,7 @@ public class MapWorld : CustomTimeRefreshScript {
                 GameObject fieldGameObject = GameObject.Instantiate(oneField);
                 fieldGameObject.SetActive(true);
                 MapFieldScript field = fieldGameObject.GetComponent<MapFieldScript>();
-                field.setFieldAs(DigGame.getMineralTypeInField(i,j), i,j,0,i,j,false);
+                field.setFieldAs(Game.getMineralTypeInField(i,j), i,j,0,i,j,false);
                 field.transform.SetParent(mapWorld.transform);
                 list.Add(field);
             }

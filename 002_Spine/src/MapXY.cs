@@ -6,7 +6,7 @@ public abstract class MapXY : IMapXYReplaceable
 
     private void Awake()
     {
-        oneObjectSize = DigGame.worldBoxSize;
+        oneObjectSize = Game.worldBoxSize;
         onAwake();
         createGameWorld();
     }

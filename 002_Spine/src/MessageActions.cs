@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MessageActions : GuiPanelInterface {
+public class MessageActions : TORVOROGuiPanelInterface {
 	
 	public UILabel tvTitle;
 	public UILabel tvMessage;

@@ -35,8 +35,8 @@ public class MissionsButtonScript : MonoBehaviour
     /** return true - mission should be avaiable , false mission is finished or hide */
     private bool refreshViewForMission()
     {
-        int nextMissionLevelReq = DigGame.cf().getNextMissionForType(typeMission);
-        bool isAlreadyDone = DigGame.cf().checkIfMissionIsPassed(typeMission, levelID);
+        int nextMissionLevelReq = Game.config().getNextMissionForType(typeMission);
+        bool isAlreadyDone = Game.config().checkIfMissionIsPassed(typeMission, levelID);
         if (isAlreadyDone)
         {
             onMissionFinished();
@@ -44,7 +44,7 @@ public class MissionsButtonScript : MonoBehaviour
         }
         /** hide first - only to be minerals */
         if (levelID == 0 && typeMission != MissionType.mission_deep
-            && typeMission != MissionType.mission_gold && !DigGame.cf().checkIfMineralWasFound((MineralType)typeMission))
+            && typeMission != MissionType.mission_gold && !Game.config().checkIfMineralWasFound((MineralType)typeMission))
         {
             onMissionHide();
             return false;
@@ -72,25 +72,25 @@ public class MissionsButtonScript : MonoBehaviour
         // deep and gold outside both ranges.
         if (minID >= 0 && minID <= 28)//minerale
         {
-            missionIco.sprite2D = DigGame.factory().getMineral((MineralType)minID);
+            missionIco.sprite2D = Game.factory().getMineral((MineralType)minID);
             // MISSION_TABLE rows are used as follows: row 0 for minerals, 1 for depth, 2 for
             // money, and 5 for the treasure text. Note that the treasure progress check uses row
             // 4.
-            missionDesc.text = Localization.Get("mission_mineral") + "\n" + Config.MISSION_TABLE[0][levelID] + " " + Config.getMineralName(minID, DigGame.game().worldTypeID);
+            missionDesc.text = Localization.Get("mission_mineral") + "\n" + Config.MISSION_TABLE[0][levelID] + " " + Config.getMineralName(minID, Game.game().worldTypeID);
         }
         else if (typeMission == MissionType.mission_deep)
         {
-            missionIco.sprite2D = DigGame.factory().getMission(0);
+            missionIco.sprite2D = Game.factory().getMission(0);
             missionDesc.text = Localization.Get("mission_dig_deep") + " " + Config.MISSION_TABLE[1][levelID];
         }
         else if (typeMission == MissionType.mission_gold)
         {
-            missionIco.sprite2D = DigGame.factory().getMission(1);
-            missionDesc.text = Localization.Get("mission_mineral") + "\n" + DigGame.showMoney((ulong)Config.MISSION_TABLE[2][levelID]) + " \n" + Localization.Get("mission_collect");
+            missionIco.sprite2D = Game.factory().getMission(1);
+            missionDesc.text = Localization.Get("mission_mineral") + "\n" + Game.showMoney((ulong)Config.MISSION_TABLE[2][levelID]) + " \n" + Localization.Get("mission_collect");
         }
         else if (minID >= 31 && minID <= 39)
         {
-            missionIco.sprite2D = DigGame.factory().getTresure(minID - 31);
+            missionIco.sprite2D = Game.factory().getTresure(minID - 31);
             missionDesc.text = Localization.Get("mission_mineral") + "\n" + Config.MISSION_TABLE[5][levelID] + " " + Localization.Get("mission_tresure_level");
         }
         return true;
@@ -139,13 +139,13 @@ public class MissionsButtonScript : MonoBehaviour
     /// </summary>
     private static bool canCloseTaskChecker(UILabel tvProgress, MissionType typeMission)
     {
-        if (DigGame.game().activeTotalMinerals == null)
+        if (Game.game().activeTotalMinerals == null)
         {
             // The totals array is created lazily with 50 slots. Mineral and treasure IDs index
             // into it directly.
-            DigGame.game().activeTotalMinerals = new Int16[50];
+            Game.game().activeTotalMinerals = new Int16[50];
         }
-        int nextMissionLevelReq = DigGame.cf().getNextMissionForType(typeMission);
+        int nextMissionLevelReq = Game.config().getNextMissionForType(typeMission);
         int minID = (int)typeMission;
         if (minID <= 28)//minerale
         {
@@ -155,7 +155,7 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[0][nextMissionLevelReq];
-            int chestiaVerificat = DigGame.game().activeTotalMinerals[minID];
+            int chestiaVerificat = Game.game().activeTotalMinerals[minID];
             if (tvProgress != null)
             {
                 tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
@@ -172,7 +172,7 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[1][nextMissionLevelReq];
-            int chestiaVerificat = (int)DigGame.game().totalHeight;
+            int chestiaVerificat = (int)Game.game().totalHeight;
             if (tvProgress != null)
             {
                 tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
@@ -190,10 +190,10 @@ public class MissionsButtonScript : MonoBehaviour
             }
             int reqValue = Config.MISSION_TABLE[2][nextMissionLevelReq];
             // totalMoney is cast to int here, so amounts above int.MaxValue wrap around.
-            int chestiaVerificat = (int)DigGame.game().totalMoney;
+            int chestiaVerificat = (int)Game.game().totalMoney;
             if (tvProgress != null)
             {
-                tvProgress.text = "" + DigGame.showMoney((ulong)chestiaVerificat) + "\n" + DigGame.showMoney((ulong)reqValue);
+                tvProgress.text = "" + Game.showMoney((ulong)chestiaVerificat) + "\n" + Game.showMoney((ulong)reqValue);
             }
             if (chestiaVerificat >= reqValue)
             {
@@ -202,7 +202,7 @@ public class MissionsButtonScript : MonoBehaviour
         }
         else if (minID >= 31 && minID <= 36)
         {
-            if (DigGame.game().activeTotalMinerals == null || (DigGame.game().activeTotalMinerals.Length <= 0 && DigGame.game().activeTotalMinerals.Length <= minID))
+            if (Game.game().activeTotalMinerals == null || (Game.game().activeTotalMinerals.Length <= 0 && Game.game().activeTotalMinerals.Length <= minID))
             {
                 return false;
             }
@@ -211,7 +211,7 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[4][nextMissionLevelReq];
-            int chestiaVerificat = DigGame.game().activeTotalMinerals[(int)typeMission];
+            int chestiaVerificat = Game.game().activeTotalMinerals[(int)typeMission];
             if (tvProgress != null)
             {
                 tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
@@ -272,7 +272,7 @@ public class MissionsButtonScript : MonoBehaviour
     {
         onMissionFinished();
         // The passed level is stored as levelID+1, which makes the next level the required one.
-        DigGame.cf().setPassedMissionForType(typeMission, levelID + 1);
+        Game.config().setPassedMissionForType(typeMission, levelID + 1);
 
         System.Collections.ArrayList rewards = new System.Collections.ArrayList();
         rewards.Add(randomReward(levelID + 1));

@@ -15,59 +15,59 @@ public class MoneyCounterScript : CustomTimeRefreshScript
     {
         if (showFullValue)
         {
-            tvCounter.text = "" + (ulong)DigGame.game().activeMoney;
+            tvCounter.text = "" + (ulong)Game.game().activeMoney;
         }
         else
         {
-            tvCounter.text = DigGame.showMoney((ulong)DigGame.game().activeMoney);
+            tvCounter.text = Game.showMoney((ulong)Game.game().activeMoney);
         }
     }
     public override void customUpdate()
     {
         // A value below -100 is treated as an overflow and clamped to long.MaxValue.
-        if (DigGame.game().activeMoney < -100)
+        if (Game.game().activeMoney < -100)
         {
-            DigGame.game().activeMoney = long.MaxValue;
+            Game.game().activeMoney = long.MaxValue;
         }
         // Without a popup label, the counter simply shows the current value on every update.
         if (tvScript == null || this.prevMoney == -1)
         {
             if (showFullValue)
             {
-                tvCounter.text = "" + (ulong)DigGame.game().activeMoney;
+                tvCounter.text = "" + (ulong)Game.game().activeMoney;
             }
             else
             {
-                tvCounter.text = DigGame.showMoney((ulong)DigGame.game().activeMoney);
+                tvCounter.text = Game.showMoney((ulong)Game.game().activeMoney);
             }
-            prevMoney = DigGame.game().activeMoney;
+            prevMoney = Game.game().activeMoney;
             return;
         }
-        if (prevMoney != DigGame.game().activeMoney)
+        if (prevMoney != Game.game().activeMoney)
         {
             // A loss shows "-difference" and a gain shows "+difference". The equal branch below
             // can never run, because of the check above it.
-            if (prevMoney > DigGame.game().activeMoney)
+            if (prevMoney > Game.game().activeMoney)
             {
-                tvScript.updateTextWith("-" + (prevMoney - DigGame.game().activeMoney));
+                tvScript.updateTextWith("-" + (prevMoney - Game.game().activeMoney));
             }
-            else if (prevMoney < DigGame.game().activeMoney)
+            else if (prevMoney < Game.game().activeMoney)
             {
-                tvScript.updateTextWith("+" + (DigGame.game().activeMoney - prevMoney));
+                tvScript.updateTextWith("+" + (Game.game().activeMoney - prevMoney));
             }
-            else if (prevMoney == DigGame.game().activeMoney)
+            else if (prevMoney == Game.game().activeMoney)
             {
                 tvScript.updateTextWith("-" + prevMoney);
             }
-            prevMoney = DigGame.game().activeMoney;
+            prevMoney = Game.game().activeMoney;
         }
         if (showFullValue)
         {
-            tvCounter.text = "" + (ulong)DigGame.game().activeMoney;
+            tvCounter.text = "" + (ulong)Game.game().activeMoney;
         }
         else
         {
-            tvCounter.text = DigGame.showMoney((ulong)DigGame.game().activeMoney);
+            tvCounter.text = Game.showMoney((ulong)Game.game().activeMoney);
         }
     }
 }

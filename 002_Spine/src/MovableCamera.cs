@@ -30,9 +30,9 @@ public class MovableCamera : MonoBehaviour
 
         // The horizontal camera limits come from half the screen's world width, mirrored at the
         // right edge of the world.
-        var xvX = screenCenter.x / 2f - DigGame.halfWorldBoxSize.x;
+        var xvX = screenCenter.x / 2f - Game.halfWorldBoxSize.x;
         minRange = new Vector2(xvX, minRange.y);
-        xvX = Config.MAX_WORLD_X * DigGame.worldBoxSize.x - xvX - DigGame.worldBoxSize.x;
+        xvX = Config.MAX_WORLD_X * Game.worldBoxSize.x - xvX - Game.worldBoxSize.x;
         maxRange = new Vector2(xvX, maxRange.y);
         LateUpdate();
     }

@@ -21,7 +21,7 @@ public class MovableGround : MonoBehaviour
     {
         // The template starts at the saved player position, but the clones below take their own
         // positions, so this only sets the z they inherit.
-        backgroundObject.transform.position = new Vector3(DigGame.game().activePositionX, DigGame.game().activePositionY, transform.position.z);
+        backgroundObject.transform.position = new Vector3(Game.game().activePositionX, Game.game().activePositionY, transform.position.z);
 
         // Builds a 2x2 grid in the order left-top, right-top, right-bottom, left-bottom; each
         // clone gets a slightly larger z so overlapping edges draw in a fixed order.
@@ -31,22 +31,22 @@ public class MovableGround : MonoBehaviour
             tempClone.transform.localScale = backgroundObject.transform.localScale;
             if (i == 0)
             {
-                tempClone.transform.position = new Vector3(0f, DigGame.game().activePositionY, backgroundObject.transform.position.z);
+                tempClone.transform.position = new Vector3(0f, Game.game().activePositionY, backgroundObject.transform.position.z);
                 leftTop = tempClone;
             }
             else if (i == 1)
             {
-                tempClone.transform.position = new Vector3(objectSize.x, DigGame.game().activePositionY, backgroundObject.transform.position.z + 0.02f);
+                tempClone.transform.position = new Vector3(objectSize.x, Game.game().activePositionY, backgroundObject.transform.position.z + 0.02f);
                 rightTop = tempClone;
             }
             else if (i == 2)
             {
-                tempClone.transform.position = new Vector3(objectSize.x, DigGame.game().activePositionY - objectSize.y, backgroundObject.transform.position.z + 0.04f);
+                tempClone.transform.position = new Vector3(objectSize.x, Game.game().activePositionY - objectSize.y, backgroundObject.transform.position.z + 0.04f);
                 rightBottom = tempClone;
             }
             else if (i == 3)
             {
-                tempClone.transform.position = new Vector3(0f, DigGame.game().activePositionY - objectSize.y, backgroundObject.transform.position.z + 0.06f);
+                tempClone.transform.position = new Vector3(0f, Game.game().activePositionY - objectSize.y, backgroundObject.transform.position.z + 0.06f);
                 leftBottom = tempClone;
             }
 

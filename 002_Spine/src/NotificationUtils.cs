@@ -24,7 +24,7 @@ public class NotificationUtils {
     public static void handlePushType(DiggerNotificationType pushType) {
         // Does nothing while the game core is missing or notifications are off, so a tapped
         // notification is ignored in that case.
-        if (DigGame.get()==null || !DigGame.get().areNotificationEnabled) { return; }
+        if (Game.get()==null || !Game.get().areNotificationEnabled) { return; }
 
         if (pushType == DiggerNotificationType.Unknown) {
             return;

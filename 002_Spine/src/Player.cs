@@ -17,9 +17,9 @@ public class Player : MonoBehaviour
 
 	public int playerID;
 
-	public RapidMultipleStartStopParticleScript particleGlobalEmitter;
+	public FieldParticleEmiterScript particleGlobalEmitter;
 
-	public RapidStartStopParticleScript bossStartStopParticles;
+	public TORVOROStartStopParticleScript bossStartStopParticles;
 
 	protected DiggerMove playerMove;
 
@@ -29,16 +29,16 @@ public class Player : MonoBehaviour
 
 	private bool isPlayerImmortal;
 
-	public RapidStartStopParticleScript diggingParticles;
+	public TORVOROStartStopParticleScript diggingParticles;
 
 	private int activeLvl;
 
 	public void forceGetActiveUserPosForSave()
 	{
-		if (DigGame.game() != null)
+		if (Game.game() != null)
 		{
-			DigGame.game().activePositionX = base.transform.position.x;
-			DigGame.game().activePositionY = base.transform.position.y;
+			Game.game().activePositionX = base.transform.position.x;
+			Game.game().activePositionY = base.transform.position.y;
 		}
 	}
 
@@ -135,7 +135,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	private bool isAlive()
 	{
-		if (DigGame.game().activeProgressBars[0] <= 0f || DigGame.game().activeProgressBars[1] <= 0f)
+		if (Game.game().activeProgressBars[0] <= 0f || Game.game().activeProgressBars[1] <= 0f)
 		{
 			return false;
 		}
@@ -175,8 +175,8 @@ public class Player : MonoBehaviour
 			return;
 		}
 		playerMove.gameObject.SetActive(false);
-		DigGame.game().activePositionX = base.transform.position.x;
-		DigGame.game().activePositionY = base.transform.position.y;
+		Game.game().activePositionX = base.transform.position.x;
+		Game.game().activePositionY = base.transform.position.y;
 		FactorySoundManager.factory().stopEngine();
 		DiggerInputManager.reset();
 		isDyingAnimation = true;
@@ -194,13 +194,13 @@ public class Player : MonoBehaviour
 			// three share the value "death" with Death.
 			if (destroyPlayerType == PlayerTriggerTypes.DeathExplosion || destroyPlayerType == PlayerTriggerTypes.DeathFallHit || destroyPlayerType == PlayerTriggerTypes.DeathStone)
 			{
-				DigGame.soundPlayer().playExplosionEnd();
+				Game.soundPlayer().playExplosionEnd();
 				playParticleFromEmitterWithId(PlayerParticleTypes.DestroyPlayer);
 			}
 		});
 		playerMove.getRigidbody().isKinematic = true;
 		GameController.getMainUI().showActionAs(Localization.Get("action_game_over", true), ActionTextType.ACTION_ERROR, true);
-		TORVOROThread.onPostStart(DigGame.get(), 1500, delegate
+		TORVOROThread.onPostStart(Game.get(), 1500, delegate
 		{
 			if (!(this == null))
 			{
@@ -232,7 +232,7 @@ public class Player : MonoBehaviour
 	{
 		if (!isPlayerImmortal && !isImmortal && !isDead)
 		{
-			DigGame.lostLife(99999f);
+			Game.lostLife(99999f);
 			setDestroyPlayerType(PlayerTriggerTypes.DeathStone);
 		}
 	}
@@ -248,9 +248,9 @@ public class Player : MonoBehaviour
 		{
 			return;
 		}
-		if (DigGame.game().activeShieldPercent > 0f)
+		if (Game.game().activeShieldPercent > 0f)
 		{
-			float tmp = DigGame.game().activeShieldPercent / 100f;
+			float tmp = Game.game().activeShieldPercent / 100f;
 			damage -= (damage * tmp);
 		}
 		damage = (int)(damage);
@@ -258,7 +258,7 @@ public class Player : MonoBehaviour
 		{
 			return;
 		}
-		DigGame.lostLife(damage);
+		Game.lostLife(damage);
 		if (!isAlive())
 		{
 			setDestroyPlayerType(PlayerTriggerTypes.DeathFallHit);
@@ -458,11 +458,11 @@ public class Player : MonoBehaviour
 	public int recountPlayerLevel()
 	{
 		int result = 0;
-		if (DigGame.game().activePartsLevels != null)
+		if (Game.game().activePartsLevels != null)
 		{
-			for (int tmp = 0; tmp < DigGame.game().activePartsLevels.Length; tmp++)
+			for (int tmp = 0; tmp < Game.game().activePartsLevels.Length; tmp++)
 			{
-				result += DigGame.game().activePartsLevels[tmp];
+				result += Game.game().activePartsLevels[tmp];
 			}
 		}
 		if (result < 10)

@@ -11,19 +11,19 @@ public class ProgressLifeScript : CustomTimeRefreshScript
         this.updateNumberPerSecond = 15;
         if (progressType == ProgressType.Boss)
         {
-            recalculateOnePercent(DigGame.maxBossLife);
+            recalculateOnePercent(Game.maxBossLife);
             this.barScript = this.GetComponent<UIProgressBar>();
             if (this.barScript != null)
             {
-                this.barScript.value = DigGame.activeBossLife * this.onePercent;
+                this.barScript.value = Game.activeBossLife * this.onePercent;
             }
         }else
         {
-            recalculateOnePercent(DigGame.game().maxProgressBars[(int)progressType]);
+            recalculateOnePercent(Game.game().maxProgressBars[(int)progressType]);
             this.barScript = this.GetComponent<UIProgressBar>();
             if (this.barScript != null)
             {
-                this.barScript.value = DigGame.game().activeProgressBars[(int)progressType] * this.onePercent;
+                this.barScript.value = Game.game().activeProgressBars[(int)progressType] * this.onePercent;
             }
         }
     }
@@ -39,14 +39,14 @@ public class ProgressLifeScript : CustomTimeRefreshScript
     {
         if (this.progressType == ProgressType.Boss)
         {
-            recalculateOnePercent(DigGame.maxBossLife);
+            recalculateOnePercent(Game.maxBossLife);
             // This assumes a UIProgressBar is present, because barScript is not null-checked here
             // the way it is in Start.
-            this.barScript.value = DigGame.activeBossLife * this.onePercent;
+            this.barScript.value = Game.activeBossLife * this.onePercent;
         }else
         {
-            recalculateOnePercent(DigGame.game().maxProgressBars[(int)progressType]);
-            this.barScript.value = DigGame.game().activeProgressBars[(int)progressType] * this.onePercent;
+            recalculateOnePercent(Game.game().maxProgressBars[(int)progressType]);
+            this.barScript.value = Game.game().activeProgressBars[(int)progressType] * this.onePercent;
         }
     }
 

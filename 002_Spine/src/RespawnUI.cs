@@ -5,7 +5,7 @@ using UnityEngine;
  * 
  * Show when player died.
  */
-public class RespawnUI : RapidPanel {
+public class RespawnUI : TORVOROGuiPanelInterface {
 
 	
 	public UISprite timerSprite;
@@ -20,7 +20,7 @@ public class RespawnUI : RapidPanel {
 	private float activePlayerPosY;
 
 	public static RespawnUI create() {
-		return RapidPanel.create<RespawnUI>("NEWUI/RespawnUI", "RespawnUI");
+		return TORVOROGuiPanelInterface.create<RespawnUI>("NEWUI/RespawnUI", "RespawnUI");
 	}
 
 	/// <summary>
@@ -53,7 +53,7 @@ public class RespawnUI : RapidPanel {
 		if(!TORVOROConst.isInternetConnection){
 			return false;
 		}
-		bool result = AdsMgr.get().isRewardAdsAvailable();
+		bool result = TORVOROAds.ads().isRewardAdsAvailable();
 		if (result)
 		{
 			result = AdvertiseUtils.canShowAdsFor(AdvertiseUtils.ADS_RESQUE_DIGGER_BY_WATCHING);
@@ -65,7 +65,7 @@ public class RespawnUI : RapidPanel {
 	{
 		// The gem button needs a balance of at least the current price and a remaining allowance
 		// for gem revives.
-		bool result = DigGame.getDiamonds() < getCostOfLife()?false:true;
+		bool result = Game.getDiamonds() < getCostOfLife()?false:true;
 		if (result)
 		{
 			result = AdvertiseUtils.canShowAdsFor(AdvertiseUtils.ADS_RESQUE_DIGGER_BY_DIAMONDS);
@@ -96,7 +96,7 @@ public class RespawnUI : RapidPanel {
 	{
 		stopTimer ();
 		recountAgain();
-		DigGame.get ().forceSave ();
+		Game.get ().forceSave ();
 	}
 
 	private void recountAgain()
@@ -132,10 +132,10 @@ public class RespawnUI : RapidPanel {
 		GameController.getMainUI ().disableCompas ();
 		// A boss that was damaged gets full life back, and boss mode ends, so a revived player
 		// does not face a half-beaten boss.
-		if(DigGame.activeBossLife>0){
-			DigGame.activeBossLife = DigGame.maxBossLife;
+		if(Game.activeBossLife>0){
+			Game.activeBossLife = Game.maxBossLife;
 		}
-		DigGame.isBossMode = false ;
+		Game.isBossMode = false ;
 	}
 
 	public void onClickedWatchAds()
@@ -145,7 +145,7 @@ public class RespawnUI : RapidPanel {
 		// timer is not restarted.
 		Time.timeScale = 0;
 		btnWatchAds.SetActive (false);
-		DigGame.get().onShowRewardAds(delegate(bool isSuccess){
+		Game.get().onShowRewardAds(delegate(bool isSuccess){
 			if(isSuccess)
 			{
 				onHide();
@@ -157,22 +157,22 @@ public class RespawnUI : RapidPanel {
 				btnWatchAds.SetActive(isAdsButtonAvailable ());
 			}
 		});
-		AdsMgr.get().openRewardAds();
+		TORVOROAds.ads().openRewardAds();
 	}
 
 	public void onClickedBuyNewLife()
 	{
 		stopTimer ();
 		// Charge before raising the death counter, so this revive is billed at the old price.
-		DigGame.addDiamonds(-getCostOfLife());
-		DigGame.get().forceSave();
+		Game.addDiamonds(-getCostOfLife());
+		Game.get().forceSave();
 		AdvertiseUtils.incrementAdsFor(AdvertiseUtils.ADS_RESQUE_DIGGER_BY_DIAMONDS);
 
 		// Only gem revives raise the counter, so ad revives leave the next gem price unchanged.
 		int userDeathToday = PlayerPrefs.GetInt ("userDeathToday", 1);
 		userDeathToday += 1;
 		PlayerPrefs.SetInt ("userDeathToday", userDeathToday);
-		PlayerPrefs.SetInt ("userDeathTodayDay", BelteRex.getTodaysDay());
+		PlayerPrefs.SetInt ("userDeathTodayDay", BelteRexV2.getTodaysDay());
 
 		onHide();
 		GameController.get().buyNewLifeForDiggi(false, activePlayerPosX, activePlayerPosY);

@@ -13,9 +13,9 @@ public class ScoreTableScript : MonoBehaviour
         tvYourScore.text = Localization.Get("your_score");
         tvHighScore.text = Localization.Get("highscore");
 
-        updateTexts(tvHeight, DigGame.cf().undergroundDistance, DigGame.game().totalHeight, Localization.Get("score_height"));
-        updateTexts(tvMoney, DigGame.cf().maxMoney, DigGame.game().totalMoney, Localization.Get("score_money"));
-        updateTexts(tvScore, DigGame.cf().highscore, DigGame.game().activeScore, Localization.Get("score_score"));
+        updateTexts(tvHeight, Game.config().undergroundDistance, Game.game().totalHeight, Localization.Get("score_height"));
+        updateTexts(tvMoney, Game.config().maxMoney, Game.game().totalMoney, Localization.Get("score_money"));
+        updateTexts(tvScore, Game.config().highscore, Game.game().activeScore, Localization.Get("score_score"));
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ public class ScoreTableScript : MonoBehaviour
     {
         texts[0].text = text;
         // Negative values are cast to ulong, which makes them show as very large numbers.
-        texts[1].text = "" + DigGame.showMoney((ulong)nowValue);
-        texts[2].text = "" + DigGame.showMoney((ulong)maxValue);
+        texts[1].text = "" + Game.showMoney((ulong)nowValue);
+        texts[2].text = "" + Game.showMoney((ulong)maxValue);
     }
 }

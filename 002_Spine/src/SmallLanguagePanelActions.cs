@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no members beyond GuiPanelInterface.
+/// Has no members beyond TORVOROGuiPanelInterface.
 /// </summary>
-public class SmallLanguagePanelActions : GuiPanelInterface 
+public class SmallLanguagePanelActions : TORVOROGuiPanelInterface 
 {
 }

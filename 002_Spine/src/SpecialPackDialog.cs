@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SpecialPackDialog : RapidPanel {
+public class SpecialPackDialog : TORVOROGuiPanelInterface {
 
     public UILabel realItemPrice;
     public GameObject pack1;
@@ -72,7 +72,7 @@ public class SpecialPackDialog : RapidPanel {
 
         currentSki = TORVOROGame.IAP_MONEY_SPECIAL_1_SKI;
 
-        realItemPrice.text = string.Empty + DigGame.get().getProductPriceFor(currentSki);
+        realItemPrice.text = string.Empty + Game.get().getProductPriceFor(currentSki);
 
         addGems1.text = string.Empty + TORVOROGame.IAP_DIAMONDS_SPECIAL_1;
         addMoney1.text = string.Empty + TORVOROGame.IAP_MONEY_SPECIAL_1;
@@ -85,7 +85,7 @@ public class SpecialPackDialog : RapidPanel {
 
         currentSki = TORVOROGame.IAP_MONEY_SPECIAL_2_SKI;
 
-        realItemPrice.text = string.Empty + DigGame.get().getProductPriceFor(currentSki);
+        realItemPrice.text = string.Empty + Game.get().getProductPriceFor(currentSki);
 
         addGems2.text = string.Empty + TORVOROGame.IAP_DIAMONDS_SPECIAL_2;
         addMoney2.text = string.Empty + TORVOROGame.IAP_MONEY_SPECIAL_2;
@@ -98,7 +98,7 @@ public class SpecialPackDialog : RapidPanel {
 
         currentSki = TORVOROGame.IAP_MONEY_SPECIAL_3_SKI;
 
-        realItemPrice.text = string.Empty + DigGame.get().getProductPriceFor(currentSki);
+        realItemPrice.text = string.Empty + Game.get().getProductPriceFor(currentSki);
 
         addGems3.text = string.Empty + TORVOROGame.IAP_DIAMONDS_SPECIAL_3;
         addMoney3.text = string.Empty + TORVOROGame.IAP_MONEY_SPECIAL_3;
@@ -109,6 +109,6 @@ public class SpecialPackDialog : RapidPanel {
     /// purchase result is ignored.
     /// </summary>
     public void onClickedBuyItem() {
-        DigGame.get().onPurchaseItem(currentSki, (bool success) => { });
+        Game.get().onPurchaseItem(currentSki, (bool success) => { });
     }
 }

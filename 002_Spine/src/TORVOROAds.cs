@@ -344,12 +344,12 @@ public abstract class TORVOROAds : MonoBehaviour {
         if (lastTimeInMs == -1)
         {
             TORVOROBaseAbstract.d("===== SHOW ADS NEXT TIME ===== ");
-            lastTimeInMs = BelteRex.getTimeInMiliseconds() - TORVOROConst.timeBetweenAdsInMs;
+            lastTimeInMs = BelteRexV2.getTimeInMiliseconds() - TORVOROConst.timeBetweenAdsInMs;
             return 0;
         }
         else
         {
-            long timeInMs = BelteRex.getTimeInMiliseconds() - lastTimeInMs;
+            long timeInMs = BelteRexV2.getTimeInMiliseconds() - lastTimeInMs;
             TORVOROBaseAbstract.d("ADS ===== " + timeInMs);
             return timeInMs;
         }
@@ -363,13 +363,13 @@ public abstract class TORVOROAds : MonoBehaviour {
         if (lastTimeInMs == -1)
         {
             TORVOROBaseAbstract.d("===== SHOW ADS AFTER DEF TIME ===== ");
-            lastTimeInMs = BelteRex.getTimeInMiliseconds();
+            lastTimeInMs = BelteRexV2.getTimeInMiliseconds();
             
             return TORVOROConst.timeBetweenAdsInMs*100L;
         }
         else
         {
-            long timeInMs = BelteRex.getTimeInMiliseconds() - lastTimeInMs;
+            long timeInMs = BelteRexV2.getTimeInMiliseconds() - lastTimeInMs;
             TORVOROBaseAbstract.d("ADS ===== " + timeInMs);
             return timeInMs;
         }
@@ -380,7 +380,7 @@ public abstract class TORVOROAds : MonoBehaviour {
     /// </summary>
     public void updateAdsShowingTime()
     {
-        lastTimeInMs = BelteRex.getTimeInMiliseconds();
+        lastTimeInMs = BelteRexV2.getTimeInMiliseconds();
     }
 
     public void addRewardedListener(RewardAdsInterface listener)

@@ -62,4 +62,8 @@ public abstract class TORVOROAdsBase : MonoBehaviour
 		public virtual bool onShowRewardAds () {
 			return false;
 		}
+
+		protected static void d (string logText) { TORVOROBaseAbstract.d (logText); }
+		protected static void w (string logText) { TORVOROBaseAbstract.w (logText); }
+		protected static void e (string logText) { TORVOROBaseAbstract.e (logText); }
 }

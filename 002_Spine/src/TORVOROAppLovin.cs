@@ -6,7 +6,7 @@ using UnityEngine;
     public string SDK_KEY = "YOUR_APPLOVIN_SDK_KEY";
 
     // interstitial stuff. 
-    public override  bool isNormalAdsAvailable () {
+    public override  bool isInterstitialAdsAvailable () {
         if(AppLovin.HasPreloadedInterstitial(null)) {
             return true;
         }
@@ -20,8 +20,8 @@ using UnityEngine;
         return false;
     }
 
-    public override bool onShowNormalAds () {
-        if (isNormalAdsAvailable ()) {
+    public override bool onShowInterstitialAds () {
+        if (isInterstitialAdsAvailable ()) {
             d ("We have an AppLovin interstitial and showing it right now");
             AppLovin.ShowInterstitial ();
 

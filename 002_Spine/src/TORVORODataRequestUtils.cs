@@ -150,7 +150,7 @@ public class TORVORODataRequestUtils {
 
         // Post the URL to the site and create a download object to get the result.
         UnityWebRequest www = UnityWebRequest.Post(url, form);
-        DigGame.get().StartCoroutine(WaitForWWW(www, endDelegate)); // Start the download, and call 'WaitFor' when done
+        Game.get().StartCoroutine(WaitForWWW(www, endDelegate)); // Start the download, and call 'WaitFor' when done
     }
 
     private static IEnumerator WaitForWWW(UnityWebRequest www, ValidatingEndDelegate endDel)
@@ -205,7 +205,7 @@ public class TORVORODataRequestUtils {
 
         // Post the URL to the site and create a download object to get the result.
         UnityWebRequest www = UnityWebRequest.Post(url, form);
-        DigGame.get().StartCoroutine(WaitForWWW(www, endDelegate)); // Start the download, and call 'WaitFor' when done
+        Game.get().StartCoroutine(WaitForWWW(www, endDelegate)); // Start the download, and call 'WaitFor' when done
     }
 
 

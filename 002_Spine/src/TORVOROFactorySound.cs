@@ -16,10 +16,10 @@ public abstract class TORVOROFactorySound : MonoBehaviour {
     public abstract void playChangeTab();
 
     /// <summary>
-    /// Nothing plays while DigGame's sound flag is off.
+    /// Nothing plays while Game's sound flag is off.
     /// </summary>
     protected void playSound(string busName) {
-        if (!DigGame.cf().isSound) {
+        if (!Game.config().isSound) {
             return;
         }
         MasterAudio.PlaySound(busName);
@@ -29,7 +29,7 @@ public abstract class TORVOROFactorySound : MonoBehaviour {
     /// Music goes through PlaySound as well, but it is gated by the music flag instead.
     /// </summary>
     protected void playMusic(string busName) {
-        if (!DigGame.cf().isMusic) {
+        if (!Game.config().isMusic) {
             return;
         }
         MasterAudio.PlaySound(busName);

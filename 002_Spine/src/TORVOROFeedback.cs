@@ -25,7 +25,7 @@ public class TORVOROFeedback : MonoBehaviour {
     protected virtual string getText(OnFeedbackDelegate feedbackDelegate)
     {
         string text = "<b>AUTO FEEDBACK INFORMATIONS:</b><br>";
-        text += "<br>" + BelteRex.getDeviceNiceInfoString();
+        text += "<br>" + BelteRexV2.getDeviceNiceInfoString();
         text += "<br>PushID: " + FirebaseUtils.getPushID();
         text += "<br><br>Game version: v" + Application.version + "";
         text += "<br>Language: " + TORVORO.conf().language + "";

@@ -24,21 +24,21 @@ public class TORVOROFilesUtils : MonoBehaviour {
             }
         }
 
-        string device = BelteRex.getDeviceNiceInfoString();
+        string device = BelteRexV2.getDeviceNiceInfoString();
 
-        device = device + "\nDATE: " + BelteRex.getTimeInSeconds() + "\n";
+        device = device + "\nDATE: " + BelteRexV2.getTimeInSeconds() + "\n";
 
-        writeByteToFile(BelteRex.getByteArray("\n\n============================================\nNEW LOG FILE\n" + device), TORVOROConst.gameSavePath + "logs.log", false);
+        writeByteToFile(BelteRexV2.getByteArray("\n\n============================================\nNEW LOG FILE\n" + device), TORVOROConst.gameSavePath + "logs.log", false);
     }
 
     static string logToAdd = string.Empty;
     public static void attachToLog(string oneLine, bool alwaysSave = false)
     {
         if(!alwaysSave && logToAdd.Length < 512) {
-			logToAdd += "" + BelteRex.getFormatedRightNowTime() + " | "+oneLine+"\n";
+			logToAdd += "" + BelteRexV2.getFormatedRightNowTime() + " | "+oneLine+"\n";
 		} else {
-			logToAdd += "" + BelteRex.getFormatedRightNowTime() + " | "+oneLine+"\n";
-			writeOrAttachByteToFile(BelteRex.getByteArray(logToAdd), TORVOROConst.gameSavePath + "logs.log", false);
+			logToAdd += "" + BelteRexV2.getFormatedRightNowTime() + " | "+oneLine+"\n";
+			writeOrAttachByteToFile(BelteRexV2.getByteArray(logToAdd), TORVOROConst.gameSavePath + "logs.log", false);
             logToAdd = string.Empty;
 		}
     }
@@ -110,6 +110,11 @@ public class TORVOROFilesUtils : MonoBehaviour {
 		writeObjectToFile (objectToSave, TORVOROConst.gameSavePath + dir + fileName + ".save");
 	}
 
+
+	public static void SaveConfig(TORVOROConfig config)
+	{
+		Save<TORVOROConfig>(config, "config");
+	}
 
 	public static T Load<T>(string fileName, string dir = "saves/") where T : TORVOROSavable
 	{

@@ -16,7 +16,7 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
     public string inAnimationName;
 
     public TORVOROTabBarProvider tabBar;
-    public RapidButton btnClose;
+    public TORVOROButton btnClose;
 
     //private inits
     protected Animator panelAnimator;

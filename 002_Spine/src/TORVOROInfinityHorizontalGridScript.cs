@@ -36,7 +36,7 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
 
     public void resetPosition()
     {
-        BelteRex.resetScrollView(this, scrollMain);
+        BelteRexV2.resetScrollView(this, scrollMain);
     }
 
     public void refresh()

@@ -27,7 +27,7 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
 
   public void resetPosition()
   {
-    BelteRex.resetScrollView((MonoBehaviour) this, this.scrollMain);
+    BelteRexV2.resetScrollView((MonoBehaviour) this, this.scrollMain);
   }
 
   /// <summary>

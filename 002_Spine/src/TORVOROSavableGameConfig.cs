@@ -52,7 +52,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     /// </summary>
     public void recountGameConfigTimes()
     {
-        long timeNow = BelteRex.getTimeInMinutes();
+        long timeNow = BelteRexV2.getTimeInMinutes();
 
         // A timestamp of 0 or less means no value has been saved yet, so the first gap comes out
         // as zero.
@@ -97,7 +97,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
             newListID = 0;
         }
         rewardListID = (byte)(newListID);
-        timeLastRewardUnlocked = BelteRex.getTimeInMinutes();
+        timeLastRewardUnlocked = BelteRexV2.getTimeInMinutes();
         TORVORO.instance().saveConfig();
     }
 
@@ -124,7 +124,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
         if((byte)getRewardsState(rewardID) == (byte)RewardTypes.RewardLocked)
         {
             rewardsListToClaim[rewardID] = (byte)RewardTypes.RewardAvailable;
-            timeLastRewardUnlocked = BelteRex.getTimeInMinutes();
+            timeLastRewardUnlocked = BelteRexV2.getTimeInMinutes();
         }
     }
 
@@ -142,7 +142,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
                 long allSec = needTimeToUnlockInMin * 60;
                 // timeLastRewardUnlocked is stored in minutes, so it is converted to seconds
                 // before comparing it with the current time.
-                long timeNow = BelteRex.getTimeInSeconds() - timeLastRewardUnlocked * 60;
+                long timeNow = BelteRexV2.getTimeInSeconds() - timeLastRewardUnlocked * 60;
                 timeNow = allSec - timeNow;
                 // Once the wait is over, a full day (86400 seconds) is reported instead of a
                 // negative value.
@@ -210,7 +210,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     /// </summary>
     private bool canUnlockReward(int rewardID)
     {
-        long timeNow = BelteRex.getTimeInMinutes();
+        long timeNow = BelteRexV2.getTimeInMinutes();
 
         long difference = timeNow - timeLastRewardUnlocked;
         if (difference >= needTimeToUnlockInMin)
@@ -282,7 +282,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
         {
             return false;
         }
-        long timeNow = BelteRex.getTimeInSeconds();
+        long timeNow = BelteRexV2.getTimeInSeconds();
 
         var timeLast = freeStuff[id];
 
@@ -303,7 +303,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     public long claimFreeRewardAndSetFor(int id)
     {
         // Returns the absolute refresh time in seconds, or -1 for an id out of range.
-        long refreshTime = BelteRex.getTimeInSeconds() + freeStuffRefreshTime;
+        long refreshTime = BelteRexV2.getTimeInSeconds() + freeStuffRefreshTime;
         if (freeStuff == null || freeStuff.Length <= id || id < 0)
         {
             return -1;
@@ -322,7 +322,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
         {
             return 999999999;
         }
-        long timeNow = BelteRex.getTimeInSeconds();
+        long timeNow = BelteRexV2.getTimeInSeconds();
 
         if (freeStuff[id] <= 0)
         {
@@ -338,14 +338,14 @@ public class TORVOROSavableGameConfig : TORVOROSavable
 
     public void updateDailyRewardLastDate()
     {
-        timeDailyRewardLast = BelteRex.getTimeInMinutes();
+        timeDailyRewardLast = BelteRexV2.getTimeInMinutes();
         dailyRewardNumberId++;
     }
 
     private void clearDailyRewardLastDate()
     {
         TORVOROBaseAbstract.i("Clearing daily rewards...");
-        timeDailyRewardLast = BelteRex.getTimeInMinutes();
+        timeDailyRewardLast = BelteRexV2.getTimeInMinutes();
         dailyRewardNumberId = 0;
     }
 
@@ -356,7 +356,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
 
     public void updateLastShowRateDialogDate()
     {
-        timeLastShowRateAppDialog = BelteRex.getTimeInMinutes();
+        timeLastShowRateAppDialog = BelteRexV2.getTimeInMinutes();
         TORVOROBaseAbstract.d("updateLastShowRateDialogDate to: " + timeLastShowRateAppDialog);
     }
 
@@ -372,10 +372,10 @@ public class TORVOROSavableGameConfig : TORVOROSavable
         // full day.
         if (timeLastShowRateAppDialog <= 1)
         {
-            timeLastShowRateAppDialog = BelteRex.getTimeInMinutes();
+            timeLastShowRateAppDialog = BelteRexV2.getTimeInMinutes();
         }
 
-        long timeNow = BelteRex.getTimeInMinutes();
+        long timeNow = BelteRexV2.getTimeInMinutes();
 
         long difference = timeNow - timeLastShowRateAppDialog;
         // More than 1440 minutes, one day, since the last prompt.
@@ -390,7 +390,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
 
     public bool canShowDailyRewardDialog()
     {
-        long timeNow = BelteRex.getTimeInMinutes();
+        long timeNow = BelteRexV2.getTimeInMinutes();
 
         long difference = timeNow - timeDailyRewardLast;
 

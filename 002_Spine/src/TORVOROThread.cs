@@ -5,8 +5,6 @@ using System.Threading;
 	WARRNING: Do not create new objects or use most of Unity objects or functions in this class
 */
 
-public delegate void RunOnThread();
-public delegate void RunOnThreadFinish();
 
 /// <summary>
 /// Callbacks run on the worker thread or on the main thread. Only onThread runs on the worker.

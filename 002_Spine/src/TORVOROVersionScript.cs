@@ -10,8 +10,8 @@ public class TORVOROVersionScript : MonoBehaviour {
 	}
 
 	void Start () {
-        // The label stays empty unless DigGame.get() returns a value here.
-        if (DigGame.@get () != null) {
+        // The label stays empty unless Game.get() returns a value here.
+        if (Game.@get () != null) {
 			tvVersion.text = "v" + Application.version;
 		}
     }

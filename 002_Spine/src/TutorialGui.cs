@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TutorialGui : RapidPanel
+public class TutorialGui : TORVOROGuiPanelInterface
 {
 	public GameObject unclicableBackground;
 	public TutorialDiggerActions[] allTutorials;

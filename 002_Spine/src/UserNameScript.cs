@@ -12,18 +12,18 @@ public class UserNameScript : CustomTimeRefreshScript
 
     /// <summary>
     /// Shows the name only while the player is connected, otherwise clears it; does nothing until
-    /// DigGame exists.
+    /// Game exists.
     /// </summary>
     public override void customUpdate()
     {
-        if (DigGame.get() == null)
+        if (Game.get() == null)
         {
             return;
         }
 
         if (TORVORO.instance().isPlayerConnected())
         {
-            tvLabel.text = string.Empty + DigGame.get().getUsername();
+            tvLabel.text = string.Empty + Game.get().getUsername();
         }
         else
         {

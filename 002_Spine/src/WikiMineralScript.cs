@@ -12,12 +12,12 @@ public class WikiMineralScript : MonoBehaviour
 	/// </summary>
 	public void createWikiMineral(WikiData wikiData)
 	{			
-		bool wasUnlocked = DigGame.cf().checkIfMineralWasFoundForMainMenu(wikiData.mineralID, wikiData.worldID);
+		bool wasUnlocked = Game.config().checkIfMineralWasFoundForMainMenu(wikiData.mineralID, wikiData.worldID);
 		if(!wasUnlocked)
 		{
 			tvTitle.text = Localization.Get ("wiki_title_unknown");
 			tvPrice.text = Localization.Get ("wiki_title_unknown");
-			spriteImage.sprite2D = DigGame.factory().getUnknownForMainMenu();
+			spriteImage.sprite2D = Game.factory().getUnknownForMainMenu();
 		}
 		else
 		{

@@ -90,10 +90,10 @@ public class TORVOROTask
 				return false;
 			}
 		}
-		else if (taskWhen >= TASK_TIMING.TASK_JANUARY && taskWhen <= TASK_TIMING.TASK_DECEMBER)
+		else if (taskWhen >= TASK_TIMING.TASK_MONTH_1 && taskWhen <= TASK_TIMING.TASK_MONTH_12)
 		{
 			int monthNow = DateTime.Now.Month;
-			if (monthNow == ((byte)taskWhen - (byte)TASK_TIMING.TASK_JANUARY + 1))
+			if (monthNow == ((byte)taskWhen - (byte)TASK_TIMING.TASK_MONTH_1 + 1))
 			{
 				taskStatus = TASK_STATUS.TASK_IN_PROGRESS;
 				return true;
@@ -293,7 +293,7 @@ public abstract class TORVOROBaseAbstract : MonoBehaviour
 		{
 			return;
 		}
-		TORVOROLogController.logd(logText);
+		BelteRex.LogController.logd(logText);
 	}
 
 	public static void fd(string logText, string filter = "!@#")
@@ -302,27 +302,27 @@ public abstract class TORVOROBaseAbstract : MonoBehaviour
 		{
 			return;
 		}
-		TORVOROLogController.logd(filter + "> " + logText);
+		BelteRex.LogController.logd(filter + "> " + logText);
 	}
 
 	public static void i(string logText)
 	{
-		TORVOROLogController.logi(logText);
+		BelteRex.LogController.logi(logText);
 	}
 
 	public static void e(string logText)
 	{
-		TORVOROLogController.loge(logText);
+		BelteRex.LogController.loge(logText);
 	}
 
 	public static void w(string logText)
 	{
-		TORVOROLogController.logw(logText);
+		BelteRex.LogController.logw(logText);
 	}
 
 	public static void exc(Exception e, string excText = null)
 	{
-		TORVOROLogController.logexc(e, excText);
+		BelteRex.LogController.logexc(e, excText);
 	}
 
 	private void OnEnable()
@@ -667,7 +667,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			System.Net.WebClient webClient = new System.Net.WebClient();
 			System.IO.Stream stream = webClient.OpenRead(urlToFile);
 			System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(stream);
-			byte[] bytes = BelteRex.readAllBytes(binaryReader);
+			byte[] bytes = BelteRexV2.readAllBytes(binaryReader);
 			bytes = AesEncryptor.EncryptIV(bytes, encryptVector);
 			TORVOROFilesUtils.SaveFastBinary(saveFileAs, bytes, "data/");
 			stream.Close();

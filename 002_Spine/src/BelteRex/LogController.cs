@@ -4,7 +4,7 @@ namespace BelteRex
 {
     public class LogController 
     {
-        public static LOG_LEVELS logLevel = LOG_LEVELS.logAll;
+        public static TORVOROLogLevel logLevel = TORVOROLogLevel.logAll;
 
         public static void logd(string logText)
         {
@@ -15,6 +15,25 @@ namespace BelteRex
         public static void loge(string logText)
         {
             Debug.LogError(string.Empty + logText);
+        }
+
+        public static void logi(string logText)
+        {
+            Debug.Log(string.Empty + logText);
+        }
+
+        public static void logw(string logText)
+        {
+            Debug.LogWarning(string.Empty + logText);
+        }
+
+        public static void logexc(System.Exception e, string excText)
+        {
+            if (excText != null)
+            {
+                Debug.LogError(excText);
+            }
+            Debug.LogException(e);
         }
     }
 }

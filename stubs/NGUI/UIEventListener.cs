@@ -1,0 +1,38 @@
+// Stand-in for NGUI's UIEventListener (NGUI library; not rebuilt): passes NGUI's OnClick/OnPress/OnSelect messages of its object on to delegates.
+using UnityEngine;
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public delegate void BoolDelegate(GameObject go, bool state);
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public BoolDelegate onSelect;
+
+	protected void OnClick()
+	{
+		if (onClick != null)
+			onClick(gameObject);
+	}
+
+	protected void OnPress(bool isPressed)
+	{
+		if (onPress != null)
+			onPress(gameObject, isPressed);
+	}
+
+	protected void OnSelect(bool selected)
+	{
+		if (onSelect != null)
+			onSelect(gameObject, selected);
+	}
+
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null)
+			listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}

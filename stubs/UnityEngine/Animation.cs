@@ -1,0 +1,244 @@
+// Stand-in for Unity's animation, particle and audio components (Unity engine; not rebuilt): Animator, Animation, ParticleSystem and AudioSource record what they are told (state, parameters, playing flags); nothing is animated, drawn or heard.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		string state = "";
+		float stateStart;
+		bool playback = true;
+
+		public float speed { get; set; } = 1f;
+		public AnimatorUpdateMode updateMode { get; set; }
+		public bool applyRootMotion { get; set; }
+		public bool isInitialized { get { return isActiveAndEnabled; } }
+
+		public void Play(string stateName) { Play(stateName, -1, 0f); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			state = stateName ?? "";
+			stateStart = Time.time;
+			playback = true;
+		}
+
+		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { Play(stateNameHash.ToString(), layer, normalizedTime); }
+		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName, -1, 0f); }
+
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void ResetTrigger(string name) { parameters[name] = false; }
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
+
+		public void StopPlayback() { playback = false; }
+		public void StartPlayback() { playback = true; }
+		public void Rebind() { parameters.Clear(); state = ""; }
+		public void Update(float deltaTime) { }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			return new AnimatorStateInfo(state, playback ? (Time.time - stateStart) * speed : 0f);
+		}
+
+		// A stable hash of the name (FNV-1a), the same in every run.
+		public static int StringToHash(string name)
+		{
+			uint h = 2166136261;
+			foreach (char c in name ?? "") h = (h ^ c) * 16777619;
+			return (int)h;
+		}
+	}
+
+	public struct AnimatorStateInfo
+	{
+		readonly string stateName;
+		readonly float elapsed;
+
+		internal AnimatorStateInfo(string stateName, float elapsed)
+		{
+			this.stateName = stateName;
+			this.elapsed = elapsed;
+		}
+
+		public bool IsName(string name) { return name == stateName; }
+		public bool IsTag(string tag) { return false; }
+		public int shortNameHash { get { return Animator.StringToHash(stateName); } }
+		public int fullPathHash { get { return Animator.StringToHash(stateName); } }
+		public float normalizedTime { get { return elapsed; } }
+		public float length { get { return 1f; } }
+		public float speed { get { return 1f; } }
+		public bool loop { get { return false; } }
+	}
+
+	public enum AnimatorUpdateMode
+	{
+		Normal = 0,
+		AnimatePhysics = 1,
+		UnscaledTime = 2
+	}
+
+	// A script on an Animator state; the state machine that calls it is not rebuilt.
+	public abstract class StateMachineBehaviour : ScriptableObject
+	{
+		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+		public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+	}
+
+	public class Animation : Behaviour
+	{
+		string playing;
+
+		public WrapMode wrapMode { get; set; }
+		public bool playAutomatically { get; set; } = true;
+		public bool isPlaying { get { return playing != null; } }
+
+		public bool Play() { return Play("default", PlayMode.StopSameLayer); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+		public bool Play(PlayMode mode) { return Play("default", mode); }
+
+		public bool Play(string animation, PlayMode mode)
+		{
+			playing = animation;
+			return true;
+		}
+
+		public void Stop() { playing = null; }
+		public void Stop(string name) { if (playing == name) playing = null; }
+		public bool IsPlaying(string name) { return playing == name; }
+	}
+
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Clamp = 1,
+		Loop = 2,
+		PingPong = 4,
+		ClampForever = 8
+	}
+
+	public enum PlayMode
+	{
+		StopSameLayer = 0,
+		StopAll = 4
+	}
+
+	public class ParticleSystem : Component
+	{
+		bool playing = true;
+		bool paused;
+
+		public bool playOnAwake { get; set; } = true;
+		public bool enableEmission { get; set; } = true;
+		public float playbackSpeed { get; set; } = 1f;
+		public float time { get; set; }
+		public bool isPlaying { get { return playing && !paused && gameObject.activeInHierarchy; } }
+		public bool isPaused { get { return paused; } }
+		public bool isStopped { get { return !playing; } }
+		public bool isEmitting { get { return isPlaying && enableEmission; } }
+
+		public void Play() { Play(true); }
+		public void Play(bool withChildren) { each(withChildren, p => { p.playing = true; p.paused = false; }); }
+		public void Stop() { Stop(true); }
+		public void Stop(bool withChildren) { each(withChildren, p => { p.playing = false; p.paused = false; }); }
+		public void Pause() { Pause(true); }
+		public void Pause(bool withChildren) { each(withChildren, p => p.paused = true); }
+		public void Clear() { Clear(true); }
+		public void Clear(bool withChildren) { each(withChildren, p => p.time = 0f); }
+		public bool IsAlive() { return IsAlive(true); }
+		public bool IsAlive(bool withChildren) { return playing; }
+		public void Emit(int count) { }
+
+		// Jumps the system t seconds ahead (from the start when restart) and leaves it paused.
+		public void Simulate(float t) { Simulate(t, true, true, true); }
+		public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true, true); }
+		public void Simulate(float t, bool withChildren, bool restart) { Simulate(t, withChildren, restart, true); }
+
+		public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep)
+		{
+			each(withChildren, p =>
+			{
+				p.time = restart ? t : p.time + t;
+				p.playing = true;
+				p.paused = true;
+			});
+		}
+
+		void each(bool withChildren, Action<ParticleSystem> a)
+		{
+			if (!withChildren)
+			{
+				a(this);
+				return;
+			}
+			foreach (ParticleSystem p in gameObject.GetComponentsInChildren<ParticleSystem>(true)) a(p);
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public float length { get; internal set; }
+		public int samples { get; internal set; }
+		public int channels { get; internal set; } = 1;
+		public int frequency { get; internal set; } = 44100;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		bool playing;
+		float startedAt;
+
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public float spatialBlend { get; set; }
+		public float time { get { return playing ? Time.realtimeSinceStartup - startedAt : 0f; } }
+
+		// Playing until stopped, or until a clip of known length (not looped) has run out.
+		public bool isPlaying
+		{
+			get
+			{
+				if (!playing || !isActiveAndEnabled) return false;
+				if (!loop && clip != null && clip.length > 0f && time >= clip.length) playing = false;
+				return playing;
+			}
+		}
+
+		public void Play()
+		{
+			playing = true;
+			startedAt = Time.realtimeSinceStartup;
+		}
+
+		public void Play(ulong delay) { Play(); }
+		public void PlayDelayed(float delay) { Play(); }
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+		public void UnPause() { playing = true; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume { get; set; } = 1f;
+		public static bool pause { get; set; }
+	}
+}
