@@ -82,6 +82,12 @@ public class AchievementPanelScript : MonoBehaviour
         mineralType = minType;
     }
 
+    public void showWithText(MineralType minType)
+    {
+        setMineralType(minType);
+        showPanelAs(PanelType.PANEL_ACHIEVEMENT);
+    }
+
     public void showPanelAs(PanelType showAs)
     {
         panelType = showAs;

@@ -4,5 +4,5 @@
  * Contains key for default settings maps
  */
 public class DefaultValues : TORVOROGameSettings {
-	 
+	public static bool weHaveAnAccessToStorage = true;
 }

@@ -10,7 +10,7 @@ public class DiggerStartDel : TORVOROButtonSmallLanguageScript
 	public override void onChangeLanguage()
 	{
         if(Game.config() != null) {
-		    Game.cf ().updateLanguage (languageID);
+		    Game.config ().updateLanguage (languageID);
         }
 		if (delLang != null)
 		{

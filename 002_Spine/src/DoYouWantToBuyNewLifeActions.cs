@@ -4,7 +4,7 @@ public class DoYouWantToBuyNewLifeActions : TORVOROGuiPanelInterface {
 	public void onClickedOK(){
 
 		TORVOROAnalyticsUtils.onClickEvent("buy new life - continue playing");
-		GameController.get().buyNewLifeForDiggi();
+		GameController.get().buyNewLifeForDiggi(false);
 		
 		onClickedCancel();
 	}

@@ -31,11 +31,36 @@ public class Game : TORVORO
 
 	private GameSaveData newGameData;
 
+	public Config configGame;
+
 	public static bool isBossMode = false;
 
 	public static bool isUserFrozen = false;
 
 	public static long lastSaveGame = 0L;
+
+	/// <summary>
+	/// Size of one world cell in world units; cell (x, y) lies at (x, -y) times this size.
+	/// </summary>
+	public static Vector2 worldBoxSize = new Vector2 (1.28f, 1.28f);
+
+	public static Vector2 halfWorldBoxSize = new Vector2 (0.64f, 0.64f);
+
+	public static bool blockControllAfterHit = false;
+
+	/// <summary>
+	/// The save slot (1-5) the running game is written to by forceSave.
+	/// </summary>
+	public int activeSaveSlot = 1;
+
+	/// <summary>
+	/// Set when a world scene is entered to continue a saved game rather than a new one.
+	/// </summary>
+	public bool isLoadingGame = false;
+
+	public readonly object lockThis = new object ();
+
+	public string countryCode = System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName;
 
 	public GameActions defaultGUI;
 
@@ -60,7 +85,7 @@ public class Game : TORVORO
 	void showDialog (string title, string message)
 	{
 		TORVORODialogBase panel = TORVORODialog.ShowDialog<TORVORODialogBase>("smallDialogUI", title, message);
-		panel.destroyAfterHide = true;
+		panel.destroyOnHide = true;
 	}
 
 	/// <summary>
@@ -234,20 +259,29 @@ public class Game : TORVORO
 		} catch(Exception ex) {
 			Debug.LogException (ex);
 		}
+		StartCoroutine (startMenu ());
+	}
+
+	/// <summary>
+	/// The menu lives in its own scene: it is loaded first, then started and offered the start
+	/// dialogs.
+	/// </summary>
+	private System.Collections.IEnumerator startMenu () {
+		yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (TORVOROLevelConfig.LevelID.MenuView);
 		MainMenuController.get ().startGame ();
 
 		if (!DefaultValues.weHaveAnAccessToStorage) {
 			this.showNoStorageAllowedData(null);
 			ShowOurGamePanel panel = TORVORODialog.CreateViewAsDialog<ShowOurGamePanel>("ourGameDialogUI");
-			panel.destroyAfterHide = true;
+			panel.destroyOnHide = true;
 			panel.showPanel();
 		} else {
 			// When the rate dialog is shown, the other-game panel is skipped for this start.
 			if (MainMenuController.get().showRateDialog())
-				return;
+				yield break;
 			
 			ShowOurGamePanel panel = TORVORODialog.CreateViewAsDialog<ShowOurGamePanel>("ourGameDialogUI");
-			panel.destroyAfterHide = true;
+			panel.destroyOnHide = true;
 			panel.showPanel();
 		}
 	}
@@ -271,22 +305,22 @@ public class Game : TORVORO
 		if (sceneId == TORVOROLevelConfig.LevelID.MenuView)
 			return true;
 		
-		GameController.mainGameState = GameLiveStatus.Pause;
-		GameController.get ().needToPauseGame (true);
+		GameController.mainGS = GameLiveStatus.Pause;
+		GameController.get ().needToPauseGame ();
 		
 		return false;
 	}
 
 	protected override void onGameIsInactive(int sceneID) {
 		if (sceneID == TORVOROLevelConfig.LevelID.InGame) {
-			GameController.get ().needToPauseGame (true);
+			GameController.get ().needToPauseGame ();
 		}
 	}
 
 	public void showNoStorageAllowedData(DelegateOnDialogClicked del)
 	{
 		TORVOROGuiPanelInterface panel = TORVORODialog.CreateViewAsDialog<TORVOROGuiPanelInterface>("panelDialogUI", del);
-		panel.destroyAfterHide = true;
+		panel.destroyOnHide = true;
 		panel.onShow ();
 	}
 
@@ -295,7 +329,7 @@ public class Game : TORVORO
 
 	}
 
-	public override void onConnected()
+	protected override void onConnected()
 	{
 		try {
 			// Each achievement gets the same ID on Android, iOS and as its generic ID.
@@ -314,7 +348,8 @@ public class Game : TORVORO
 
 	#region Configs
 
-	public override void loadConfig() {
+	public override bool loadConfig() {
+		bool created = base.loadConfig();
 		try {
 			this.configGame = DiggerUtils.Load();
 			if (this.configGame == null) {
@@ -334,9 +369,11 @@ public class Game : TORVORO
 		} catch (Exception ex) {
 			Debug.LogException(ex);
 		}
+		return created;
 	}
 		
 	public override void saveConfig() {
+		base.saveConfig();
 		try {
 			if (this.configGame == null)
 				return;
@@ -513,7 +550,7 @@ public class Game : TORVORO
 	/// <summary>
 	/// Session coins can go negative; saved coins are clamped at 0 after the int cast.
 	/// </summary>
-	public static void addDiamonds(long toAdd, bool onlyToSession) {
+	public static void addDiamonds(long toAdd, bool onlyToSession = true) {
 		if (onlyToSession)
 			Game.diamondsOnSession += toAdd;
 		else {
@@ -562,7 +599,7 @@ public class Game : TORVORO
 				if (!Game.get ().updateAndCheckBackpackNumbers ()) {
 					Game.get ().defaultGUI.showActionAs (Localization.Get ("action_backpack_is_full"), ActionTextType.ACTION_INFO);
 					Game.soundPlayer ().playItemUnavailable ();
-					GameController.showTutorialFor (TutorialType.TUTORIAL_SELL_MINERALS, false);
+					GameController.showTutorialFor (TutorialType.TUTORIAL_SELL_MINERALS, null);
 				} else {
 					Game.soundPlayer ().playFoundSomething ();
 					
@@ -639,6 +676,10 @@ public class Game : TORVORO
 	/// <summary>
 	/// Life is clamped at 0; damage under 1 still lowers life but plays no sound and shows no text.
 	/// </summary>
+	public static void lostLife(float life) {
+		lostLife (life, null);
+	}
+
 	public static void lostLife(float life, string text) {
 		Game.game().activeProgressBars [0] -= life;
 		
@@ -733,6 +774,51 @@ public class Game : TORVORO
 		soundPlayer ().playFoundNewItem ();
 		if (GameController.get ().achevementDialog != null)
 			GameController.get ().achevementDialog.showWithText (mineralType);
+	}
+
+	#endregion
+
+	#region Session
+
+	public bool areNotificationEnabled {
+		get { return PlayerPrefs.GetInt ("notifications_enabled", 1) == 1; }
+		set { PlayerPrefs.SetInt ("notifications_enabled", value ? 1 : 0); PlayerPrefs.Save (); }
+	}
+
+	public bool areAdsRemoved() {
+		return config ().isFullVersionBought;
+	}
+
+	/// <summary>
+	/// Writes the running game into its save slot.
+	/// </summary>
+	public void forceSave() {
+		saveGame ("/savedGames" + activeSaveSlot + ".gd");
+	}
+
+	public override void loadGame() {
+		loadGame ("/savedGames" + activeSaveSlot + ".gd");
+	}
+
+	/// <summary>
+	/// Loads a world scene; isLoadingGame tells its GameController to continue the saved game.
+	/// </summary>
+	public void onLoadScene(int sceneID, bool isLoadingGame) {
+		this.isLoadingGame = isLoadingGame;
+		UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (sceneID);
+	}
+
+	public void onShowRewardAds(AdsDelegateEndRewardAds endDelegate) {
+		TORVOROAds.ads ().delegateEndRewardAds = endDelegate;
+		TORVOROAds.ads ().openRewardAds ();
+	}
+
+	public void showNoInternetDialog() {
+		this.showDialog (Localization.Get ("dialog_no_internet_title"), Localization.Get ("dialog_no_internet"));
+	}
+
+	public static string showMoney(ulong money) {
+		return money.ToString ("N0", System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	#endregion

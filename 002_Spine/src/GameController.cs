@@ -15,6 +15,10 @@ public class GameController : TORVOROGameSceneController
 
     public GameObject staticForegroundObjects;
 
+    public InfoDialogAction infoDialogUI;
+
+    public AchievementPanelScript achevementDialog;
+
     private ArrayList arrayBases;
 
     /// <summary>
@@ -336,6 +340,21 @@ public class GameController : TORVOROGameSceneController
             p.gameObject.transform.position.z);
 
         InGameController.getGameWorld().repositionWorld();
+    }
+
+    public void openIAPShoop()
+    {
+        Game.@get().onOpenShopUI(null).onOpenDiamontShop();
+    }
+
+    /// <summary>
+    /// Leaves the world for the menu scene; whatever was not saved is dropped.
+    /// </summary>
+    public void goToMainMenu()
+    {
+        hideAllUI();
+        Time.timeScale = 1;
+        SceneManager.LoadSceneAsync(TORVOROLevelConfig.LevelID.MenuView);
     }
 
     public void onStackUserClicked()
@@ -706,7 +725,7 @@ public class GameController : TORVOROGameSceneController
     /// If the tutorial cannot be shown, the end delegate runs at once; if another tutorial is open,
     /// nothing happens and the delegate is dropped.
     /// </summary>
-    public static void showTutorialFor(TutorialType typeTut, AdsDelegateEndAds endTutorialDel)
+    public static void showTutorialFor(TutorialType typeTut, AdsDelegateEndAds endTutorialDel = null)
     {
         if (!TutorialGui.canShowTutorialFor(typeTut))
         {

@@ -395,7 +395,7 @@ public class GameSaveData
     /// <summary>
     /// Bases are rolled after the world is created.
     /// </summary>
-    public void restartGame(int forWorldID)
+    public void restartGame(int forWorldID = 0)
     {
 
         TORVOROBaseAbstract.i("Restarting game for world: " + forWorldID);

@@ -68,7 +68,7 @@ public class MainMenuController : TORVOROGameSceneController,ISaveLoadInterface 
 		syncPanel.gameObject.SetActive (false);
 	}
 
-	public override void enableAllUIForCreate(){
+	protected override void enableAllUIForCreate(){
 
 	}
 

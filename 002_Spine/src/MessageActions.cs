@@ -8,6 +8,8 @@ public class MessageActions : TORVOROGuiPanelInterface {
 	public UIButton btnCancel;
 	
 	private int messageID;
+
+	private Vector3 startPos;
 	
 	public UIScrollView scrollView;
 	
@@ -21,7 +23,7 @@ public class MessageActions : TORVOROGuiPanelInterface {
 		}
 	}
 	
-	public override void onShow () {
+	public override TORVOROGuiPanelInterface onShow () {
 		base.onShow();
 
 		if(scrollView != null){
@@ -29,6 +31,7 @@ public class MessageActions : TORVOROGuiPanelInterface {
 		}
 
 		startPos = new Vector3(0f, 0f, 0f);
+		return this;
 	}
 	
 	public void showMessageFor ( DialogActionsTypes messageId, string message, string title) {

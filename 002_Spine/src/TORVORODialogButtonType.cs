@@ -1,5 +1,5 @@
 /// <summary>
-/// DialogOK is 0 and therefore the default, and the three custom slots take 3 to 5.
+/// DialogOK is 0 and therefore the default, and the three custom slots take 3 to 5; YES is the OK button.
 /// </summary>
 public enum TORVORODialogButtonType{
 	DialogOK,
@@ -7,5 +7,6 @@ public enum TORVORODialogButtonType{
 	DialogClose,
 	DialogCustom1,
 	DialogCustom2,
-	DialogCustom3
+	DialogCustom3,
+	YES = DialogOK
 }

@@ -36,6 +36,18 @@ public abstract class TORVOROGameSceneController : MonoBehaviour {
 
     public string CtrlID;
 
+    /// <summary>
+    /// The controller of the loaded scene; a subclass with its own Awake keeps its own instance.
+    /// </summary>
+    public static TORVOROGameSceneController instance;
+
+    private void Awake() {
+        instance = this;
+        onAwake();
+    }
+
+    protected virtual void onAwake() { }
+
     public virtual void shareFacebook(string toShare, bool withImage) {}
     public virtual void shareTwitter(string toShare, bool withImage) {}
     public virtual void shareGooglePlus(string toShare, bool withImage) {}

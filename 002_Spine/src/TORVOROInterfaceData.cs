@@ -141,6 +141,24 @@ public abstract class TORVOROInterfaceData
     }
     #endregion
 
+    /// <summary>
+    /// An int or float array as an ArrayList, for callers that convert it with ToArray; null when
+    /// the key is missing.
+    /// </summary>
+    public System.Collections.ArrayList getArray(string key)
+    {
+        if (dictionaryIntArray != null && dictionaryIntArray.ContainsKey(key))
+        {
+            return new System.Collections.ArrayList(dictionaryIntArray[key]);
+        }
+        if (dictionaryFloatArray != null && dictionaryFloatArray.ContainsKey(key))
+        {
+            return new System.Collections.ArrayList(dictionaryFloatArray[key]);
+        }
+        TORVOROBaseAbstract.w("Array with key: " + key + " doesn't exist!");
+        return null;
+    }
+
     #region --- INT ARRAYS --- 
     public void addIArray(string key, int[] value)
     {

@@ -10,7 +10,7 @@ public class TORVOROStartStopParticleScript : MonoBehaviour
         this.stopParticles();
     }
 
-    public void playParticles(OnEndParticleSystemDelegate del)
+    public void playParticles(OnEndParticleSystemDelegate del = null)
     {
         // A later call replaces the pending delegate, which then never fires.
         endDelegate = del;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...]"); art requests get blank placeholders; missing serialized references get blank placeholder children.
+// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...] [child+Type ...] [child>method ...]"); art requests get blank placeholders; missing serialized references get blank placeholder children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,6 +13,8 @@ namespace UnityEngine
 		{
 			public readonly List<string> types = new List<string>();
 			public readonly Dictionary<string, int> counts = new Dictionary<string, int>();
+			public readonly List<KeyValuePair<string, string>> wires = new List<KeyValuePair<string, string>>();
+			public readonly List<KeyValuePair<string, string>> extras = new List<KeyValuePair<string, string>>();
 		}
 
 		static Dictionary<string, PrefabLine> table;
@@ -149,6 +151,14 @@ namespace UnityEngine
 					else t.AddComponent(type);
 				}
 				fill(t, line.counts, 0);
+				foreach (KeyValuePair<string, string> x in line.extras)
+				{
+					GameObject child = findChild(t, x.Key);
+					Type type = findType(x.Value);
+					if (child == null || type == null) Debug.LogError("prefabs.txt: cannot add " + x.Value + " to " + x.Key + " (prefab " + path + ")");
+					else if (child.GetComponent(type) == null) child.AddComponent(type);
+				}
+				foreach (KeyValuePair<string, string> w in line.wires) wireButton(t, w.Key, w.Value);
 			}
 			finally
 			{
@@ -178,12 +188,53 @@ namespace UnityEngine
 				foreach (string word in s.Substring(colon + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					int eq = word.IndexOf('=');
-					if (eq > 0 && int.TryParse(word.Substring(eq + 1), out int n)) line.counts[word.Substring(0, eq)] = n;
+					int gt = word.IndexOf('>');
+					int plus = word.IndexOf('+');
+					if (plus > 0) line.extras.Add(new KeyValuePair<string, string>(word.Substring(0, plus), word.Substring(plus + 1)));
+					else if (gt > 0) line.wires.Add(new KeyValuePair<string, string>(word.Substring(0, gt), word.Substring(gt + 1)));
+					else if (eq > 0 && int.TryParse(word.Substring(eq + 1), out int n)) line.counts[word.Substring(0, eq)] = n;
 					else line.types.Add(word);
 				}
 				table[s.Substring(0, colon).Trim()] = line;
 			}
 			return table;
+		}
+
+		// The prefab's button wiring ("child>method"): the child of that name (made if missing) gets a
+		// UIButton whose click calls the method on the root's component that has it.
+		public static void wireButton(GameObject root, string child, string method)
+		{
+			MonoBehaviour owner = null;
+			foreach (Component c in root.components)
+			{
+				if (c is MonoBehaviour mb && EventDelegate.FindMethod(c.GetType(), method) != null)
+				{
+					owner = mb;
+					break;
+				}
+			}
+			if (owner == null)
+			{
+				Debug.LogError("prefabs.txt: no method " + method + " on " + root.name);
+				return;
+			}
+			GameObject target = findChild(root, child);
+			if (target == null)
+			{
+				target = new GameObject(child);
+				target.transform.SetParent(root.transform);
+			}
+			UIButton button = target.GetComponent<UIButton>() ?? target.AddComponent<UIButton>();
+			EventDelegate.Add(button.onClick, new EventDelegate(owner, method));
+		}
+
+		static GameObject findChild(GameObject root, string name)
+		{
+			foreach (Transform t in EngineHost.subtree(root.transformComp))
+			{
+				if (t.m_Go.name == name) return t.m_Go;
+			}
+			return null;
 		}
 
 		// A Component class by short or full name, from every loaded assembly.
@@ -245,6 +296,14 @@ namespace UnityEngine
 						for (int i = 0; i < n; i++) arr.SetValue(placeholder(go, f.Name + "_" + i, ft.GetElementType(), counts, depth), i);
 						f.SetValue(c, arr);
 					}
+					else if (ft == typeof(Sprite[]) && n > 0)
+					{
+						Sprite[] cur = (Sprite[])f.GetValue(c);
+						if (cur != null && cur.Length > 0) continue;
+						Sprite[] arr = new Sprite[n];
+						for (int i = 0; i < n; i++) arr[i] = (Sprite)placeholderArt(typeof(Sprite), f.Name + "_" + i);
+						f.SetValue(c, arr);
+					}
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && isRefType(ft.GetGenericArguments()[0]))
 					{
 						IList cur = (IList)f.GetValue(c);
@@ -262,6 +321,16 @@ namespace UnityEngine
 
 		static object placeholder(GameObject parent, string name, Type type, IDictionary<string, int> counts, int depth)
 		{
+			// A reference to a component that the object or an ancestor has (a back reference to
+			// its panel) points at it rather than at a new child.
+			if (type != typeof(GameObject) && type != typeof(Transform))
+			{
+				for (Transform t = parent.transformComp; t != null; t = t.parent)
+				{
+					Component own = t.m_Go.GetComponent(type);
+					if (own != null) return own;
+				}
+			}
 			GameObject child = new GameObject(name);
 			child.transformComp.SetParent(parent.transformComp, false);
 			object r;

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-game hint dialog (GameController.infoDialogUI, Game.showInfoDialog): a title, a message
+/// and an icon sprite, closed with OK.
+/// </summary>
+public class InfoDialogAction : TORVOROGuiPanelInterface
+{
+	public UILabel lTitle;
+	public UILabel lMessage;
+	public UISprite icon;
+	public TORVOROButton btnOK;
+
+	public override void onAwake(TORVOROData data)
+	{
+		btnOK.addOnClickDelegate(this, "onClickOK");
+	}
+
+	public void showInfoMessage(string message, string name, string textureName)
+	{
+		lTitle.text = name;
+		lMessage.text = message;
+		icon.spriteName = textureName;
+	}
+
+	public void onClickOK()
+	{
+		onHide();
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The diamond shop opened from the menu panels: the same shop as IAPMainPanel under its own prefab.
+/// </summary>
+public class ShopIAPAction : IAPMainPanel
+{
+	public static new ShopIAPAction create()
+	{
+		return TORVOROGuiPanelInterface.create<ShopIAPAction>("NEWUI/ShopIAPAction", "ShopIAPAction");
+	}
+}
