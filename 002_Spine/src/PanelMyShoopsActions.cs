@@ -30,6 +30,11 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 		useItemTemplate(itemsTab, "NEWUI/ActionBuyItem", typeof(ActionButtonBuyScript));
 		if (itemsTab.oneBottomItem.GetComponent<ActionNumberScript>() == null)
 			itemsTab.oneBottomItem = copyOf("NEWUI/ActionNumberItem", itemsTab.transform);
+		for (int i = 0; i < backpackTab.btnSelectable.Length; i++)
+		{
+			if (backpackTab.btnSelectable[i].GetComponent<TORVOROButton>() == null)
+				backpackTab.btnSelectable[i] = copyOf("NEWUI/ActionSelectedItem", backpackTab.transform).GetComponent<ActionSelectedBtnScript>();
+		}
 
 		tabBar.guiViews = new TORVOROGuiPanelInterface[] { backpackTab, itemsTab, fuelTab, MissionsActions.create() };
 		tabBar.tabButtons = new TORVOROTabButtonScript[] { tabBackpack, tabItems, tabFuel, tabMissions };
@@ -45,7 +50,8 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 	}
 
 	/// <summary>
-	/// A grid tab whose item template lacks its item script gets the item prefab instead.
+	/// A grid tab whose item template lacks its item script gets the item prefab instead; so do
+	/// quick slots without their button.
 	/// </summary>
 	private void useItemTemplate(TORVOROGridGuiPanelInterface tab, string path, System.Type itemType)
 	{

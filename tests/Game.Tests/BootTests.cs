@@ -1,0 +1,42 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class BootTests
+{
+	[Fact]
+	public void FirstRunOffersTheLanguagePickerAndSavesTheChoice()
+	{
+		GameRun.newDataDir();
+		GameRun.start();
+		Assert.True(GameRun.runUntil(() => EngineHost.findActive("lLangName") != null));
+		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+
+		new Shell(TextWriter.Null).execute("tap Deutsch");
+		Assert.True(GameRun.runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled));
+		Assert.Equal("Deutsch", TORVORO.conf().language);
+		Assert.Equal("Deutsch", Localization.language);
+
+		// The second run reads the choice and goes to the menu without the picker.
+		GameRun.start();
+		Assert.Equal("Deutsch", TORVORO.conf().language);
+		bool pickerShown = false;
+		Assert.True(GameRun.runUntil(() =>
+		{
+			pickerShown |= EngineHost.findActive("lLangName") != null;
+			return MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled;
+		}));
+		Assert.False(pickerShown);
+		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+	}
+
+	[Fact]
+	public void EscapeOnTheMenuQuits()
+	{
+		GameRun.startToMenu();
+		Assert.False(EngineHost.quitRequested);
+		new Shell(TextWriter.Null).execute("key Escape");
+		Assert.True(EngineHost.quitRequested);
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the program as the start does: a fresh data folder, the start's scenes, paced frames.
+/// </summary>
+public static class GameRun
+{
+	public static string newDataDir()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+		return dir;
+	}
+
+	/// <summary>
+	/// Starts the program on the current data folder.
+	/// </summary>
+	public static void start()
+	{
+		EngineHost.reset();
+		EngineHost.quitRequested = false;
+		Scenes.register();
+		Scenes.boot();
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds; false when it never did within maxFrames.
+	/// </summary>
+	public static bool runUntil(Func<bool> condition, int maxFrames = 300)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (condition())
+				return true;
+			Shell.frame();
+		}
+		return condition();
+	}
+
+	public static void frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+			Shell.frame();
+	}
+
+	public static bool tap(string name)
+	{
+		return new Shell(TextWriter.Null).execute("tap " + name) && EngineHost.findActive(name) != null;
+	}
+
+	/// <summary>
+	/// A first run with the language picked, standing on the main menu.
+	/// </summary>
+	public static void startToMenu()
+	{
+		newDataDir();
+		start();
+		Assert.True(runUntil(() => EngineHost.findActive("lLangName") != null), "language picker");
+		new Shell(TextWriter.Null).execute("tap English");
+		Assert.True(runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled), "main menu");
+	}
+}
