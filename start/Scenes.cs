@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// worlds. Each builder makes the scene's objects with the game's classes; serialized references
 /// that the scene file would fill get blank placeholders (Resources.fillPlaceholders).
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	public static readonly string[] worldNames = { "greenWorld", "iceWorld", "cloudWorld" };
 
@@ -31,7 +31,7 @@ public static class Scenes
 		Shell.frame();
 	}
 
-	private static GameObject make(string name, Transform parent, params Type[] components)
+	internal static GameObject make(string name, Transform parent, params Type[] components)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
@@ -44,7 +44,7 @@ public static class Scenes
 	/// <summary>
 	/// An object whose serialized references the scene file would fill: they get placeholders.
 	/// </summary>
-	private static GameObject makeFilled(string name, Transform parent, params Type[] components)
+	internal static GameObject makeFilled(string name, Transform parent, params Type[] components)
 	{
 		GameObject go = make(name, parent, components);
 		Resources.fillPlaceholders(go);
@@ -53,41 +53,25 @@ public static class Scenes
 
 	private static void buildBoot()
 	{
-		make("Settings", null, typeof(DefaultValues));
+		// The shipped game's settings: a release build (no test data, no debug log) that asks the
+		// server for new data.
+		DefaultValues settings = make("Settings", null, typeof(DefaultValues)).GetComponent<DefaultValues>();
+		settings.isRelease = true;
+		settings.enableDataChecking = true;
 		make("UIRoot", null, typeof(UIRoot));
-		make("Game", null, typeof(Game));
+		// The notices and the gifts live on the Game object, which stays from scene to scene.
+		make("Game", null, typeof(Game), typeof(DiggerGiftsScript), typeof(LocalNotificationUtils));
 		make("Ads", null, typeof(AdsMgr), typeof(TORVOROAppLovin), typeof(AdMobAds), typeof(FBAds));
 		make("AdsChartboost", null, typeof(AdsChartboost));
 		make("Factory", null, typeof(FactorySoundManager), typeof(FactorySpriteManager));
-		make("LocalNotificationUtils", null, typeof(LocalNotificationUtils));
 	}
 
-	/// <summary>
-	/// The menu's buttons call MainMenuController's handlers; each button is named after its
-	/// handler.
-	/// </summary>
-	private static void buildMenu()
-	{
-		Transform root = make("UIRoot", null, typeof(UIRoot)).transform;
-		GameObject menuObj = makeFilled("MainMenu", root, typeof(MainMenuController));
-		MainMenuController menu = menuObj.GetComponent<MainMenuController>();
-		addButtons(menu, menu.mainMenu.transform, "onNewGame", "onLoadGame", "openSettings", "openAbout", "openWikiMinerals",
-			"openShoop", "openLeaderBoard", "openAchievements", "onRestorePurchases", "onShowAds", "onClickOurApps",
-			"onRateApp", "onSendFeedback", "onBuyFullVersion", "openSyncUI");
-		addButtons(menu, menu.settingsPanel.transform, "openLanguagePanel");
-	}
-
-	private static void addButtons(MonoBehaviour target, Transform parent, params string[] handlers)
+	internal static void addButtons(MonoBehaviour target, Transform parent, params string[] handlers)
 	{
 		foreach (string handler in handlers)
 		{
 			GameObject btn = make(handler, parent, typeof(UIButton));
 			EventDelegate.Add(btn.GetComponent<UIButton>().onClick, new EventDelegate(target, handler));
 		}
-	}
-
-	private static void buildWorld(int world)
-	{
-		make("UIRoot", null, typeof(UIRoot));
 	}
 }

@@ -83,7 +83,7 @@ public class Shell
 
 	private void withObject(string name, Action<GameObject> action)
 	{
-		GameObject go = EngineHost.findActive(name) ?? findByLabel(name);
+		GameObject go = findLast(name) ?? findByLabel(name);
 		if (go == null)
 		{
 			output.WriteLine("nothing active named " + name);
@@ -91,6 +91,20 @@ public class Shell
 		}
 		action(go);
 		frame();
+	}
+
+	/// <summary>
+	/// Panels share button names (btnClose); the one made last, on top, is taken.
+	/// </summary>
+	private static GameObject findLast(string name)
+	{
+		GameObject found = null;
+		foreach (GameObject go in EngineHost.allObjects())
+		{
+			if (go.name == name && go.activeInHierarchy)
+				found = go;
+		}
+		return found;
 	}
 
 	/// <summary>

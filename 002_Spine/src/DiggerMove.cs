@@ -266,13 +266,18 @@ public class DiggerMove : PlayerMoveBase
 	{
 		Vector2 now = playerTr.position;
 		if (Mathf.Abs(now.x - lastPos.x) > 2f * cellWidth() || Mathf.Abs(now.y - lastPos.y) > 2f * cellHeight())
+		{
+			leaveSolidCell();
 			return;
+		}
 		Vector2 vel = body.velocity;
 		float hw = halfSize.x * cellWidth();
 		float hh = halfSize.y * cellHeight();
 
 		float x = now.x;
 		float y = lastPos.y;
+		bool right = now.x > lastPos.x;
+		bool down = now.y < lastPos.y;
 		if (x != lastPos.x)
 		{
 			int fromX = cellX(x - hw + skin), toX = cellX(x + hw - skin);
@@ -283,7 +288,7 @@ public class DiggerMove : PlayerMoveBase
 				{
 					if (!isSolid(cx, cy))
 						continue;
-					if (x > lastPos.x)
+					if (right)
 						x = Mathf.Min(x, (cx - 0.5f) * cellWidth() - hw);
 					else
 						x = Mathf.Max(x, (cx + 0.5f) * cellWidth() + hw);
@@ -303,7 +308,7 @@ public class DiggerMove : PlayerMoveBase
 				{
 					if (!isSolid(cx, cy))
 						continue;
-					if (y < lastPos.y)
+					if (down)
 						y = Mathf.Max(y, (-cy + 0.5f) * cellHeight() + hh);
 					else
 						y = Mathf.Min(y, (-cy - 0.5f) * cellHeight() - hh);
@@ -314,6 +319,37 @@ public class DiggerMove : PlayerMoveBase
 
 		playerTr.position = new Vector3(x, y, playerTr.position.z);
 		body.velocity = vel;
+		leaveSolidCell();
+	}
+
+	/// <summary>
+	/// A digger that something else put inside the ground stands up on the first open cell above.
+	/// </summary>
+	private void leaveSolidCell()
+	{
+		Vector2 pos = playerTr.position;
+		float hw = halfSize.x * cellWidth();
+		float hh = halfSize.y * cellHeight();
+		bool inside = false;
+		for (int cx = cellX(pos.x - hw + skin); cx <= cellX(pos.x + hw - skin); cx++)
+		{
+			for (int cy = cellY(pos.y + hh - skin); cy <= cellY(pos.y - hh + skin); cy++)
+			{
+				if (isSolid(cx, cy))
+					inside = true;
+			}
+		}
+		if (!inside)
+			return;
+		int x = cellX(pos.x);
+		for (int y = cellY(pos.y); y > cellY(pos.y) - 3; y--)
+		{
+			if (isSolid(x, y))
+				continue;
+			playerTr.position = new Vector3(x * cellWidth(), (-y - 0.5f) * cellHeight() + hh, playerTr.position.z);
+			body.velocity = Vector2.zero;
+			return;
+		}
 	}
 
 	/// <summary>

@@ -244,13 +244,13 @@ public class Game : TORVORO
 				Config.TRESURE_VALUE = lvl;
 
 			float[] lvl2 = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
-			if (lvl != null)
+			if (lvl2 != null)
 				Config.PART_ONE_COST = lvl2;
 			lvl2 = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
-			if (lvl != null)
+			if (lvl2 != null)
 				Config.ACTION_COST = lvl2;
 			lvl2 = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
-			if (lvl != null)
+			if (lvl2 != null)
 				Config.MINERAL_COST = lvl2;
 
 			// 30 and 10 are the fallbacks when the remote data has no such key.
@@ -263,12 +263,21 @@ public class Game : TORVORO
 	}
 
 	/// <summary>
-	/// The menu lives in its own scene: it is loaded first, then started and offered the start
-	/// dialogs.
+	/// The menu lives in its own scene: it is loaded first, then, once the ad before the menu
+	/// (TORVOROOurAds) closed, started and offered the start dialogs. The server's gifts are asked
+	/// for and the come-back notices scheduled.
 	/// </summary>
 	private System.Collections.IEnumerator startMenu () {
 		yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (TORVOROLevelConfig.LevelID.MenuView);
+		bool adClosed = false;
+		TORVOROOurAds.ads ().showAds (delegate () { adClosed = true; });
+		while (!adClosed)
+			yield return null;
 		MainMenuController.get ().startGame ();
+		if (GetComponent<DiggerGiftsScript> () != null)
+			GetComponent<DiggerGiftsScript> ().checkAndGiveGifts ();
+		if (LocalNotificationUtils.get () != null)
+			LocalNotificationUtils.get ().updateLocalNotification ();
 
 		if (!DefaultValues.weHaveAnAccessToStorage) {
 			this.showNoStorageAllowedData(null);
@@ -312,7 +321,8 @@ public class Game : TORVORO
 	}
 
 	protected override void onGameIsInactive(int sceneID) {
-		if (sceneID == TORVOROLevelConfig.LevelID.InGame) {
+		// Every world scene (2-4) is in game, not only the first.
+		if (sceneID >= TORVOROLevelConfig.LevelID.InGame) {
 			GameController.get ().needToPauseGame ();
 		}
 	}
@@ -780,9 +790,17 @@ public class Game : TORVORO
 
 	#region Session
 
+	/// <summary>
+	/// Turning the notices on schedules them again; turning them off cancels them.
+	/// </summary>
 	public bool areNotificationEnabled {
 		get { return PlayerPrefs.GetInt ("notifications_enabled", 1) == 1; }
-		set { PlayerPrefs.SetInt ("notifications_enabled", value ? 1 : 0); PlayerPrefs.Save (); }
+		set {
+			PlayerPrefs.SetInt ("notifications_enabled", value ? 1 : 0);
+			PlayerPrefs.Save ();
+			if (LocalNotificationUtils.get () != null)
+				LocalNotificationUtils.get ().updateLocalNotification ();
+		}
 	}
 
 	public bool areAdsRemoved() {
@@ -801,10 +819,13 @@ public class Game : TORVORO
 	}
 
 	/// <summary>
-	/// Loads a world scene; isLoadingGame tells its GameController to continue the saved game.
+	/// Loads a world scene; isLoadingGame tells its GameController to continue the saved game. An
+	/// interstitial comes first between sessions, when TORVOROAds' rules allow one (AdsMgr).
 	/// </summary>
 	public void onLoadScene(int sceneID, bool isLoadingGame) {
 		this.isLoadingGame = isLoadingGame;
+		if (TORVOROAds.ads () != null)
+			TORVOROAds.ads ().openInterstitialAds ();
 		UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (sceneID);
 	}
 

@@ -92,7 +92,7 @@ public class GameActions : TORVOROGuiPanelInterface
 			consoleTexts[i] = line;
 		}
 
-		teleportPanel.SetActive(false);
+		showTeleportList(false);
 	}
 
 	private void attachBar(UIProgressBar bar, ProgressType type)
@@ -242,7 +242,7 @@ public class GameActions : TORVOROGuiPanelInterface
 	{
 		btnStack.gameObject.SetActive(isVisible);
 		if (!isVisible)
-			teleportPanel.SetActive(false);
+			showTeleportList(false);
 	}
 
 	/// <summary>
@@ -273,7 +273,13 @@ public class GameActions : TORVOROGuiPanelInterface
 			teleportButtons[i].initAs(i - 2, this);
 		}
 		teleportGrid.Reposition();
-		teleportPanel.SetActive(true);
+		showTeleportList(true);
+	}
+
+	private void showTeleportList(bool isVisible)
+	{
+		teleportPanel.SetActive(isVisible);
+		teleportGrid.gameObject.SetActive(isVisible);
 	}
 
 	/// <summary>
@@ -282,7 +288,7 @@ public class GameActions : TORVOROGuiPanelInterface
 	public override void onNotifyFromButton(int btnID, int actionID)
 	{
 		if (actionID == -1)
-			teleportPanel.SetActive(false);
+			showTeleportList(false);
 	}
 
 	#endregion
@@ -322,7 +328,7 @@ public class GameActions : TORVOROGuiPanelInterface
 	{
 		if (teleportPanel.activeSelf)
 		{
-			teleportPanel.SetActive(false);
+			showTeleportList(false);
 			return;
 		}
 		GameController.get().onStackUserClicked();
@@ -330,7 +336,7 @@ public class GameActions : TORVOROGuiPanelInterface
 
 	public void onClickCloseTeleport()
 	{
-		teleportPanel.SetActive(false);
+		showTeleportList(false);
 	}
 
 	#endregion

@@ -52,7 +52,8 @@ public class IAPMainPanel : TORVOROGuiShopPanel
 	}
 
 	/// <summary>
-	/// The IAP loading panel covers the store's answer, as in TORVORO.onBuyFullVersion.
+	/// The IAP loading panel covers the store's answer, as in TORVORO.onBuyFullVersion; the store
+	/// grants a paid pack itself (Game.onPurchased) before the answer comes.
 	/// </summary>
 	private void buyItem(string ski)
 	{
@@ -65,7 +66,6 @@ public class IAPMainPanel : TORVOROGuiShopPanel
 				DialogUtils.showOKDialog(Localization.Get("dialog_purchase_failed"), Localization.Get("dialog_title_info"), null);
 				return;
 			}
-			Game.get().onPurchased(ski, true);
 			refreshDiamonds();
 		});
 	}

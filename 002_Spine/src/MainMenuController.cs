@@ -164,7 +164,7 @@ public class MainMenuController : TORVOROGameSceneController,ISaveLoadInterface 
 		TORVOROThread.onPostStart(this, 500, delegate()
 		{
 			Game.game().restartGame();
-			TORVORODialog.CreateViewAsDialog<TORVOROGuiPanelInterface>("panelIntro").onShow();
+			IntroScriptActions.create().onShow();
 			
 		});
 	}

@@ -6,7 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's core singleton: it boots the game behind the logo, keeps the dialog cache, the UI
-/// stack and the frame timers, and shows the loading panels named by the subclass hooks.
+/// stack and the frame timers, and shows the loading panels named by the subclass hooks. Purchases
+/// and game services go through Ultimate Mobile (UM_InAppPurchaseManager, UM_GameServiceManager).
 /// </summary>
 public abstract class TORVORO : TORVOROGameServices
 {
@@ -76,6 +77,8 @@ public abstract class TORVORO : TORVOROGameServices
 		_instance = this;
 		DontDestroyOnLoad(gameObject);
 		TORVOROConst.isClosing = false;
+		// Each start opens a new part of logs.log, the log the feedback form uploads.
+		TORVOROFilesUtils.createNewLogFile();
 
 		// loadConfig answers true only when it had to create the config, which makes this the
 		// first start of the game.
@@ -83,6 +86,8 @@ public abstract class TORVORO : TORVOROGameServices
 		if (gameConfig != null)
 			gameConfig.recountGameConfigTimes();
 
+		// Translations downloaded at an earlier start win over the shipped ones.
+		runInitStep("Downloaded translations", checkAndLoadTranslationsFromLocal);
 		TORVOROLocalization.loadLocalization();
 		if (gameConfig != null)
 			loadLanguage();
@@ -161,6 +166,7 @@ public abstract class TORVORO : TORVOROGameServices
 				checkForANewData();
 			asyncGameInit();
 		});
+		runInitStep("Load data", loadDownloadedData);
 		updateStatus(string.Empty);
 
 		if (TORVOROConst.waitingTimeInLogoAfterInit > 0)
@@ -174,6 +180,22 @@ public abstract class TORVORO : TORVOROGameServices
 		if (startLogo != null)
 			startLogo.onDismissLogo();
 		startLogo = null;
+	}
+
+	/// <summary>
+	/// The game's tables downloaded by a data check, at this start or an earlier one, become its
+	/// data (TORVOROConst.dataString, read by loadData into data()) before startGame copies them.
+	/// </summary>
+	private void loadDownloadedData()
+	{
+		if (!TORVOROFilesUtils.ExistSave("Digger2 - Diggers", "data/"))
+			return;
+		byte[] bytes = TORVOROFilesUtils.LoadFastBinary("Digger2 - Diggers", "data/");
+		if (bytes == null)
+			return;
+		TORVOROConst.dataString = System.Text.Encoding.UTF8.GetString(AvoEx.AesEncryptor.DecryptIV(bytes, encryptVector));
+		loadData();
+		TORVOROBaseAbstract.i("Game data loaded from the downloaded tables");
 	}
 
 	private void runInitStep(string stepName, Action step)
@@ -277,24 +299,87 @@ public abstract class TORVORO : TORVOROGameServices
 
 	#region Purchases and game services
 
+	private DelegateOnFinishBuying purchaseDelegate;
+
 	/// <summary>
-	/// No store is reachable, so every purchase comes back unpaid.
+	/// The store answers through its events: a paid purchase is granted (onPurchased), a restored
+	/// one is granted again without a message.
+	/// </summary>
+	public override void initIAP()
+	{
+		UM_InAppPurchaseManager.OnPurchaseFinished -= onStorePurchaseFinished;
+		UM_InAppPurchaseManager.OnPurchaseFinished += onStorePurchaseFinished;
+		UM_InAppPurchaseManager.OnRestoreFinished -= onStoreRestoreFinished;
+		UM_InAppPurchaseManager.OnRestoreFinished += onStoreRestoreFinished;
+	}
+
+	/// <summary>
+	/// The player signs in from the game-services button; each sign-in reaches onConnected.
+	/// </summary>
+	public override void initGameCenter()
+	{
+		UM_GameServiceManager.OnPlayerConnected -= onPlayerConnected;
+		UM_GameServiceManager.OnPlayerConnected += onPlayerConnected;
+	}
+
+	protected override void onRemoveDelegates()
+	{
+		UM_InAppPurchaseManager.OnPurchaseFinished -= onStorePurchaseFinished;
+		UM_InAppPurchaseManager.OnRestoreFinished -= onStoreRestoreFinished;
+		UM_GameServiceManager.OnPlayerConnected -= onPlayerConnected;
+	}
+
+	private void onPlayerConnected()
+	{
+		onConnected();
+	}
+
+	/// <summary>
+	/// fDel hears whether the store was paid, after a paid product was granted.
 	/// </summary>
 	public override void onPurchaseItem(string ski, DelegateOnFinishBuying fDel)
 	{
-		TORVOROBaseAbstract.i("Purchase " + ski + " - not paid");
-		if (fDel != null)
-			fDel(false);
+		purchaseDelegate = fDel;
+		Singleton<UM_InAppPurchaseManager>.Instance.Purchase(ski);
 	}
 
+	private void onStorePurchaseFinished(UM_PurchaseResult result)
+	{
+		if (result.isSuccess)
+			onPurchased(result.ProductId);
+		DelegateOnFinishBuying del = purchaseDelegate;
+		purchaseDelegate = null;
+		if (del != null)
+			del(result.isSuccess);
+	}
+
+	public override void restorePurchase()
+	{
+		Singleton<UM_InAppPurchaseManager>.Instance.Restore();
+	}
+
+	private void onStoreRestoreFinished(UM_RestoreResult result)
+	{
+		foreach (string ski in result.ProductIds)
+			onRestorePurchased(ski);
+	}
+
+	public override bool isProductBought(string fullVersionId)
+	{
+		return Singleton<UM_InAppPurchaseManager>.Instance.IsProductPurchased(fullVersionId);
+	}
+
+	/// <summary>
+	/// The store grants a paid purchase itself; an unpaid one is told to the player.
+	/// </summary>
 	public void onBuyFullVersion(string ski)
 	{
 		startLoadingIAP();
 		onPurchaseItem(ski, delegate(bool success)
 		{
 			stopLoadingIAP();
-			if (success)
-				onPurchased(ski);
+			if (!success)
+				DialogUtils.showOKDialog(Localization.Get("dialog_purchase_failed"), Localization.Get("dialog_title_info"), null);
 		});
 	}
 
@@ -318,6 +403,26 @@ public abstract class TORVORO : TORVOROGameServices
 	public UM_ConnectionState getConnectionState()
 	{
 		return Singleton<UM_GameServiceManager>.Instance.ConnectionSate;
+	}
+
+	public override void showLeaderboards()
+	{
+		Singleton<UM_GameServiceManager>.Instance.ShowLeaderBoardsUI();
+	}
+
+	public override void showAchievements()
+	{
+		Singleton<UM_GameServiceManager>.Instance.ShowAchievementsUI();
+	}
+
+	/// <summary>
+	/// The service keeps the better of the player's scores; finishDelegate gets the submitted one.
+	/// </summary>
+	public override void submitScoreFor(string leaderboard, long newScore, DelegateOnFinishAction finishDelegate)
+	{
+		Singleton<UM_GameServiceManager>.Instance.SubmitScore(leaderboard, newScore);
+		if (finishDelegate != null)
+			finishDelegate(newScore);
 	}
 
 	public void submitScoreFor(string leaderboard, long newScore)

@@ -342,9 +342,8 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
         newUIPanel.transform.localScale = new Vector3(1, 1, 1);
         if (createdInstance == null)
             createdInstance = new Dictionary<string, TORVOROGuiPanelInterface>();
-        // Dictionary.Add throws if the name is already cached. That happens when a cached panel of
-        // a different type exists under the same name.
-        createdInstance.Add(newUIPanel.name, newUIPanel);
+        // A cached panel destroyed with its scene, or one of a different type, is replaced.
+        createdInstance[newUIPanel.name] = newUIPanel;
         newUIPanel.gameObject.SetActive(false);
         return newUIPanel;
     }

@@ -11,6 +11,12 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 {
 	private const string SAVES_DIR = "saves/";
 
+	/// <summary>
+	/// The save files of the data folder: the configs (gameConfigSave.save, configDigger.dat) and
+	/// the game slots (savedGamesN.gd, .gd.v2, old .dat); the log and temporary files stay out.
+	/// </summary>
+	private static readonly string[] ROOT_SAVES = { "*.save", "*.dat", "*.gd", "*.v2" };
+
 	protected DelegateLoadAction loadDelegate;
 
 	protected TORVOROMobileServices()
@@ -44,17 +50,28 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 	}
 
 	/// <summary>
-	/// The files of the saves folder in name order: their count, then name, length and bytes of
-	/// each.
+	/// The save files of the data folder and of its saves folder, named by their path in the data
+	/// folder (saves/otherSvg.save), in name order: their count, then name, length and bytes of each.
 	/// </summary>
 	public virtual byte[] getOnlineSave()
 	{
 		try
 		{
-			string dir = TORVOROConst.gameSavePath + SAVES_DIR;
+			string root = TORVOROConst.gameSavePath;
 			List<string> files = new List<string>();
-			if (Directory.Exists(dir))
-				files.AddRange(Directory.GetFiles(dir));
+			if (Directory.Exists(root))
+			{
+				foreach (string pattern in ROOT_SAVES)
+				{
+					foreach (string file in Directory.GetFiles(root, pattern))
+						files.Add(Path.GetFileName(file));
+				}
+			}
+			if (Directory.Exists(root + SAVES_DIR))
+			{
+				foreach (string file in Directory.GetFiles(root + SAVES_DIR))
+					files.Add(SAVES_DIR + Path.GetFileName(file));
+			}
 			files.Sort(StringComparer.Ordinal);
 
 			using (MemoryStream stream = new MemoryStream())
@@ -63,8 +80,8 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 				writer.Write(files.Count);
 				foreach (string file in files)
 				{
-					byte[] bytes = File.ReadAllBytes(file);
-					writer.Write(Path.GetFileName(file));
+					byte[] bytes = File.ReadAllBytes(root + file);
+					writer.Write(file);
 					writer.Write(bytes.Length);
 					writer.Write(bytes);
 				}
@@ -99,10 +116,10 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 					return false;
 				for (int i = 0; i < count; i++)
 				{
-					string name = Path.GetFileName(reader.ReadString());
+					string name = reader.ReadString();
 					int length = reader.ReadInt32();
 					byte[] bytes = reader.ReadBytes(length);
-					if (name.Length == 0 || length < 0 || bytes.Length != length)
+					if (!isSaveName(name) || length < 0 || bytes.Length != length)
 						return false;
 					files[name] = bytes;
 				}
@@ -123,7 +140,7 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 			{
 				TORVOROFilesUtils.createFolder(TORVOROConst.gameSavePath + SAVES_DIR);
 				foreach (KeyValuePair<string, byte[]> file in files)
-					File.WriteAllBytes(TORVOROConst.gameSavePath + SAVES_DIR + file.Key, file.Value);
+					File.WriteAllBytes(TORVOROConst.gameSavePath + file.Key, file.Value);
 			}
 			TORVORO.instance().loadConfig();
 			TORVORO.instance().loadGame();
@@ -135,5 +152,15 @@ public abstract class TORVOROMobileServices : TORVOROBaseAbstract
 			Debug.LogException(ex);
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// A file of the data folder or of its saves folder, and nowhere else.
+	/// </summary>
+	private static bool isSaveName(string name)
+	{
+		if (name.StartsWith(SAVES_DIR, StringComparison.Ordinal))
+			name = name.Substring(SAVES_DIR.Length);
+		return name.Length > 0 && name == Path.GetFileName(name) && name != "." && name != "..";
 	}
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// Ads for the studio's other games. With no such ad to show, the end delegate is called at once.
+/// The ad shown before the menu: an interstitial through TORVOROAds when its rules allow one. The
+/// end delegate runs when the ad closes, or at once when none is shown.
 /// </summary>
 public class TORVOROOurAds
 {
@@ -14,8 +15,19 @@ public class TORVOROOurAds
 
 	public void showAds(AdsDelegateEndAds endDelegate)
 	{
-		TORVOROBaseAbstract.d("Our ads - nothing to show");
-		if (endDelegate != null)
-			endDelegate();
+		TORVOROAds ads = TORVOROAds.ads();
+		if (ads == null)
+		{
+			if (endDelegate != null)
+				endDelegate();
+			return;
+		}
+		ads.delegateEndAds = delegate()
+		{
+			ads.delegateEndAds = null;
+			if (endDelegate != null)
+				endDelegate();
+		};
+		ads.openInterstitialAds();
 	}
 }

@@ -28,9 +28,9 @@ public class TORVOROToogleButtonScript : MonoBehaviour {
 		}
 		
 		if (this.buttonType == TORVOROButtonToogleType.soundButton) {
-			btnState = TORVORO.conf ().isSound;
+			btnState = Game.config ().isSound;
 		} else if (this.buttonType == TORVOROButtonToogleType.musicButton) {
-			btnState = TORVORO.conf ().isMusic;
+			btnState = Game.config ().isMusic;
 		} else if (this.buttonType == TORVOROButtonToogleType.vibrateButton) {
 			btnState = TORVORO.conf ().isVibrate;
 		} else if (this.buttonType == TORVOROButtonToogleType.customButton) {
@@ -65,14 +65,14 @@ public class TORVOROToogleButtonScript : MonoBehaviour {
 		btnState = !btnState;
 
 		if (buttonType == TORVOROButtonToogleType.soundButton) {
-			TORVORO.conf().isSound = btnState;
+			Game.config().isSound = btnState;
 			// Turning sound off also stops sounds already playing; turning music on restarts the
 			// track for the active scene's build index.
 			if (!btnState) {
 				FactorySoundManager.factory().stopAllSounds();
 			}
 		} else if (buttonType == TORVOROButtonToogleType.musicButton) {
-			TORVORO.conf().isMusic = btnState;
+			Game.config().isMusic = btnState;
 			if (btnState) {
 				FactorySoundManager.factory().updateMusic(SceneManager.GetActiveScene().buildIndex);
 			} else {

@@ -810,8 +810,52 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 		}
 	}
 
+	/// <summary>
+	/// Fills mainData from the "data" object: the name of the object holding a value gives its type,
+	/// "ints", "floats", "strings" or "arrays" (comma-separated numbers, a float array when one has a
+	/// decimal point, else an int array), e.g. "ints": { "NEW_LIFE_COST": "30" }. Values may be JSON
+	/// strings or numbers; objects of other names are searched the same way.
+	/// </summary>
 	protected void recParseJSON(JsonObject array, TORVOROData mainData, string parentName = "")
 	{
+		System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+		foreach (KeyValuePair<string, JsonNode> pair in array)
+		{
+			if (pair.Value is JsonObject)
+			{
+				this.recParseJSON((JsonObject)pair.Value, mainData, pair.Key);
+				continue;
+			}
+			string value = (string)pair.Value;
+			if (value == null)
+			{
+				continue;
+			}
+			if (parentName == "ints")
+			{
+				mainData.addInt(pair.Key, int.Parse(value, inv));
+			}
+			else if (parentName == "floats")
+			{
+				mainData.addFloat(pair.Key, float.Parse(value, inv));
+			}
+			else if (parentName == "strings")
+			{
+				mainData.addString(pair.Key, value);
+			}
+			else if (parentName == "arrays")
+			{
+				string[] items = value.Split(',');
+				if (value.Contains("."))
+				{
+					mainData.addFArray(pair.Key, items.Select(item => float.Parse(item.Trim(), inv)).ToArray());
+				}
+				else
+				{
+					mainData.addIArray(pair.Key, items.Select(item => int.Parse(item.Trim(), inv)).ToArray());
+				}
+			}
+		}
 	}
 
 	private void OnApplicationPause(bool pause)

@@ -2,9 +2,12 @@
 // once and raises its did-cache event. Showing a cached ad asks the should-display handler, prints
 // "ad shown: <kind>", then raises display, for a rewarded video completion with
 // rewardedVideoReward, then close and dismiss, all before it returns. With auto-cache on, the shown
-// ad is cached again. Showing an ad that is not cached raises its did-fail-to-load event.
+// ad is cached again. Showing an ad that is not cached raises its did-fail-to-load event. Handlers
+// of objects destroyed since they subscribed (an earlier run of the program in the same process,
+// EngineHost.reset) are dropped before an ad is cached or shown.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace ChartboostSDK
 {
@@ -80,6 +83,7 @@ namespace ChartboostSDK
 
 		public static void cacheInterstitial(CBLocation location)
 		{
+			dropDestroyedHandlers();
 			cachedInterstitials.Add(location.ToString());
 			if (didCacheInterstitial != null)
 				didCacheInterstitial(location);
@@ -87,6 +91,7 @@ namespace ChartboostSDK
 
 		public static void cacheRewardedVideo(CBLocation location)
 		{
+			dropDestroyedHandlers();
 			cachedRewardedVideos.Add(location.ToString());
 			if (didCacheRewardedVideo != null)
 				didCacheRewardedVideo(location);
@@ -94,6 +99,7 @@ namespace ChartboostSDK
 
 		public static void showInterstitial(CBLocation location)
 		{
+			dropDestroyedHandlers();
 			if (!hasInterstitial(location)) {
 				if (didFailToLoadInterstitial != null)
 					didFailToLoadInterstitial(location, CBImpressionError.NoAdFound);
@@ -115,6 +121,7 @@ namespace ChartboostSDK
 
 		public static void showRewardedVideo(CBLocation location)
 		{
+			dropDestroyedHandlers();
 			if (!hasRewardedVideo(location)) {
 				if (didFailToLoadRewardedVideo != null)
 					didFailToLoadRewardedVideo(location, CBImpressionError.NoAdFound);
@@ -136,6 +143,22 @@ namespace ChartboostSDK
 				didDismissRewardedVideo(location);
 			if (autoCacheAds)
 				cacheRewardedVideo(location);
+		}
+
+		private static void dropDestroyedHandlers()
+		{
+			foreach (FieldInfo f in typeof(Chartboost).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			{
+				Delegate d = f.GetValue(null) as Delegate;
+				if (d == null)
+					continue;
+				foreach (Delegate h in d.GetInvocationList())
+				{
+					if (h.Target is UnityEngine.Object o && o == null)
+						d = Delegate.Remove(d, h);
+				}
+				f.SetValue(null, d);
+			}
 		}
 	}
 }

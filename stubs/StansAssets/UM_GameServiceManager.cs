@@ -1,6 +1,7 @@
 // Stand-in for UM_GameServiceManager (Stan's Assets Ultimate Mobile; not rebuilt): a local game
 // service. It starts signed out; Connect signs in at once as a local player named after the user of
-// this machine. Submitted scores and unlocked achievements are kept in memory.
+// this machine. Submitted scores and unlocked achievements are kept in memory; the leaderboards and
+// achievements screens are printed.
 using System;
 using System.Collections.Generic;
 using SA.Common.Pattern;
@@ -99,5 +100,31 @@ public class UM_GameServiceManager : Singleton<UM_GameServiceManager>
 	public bool IsAchievementUnlocked(string achievementId)
 	{
 		return unlockedAchievements.Contains(achievementId);
+	}
+
+	/// <summary>Prints every kept leaderboard with its scores, best first.</summary>
+	public void ShowLeaderBoardsUI()
+	{
+		if (!IsConnected) {
+			Console.WriteLine("Game services: leaderboards need a sign-in");
+			return;
+		}
+		Console.WriteLine("Game services: leaderboards" + (leaderboards.Count == 0 ? " - no scores" : string.Empty));
+		foreach (UM_Leaderboard board in leaderboards.Values) {
+			foreach (UM_Score score in board.GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.PUBLIC))
+				Console.WriteLine("  " + board.Id + ": " + score.Rank + ". " + score.Player.Name + " " + score.LongScore);
+		}
+	}
+
+	/// <summary>Prints every achievement the game registered, unlocked or locked.</summary>
+	public void ShowAchievementsUI()
+	{
+		if (!IsConnected) {
+			Console.WriteLine("Game services: achievements need a sign-in");
+			return;
+		}
+		Console.WriteLine("Game services: achievements");
+		foreach (UM_Achievement a in UltimateMobileSettings.Instance.Achievements)
+			Console.WriteLine("  " + a.id + ": " + (IsAchievementUnlocked(a.id) ? "unlocked" : "locked"));
 	}
 }

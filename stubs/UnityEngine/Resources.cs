@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...] [child+Type ...] [child>method ...]"); art requests get blank placeholders; missing serialized references get blank placeholder children.
+// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...] [child+Type ...] [child>method ...]"; field=0 leaves a reference empty); art requests get blank placeholders; missing serialized references get blank placeholder children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -282,9 +282,11 @@ namespace UnityEngine
 				{
 					Type ft = f.FieldType;
 					int n = 0;
-					if (counts != null) counts.TryGetValue(f.Name, out n);
+					bool counted = counts != null && counts.TryGetValue(f.Name, out n);
 					if (isRefType(ft))
 					{
+						// "field=0": a reference the prefab leaves empty (filled at run time).
+						if (counted && n == 0) continue;
 						if (f.GetValue(c) is Object cur && cur) continue;
 						f.SetValue(c, placeholder(go, f.Name, ft, counts, depth));
 					}

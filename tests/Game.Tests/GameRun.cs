@@ -64,4 +64,41 @@ public static class GameRun
 		new Shell(TextWriter.Null).execute("tap English");
 		Assert.True(runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled), "main menu");
 	}
+
+	/// <summary>
+	/// A first run from the menu into a new game: the intro is tapped through, the world loads, and
+	/// the start tutorial and the daily reward are closed; it returns when play has resumed (the
+	/// digger takes input).
+	/// </summary>
+	public static void startNewGame()
+	{
+		startToMenu();
+		Shell shell = new Shell(TextWriter.Null);
+		shell.execute("tap onNewGame");
+		Assert.True(runUntil(() => EngineHost.findActive("PanelIntro") != null), "intro");
+		Assert.True(runUntil(() =>
+		{
+			if (isPlaying())
+				return true;
+			foreach (string name in new[] { "btnNext", "steps_0", "steps_1", "btnCollect" })
+			{
+				if (EngineHost.findActive(name) != null)
+				{
+					shell.execute("tap " + name);
+					break;
+				}
+			}
+			return isPlaying();
+		}, 600), "play resumed");
+	}
+
+	/// <summary>
+	/// The world runs and the digger takes input from the arrows.
+	/// </summary>
+	public static bool isPlaying()
+	{
+		return GameController.get() != null && InGameController.getPlayer() != null && InGameController.getPlayer().isReadyToPlay()
+			&& GameController.mainGS == GameLiveStatus.Run && Time.timeScale == 1f
+			&& DiggerInputManager.input() != null && DiggerInputManager.input().areActive();
+	}
 }
