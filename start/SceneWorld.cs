@@ -36,6 +36,47 @@ public static partial class Scenes
 		makeFilled("DiggerInputManager", root, typeof(DiggerInputManager));
 
 		buildBackground(cam, player.transform);
+		buildDigEffects(gameWorld.transform, root);
+		for (int level = 0; level < 4; level++)
+			giveDiggerController("Players/digger_" + level);
+	}
+
+	/// <summary>
+	/// The digger models' animator controller (the asset is not in the repository): each state
+	/// plays its Spine animation (TORVOROSpineAnimationScript), and DiggerAnimations' parameters
+	/// lead between them.
+	/// </summary>
+	private static void giveDiggerController(string prefab)
+	{
+		Animator animator = ((GameObject)Resources.Load(prefab)).GetComponent<Animator>();
+		if (animator.runtimeAnimatorController != null)
+			return;
+		RuntimeAnimatorController c = new RuntimeAnimatorController();
+		c.addState("idle", spine("idle", true));
+		c.addState("fly", spine("fly", true));
+		c.addState("digDown", spine("dig_down", true));
+		c.addState("digHorizontal", spine("dig_side", true));
+		c.addState("sleep", spine("sleep", true));
+		c.addState("dead", spine("death", false));
+		c.addTransition(null, "digDown", true, "digDown");
+		c.addTransition(null, "digHorizontal", true, "digHorizontal");
+		c.addTransition(null, "isDead", true, "dead");
+		c.addTransition("dead", "isDead", false, "idle");
+		c.addTransition("digDown", "isDigging", false, "idle");
+		c.addTransition("digHorizontal", "isDigging", false, "idle");
+		c.addTransition("idle", "isFlying", true, "fly");
+		c.addTransition("fly", "isFlying", false, "idle");
+		c.addTransition("idle", "sleep", true, "sleep");
+		c.addTransition("sleep", "sleep", false, "idle");
+		animator.runtimeAnimatorController = c;
+	}
+
+	private static TORVOROSpineAnimationScript spine(string animation, bool loop)
+	{
+		TORVOROSpineAnimationScript script = ScriptableObject.CreateInstance<TORVOROSpineAnimationScript>();
+		script.animationName = animation;
+		script.isLoop = loop;
+		return script;
 	}
 
 	/// <summary>
@@ -239,6 +280,20 @@ public static partial class Scenes
 		area.countOfClones = 5;
 		area.whenToDissapear = -area.width;
 		area.velocity = 0.3f;
+	}
+
+	/// <summary>
+	/// The dig effects a caller can play: the dig animation over a cell (DiggableFieldScript,
+	/// whose sprite size is one cell) and the mineral that flies to the backpack button
+	/// (MineralToBackpackScript, hidden until played).
+	/// </summary>
+	private static void buildDigEffects(Transform world, Transform root)
+	{
+		GameObject dig = make("digEffect", world, typeof(Animator), typeof(SpriteRenderer), typeof(DiggableFieldScript));
+		dig.GetComponent<SpriteRenderer>().size = Game.worldBoxSize;
+		GameObject mineral = make("mineralToBackpack", root, typeof(MineralToBackpackScript));
+		mineral.GetComponent<MineralToBackpackScript>().sprite = make("sprite", mineral.transform, typeof(UI2DSprite)).GetComponent<UI2DSprite>();
+		mineral.SetActive(false);
 	}
 
 	private static GameObject grassTile(string name, Transform parent, float x, float y)

@@ -62,7 +62,9 @@ public static partial class Scenes
 		// The notices and the gifts live on the Game object, which stays from scene to scene.
 		make("Game", null, typeof(Game), typeof(DiggerGiftsScript), typeof(LocalNotificationUtils));
 		make("Ads", null, typeof(AdsMgr), typeof(TORVOROAppLovin), typeof(AdMobAds), typeof(FBAds));
-		make("AdsChartboost", null, typeof(AdsChartboost));
+		// The congratulations dialog and its close button of the reward video.
+		GameObject chartboost = makeFilled("AdsChartboost", null, typeof(AdsChartboost));
+		Resources.wireButton(chartboost, "btnClose", "closeADSByUser");
 		make("Factory", null, typeof(FactorySoundManager), typeof(FactorySpriteManager));
 	}
 

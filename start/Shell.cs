@@ -214,7 +214,10 @@ public class Shell
 			return;
 		GameSaveData g = Game.game();
 		Vector3 p = InGameController.getPlayer().transform.position;
-		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "[player] position ({0:0.00}, {1:0.00})", p.x, p.y));
+		Spine.Unity.SkeletonAnimation model = InGameController.getPlayer().GetComponentInChildren<Spine.Unity.SkeletonAnimation>();
+		string animation = model != null && model.state.GetCurrent(0) != null ? model.state.GetCurrent(0).ToString() : "-";
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "[player] position ({0:0.00}, {1:0.00}) cell ({2}, {3}) animation {4}",
+			p.x, p.y, InGameController.getPlayer().getPlayerFieldX(), InGameController.getPlayer().getPlayerFieldY(), animation));
 		output.WriteLine(string.Format(CultureInfo.InvariantCulture,
 			"[hud] money {0} diamonds {1} life {2:0.#}/{3:0.#} fuel {4:0.#}/{5:0.#} depth {6} backpack {7}/{8} score {9}",
 			g.activeMoney, Game.getDiamonds(), g.activeProgressBars[0], g.maxProgressBars[0], g.activeProgressBars[1], g.maxProgressBars[1],

@@ -61,18 +61,20 @@ public class GameActions : TORVOROGuiPanelInterface
 		btnCloseTeleport.addOnClickDelegate(this, "onClickCloseTeleport");
 
 		// The counters and bars are driven by their own scripts, added here where the view lacks
-		// them.
+		// them; a change floats up from the counter when its label has a MovingUpLableScript.
 		MoneyCounterScript money = tvMoney.GetComponent<MoneyCounterScript>();
 		if (money == null)
 		{
 			money = tvMoney.gameObject.AddComponent<MoneyCounterScript>();
 			money.tvCounter = tvMoney;
+			money.tvScript = tvMoney.GetComponent<MovingUpLableScript>();
 		}
 		CoinsCounterScript coins = tvDiamonds.GetComponent<CoinsCounterScript>();
 		if (coins == null)
 		{
 			coins = tvDiamonds.gameObject.AddComponent<CoinsCounterScript>();
 			coins.tvCounter = tvDiamonds;
+			coins.tvScript = tvDiamonds.GetComponent<MovingUpLableScript>();
 		}
 		attachBar(lifeBar, ProgressType.Life);
 		attachBar(fuelBar, ProgressType.Fuel);

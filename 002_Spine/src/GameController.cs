@@ -738,7 +738,12 @@ public class GameController : TORVOROGameSceneController
             return;
         }
 
-        // Tutorials pause the game, except the game-start tutorial, which runs in real time.
+        // Tutorials pause the game, except the game-start tutorial, which runs in real time. One
+        // that stops running play and has no end delegate gives the time back when it closes.
+        if (endTutorialDel == null && Time.timeScale > 0.1f)
+        {
+            endTutorialDel = delegate () { Time.timeScale = 1; };
+        }
         Time.timeScale = 0;
         if (typeTut == TutorialType.TUTORIAL_GAMESTART)
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's animation, particle and audio components (Unity engine; not rebuilt): Animator, Animation, ParticleSystem and AudioSource record what they are told (state, parameters, playing flags); nothing is animated, drawn or heard.
+// Stand-in for Unity's animation, particle and audio components (Unity engine; not rebuilt): Animator, Animation, ParticleSystem and AudioSource record what they are told (state, parameters, playing flags); nothing is animated, drawn or heard. An Animator with a controller (built by the host in place of the asset) moves between its states on parameters and runs their StateMachineBehaviours.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +12,7 @@ namespace UnityEngine
 		bool playback = true;
 
 		public float speed { get; set; } = 1f;
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public AnimatorUpdateMode updateMode { get; set; }
 		public bool applyRootMotion { get; set; }
 		public bool isInitialized { get { return isActiveAndEnabled; } }
@@ -21,17 +22,43 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			state = stateName ?? "";
-			stateStart = Time.time;
+			enter(stateName ?? "");
 			playback = true;
+		}
+
+		// Leaves the state for another: OnStateExit of the old state's scripts, OnStateEnter of the new one's.
+		void enter(string stateName)
+		{
+			RuntimeAnimatorController c = runtimeAnimatorController;
+			if (c != null && state.Length > 0 && c.states.TryGetValue(state, out StateMachineBehaviour[] old))
+			{
+				foreach (StateMachineBehaviour b in old) b.OnStateExit(this, GetCurrentAnimatorStateInfo(0), 0);
+			}
+			state = stateName;
+			stateStart = Time.time;
+			if (c != null && c.states.TryGetValue(state, out StateMachineBehaviour[] now))
+			{
+				foreach (StateMachineBehaviour b in now) b.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), 0);
+			}
+		}
+
+		// A parameter's new value takes the controller's transition that leaves the current state
+		// (or any state) on it; the machine starts in its first state.
+		void changed(string name, bool value)
+		{
+			RuntimeAnimatorController c = runtimeAnimatorController;
+			if (c == null) return;
+			if (state.Length == 0 && c.entry != null) enter(c.entry);
+			string to = c.next(state, name, value);
+			if (to != null && to != state) enter(to);
 		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { Play(stateNameHash.ToString(), layer, normalizedTime); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName, -1, 0f); }
 
-		public void SetTrigger(string name) { parameters[name] = true; }
+		public void SetTrigger(string name) { parameters[name] = true; changed(name, true); }
 		public void ResetTrigger(string name) { parameters[name] = false; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public void SetBool(string name, bool value) { parameters[name] = value; changed(name, value); }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
@@ -54,6 +81,37 @@ namespace UnityEngine
 			uint h = 2166136261;
 			foreach (char c in name ?? "") h = (h ^ c) * 16777619;
 			return (int)h;
+		}
+	}
+
+	// The animator controller asset: named states with their scripts (the first is the entry
+	// state) and transitions; the host builds it, as the asset is not in the repository.
+	public class RuntimeAnimatorController : Object
+	{
+		internal readonly Dictionary<string, StateMachineBehaviour[]> states = new Dictionary<string, StateMachineBehaviour[]>();
+		readonly List<string[]> transitions = new List<string[]>();
+		internal string entry;
+
+		public void addState(string stateName, params StateMachineBehaviour[] behaviours)
+		{
+			if (entry == null) entry = stateName;
+			states[stateName] = behaviours;
+		}
+
+		// From fromState (null: any state) to toState when the parameter is set to value (a
+		// trigger counts as true).
+		public void addTransition(string fromState, string parameter, bool value, string toState)
+		{
+			transitions.Add(new[] { fromState, parameter, value ? "1" : "0", toState });
+		}
+
+		internal string next(string fromState, string parameter, bool value)
+		{
+			foreach (string[] t in transitions)
+			{
+				if ((t[0] == null || t[0] == fromState) && t[1] == parameter && t[2] == (value ? "1" : "0")) return t[3];
+			}
+			return null;
 		}
 	}
 

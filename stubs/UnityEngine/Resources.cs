@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...] [child+Type ...] [child>method ...]"; field=0 leaves a reference empty); art requests get blank placeholders; missing serialized references get blank placeholder children.
+// Stand-in for UnityEngine.Resources (Unity engine; not rebuilt): prefabs come from the table Resources/prefabs.txt next to the program ("path: Type [Type ...] [field=count ...] [field=Type ...] [child+Type ...] [child>method ...]"; field=0 leaves a reference empty); art requests get blank placeholders; missing serialized references get blank placeholder children.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ namespace UnityEngine
 			public readonly Dictionary<string, int> counts = new Dictionary<string, int>();
 			public readonly List<KeyValuePair<string, string>> wires = new List<KeyValuePair<string, string>>();
 			public readonly List<KeyValuePair<string, string>> extras = new List<KeyValuePair<string, string>>();
+			public readonly Dictionary<string, string> subtypes = new Dictionary<string, string>();
 		}
 
 		static Dictionary<string, PrefabLine> table;
@@ -150,7 +151,9 @@ namespace UnityEngine
 					if (type == null) Debug.LogError("prefabs.txt: no component type " + name + " (prefab " + path + ")");
 					else t.AddComponent(type);
 				}
+				fieldTypes = line.subtypes;
 				fill(t, line.counts, 0);
+				fieldTypes = null;
 				foreach (KeyValuePair<string, string> x in line.extras)
 				{
 					GameObject child = findChild(t, x.Key);
@@ -193,6 +196,7 @@ namespace UnityEngine
 					if (plus > 0) line.extras.Add(new KeyValuePair<string, string>(word.Substring(0, plus), word.Substring(plus + 1)));
 					else if (gt > 0) line.wires.Add(new KeyValuePair<string, string>(word.Substring(0, gt), word.Substring(gt + 1)));
 					else if (eq > 0 && int.TryParse(word.Substring(eq + 1), out int n)) line.counts[word.Substring(0, eq)] = n;
+					else if (eq > 0) line.subtypes[word.Substring(0, eq)] = word.Substring(eq + 1);
 					else line.types.Add(word);
 				}
 				table[s.Substring(0, colon).Trim()] = line;
@@ -273,6 +277,8 @@ namespace UnityEngine
 
 		const int maxDepth = 3;
 
+		static Dictionary<string, string> fieldTypes;
+
 		static void fill(GameObject go, IDictionary<string, int> counts, int depth)
 		{
 			foreach (Component c in go.components.ToArray())
@@ -288,7 +294,9 @@ namespace UnityEngine
 						// "field=0": a reference the prefab leaves empty (filled at run time).
 						if (counted && n == 0) continue;
 						if (f.GetValue(c) is Object cur && cur) continue;
-						f.SetValue(c, placeholder(go, f.Name, ft, counts, depth));
+						// "field=Type": the prefab holds a subclass of the field's type there.
+						Type sub = fieldTypes != null && fieldTypes.TryGetValue(f.Name, out string subName) ? findType(subName) : null;
+						f.SetValue(c, placeholder(go, f.Name, sub != null && ft.IsAssignableFrom(sub) ? sub : ft, counts, depth));
 					}
 					else if (ft.IsArray && ft.GetArrayRank() == 1 && isRefType(ft.GetElementType()))
 					{
