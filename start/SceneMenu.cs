@@ -79,6 +79,10 @@ public static partial class Scenes
 
 		menu.multipleSaveLoadPanel = panel<PanelMultipleSaveLoadActions>("multipleSaveLoadPanel", menuT);
 		Resources.fillPlaceholders(menu.multipleSaveLoadPanel.gameObject, counts("slotButtons", 5));
+
+		// The panels start hidden, so a return from a world shows only the main menu
+		// (MainMenuController.Start).
+		menu.hideAllUI();
 	}
 
 	private static T panel<T>(string name, Transform parent) where T : TORVOROGuiPanelInterface

@@ -37,8 +37,12 @@ public static partial class Scenes
 
 		buildBackground(cam, player.transform);
 		buildDigEffects(gameWorld.transform, root);
+		buildMap(player.transform);
 		for (int level = 0; level < 4; level++)
+		{
 			giveDiggerController("Players/digger_" + level);
+			giveStoneChecker("Players/digger_" + level);
+		}
 	}
 
 	/// <summary>
@@ -159,6 +163,7 @@ public static partial class Scenes
 		stoneCollider.size = Game.worldBoxSize;
 		stoneCollider.enabled = false;
 		actions.stone.SetActive(false);
+		giveFieldHazards(field, actions, stoneCollider);
 		return field;
 	}
 

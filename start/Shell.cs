@@ -7,7 +7,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Reads one command a line: tap NAME, press NAME, release NAME, key NAME, wait N, show, quit.
+/// Reads one command a line: tap NAME, press NAME, release NAME, key NAME, drag DX DY, wait N,
+/// show, quit.
 /// Each input command is followed by one frame; the game's own log goes to standard output.
 /// </summary>
 public class Shell
@@ -62,6 +63,9 @@ public class Shell
 				else
 					output.WriteLine("no such key: " + arg);
 				break;
+			case "drag":
+				drag(arg);
+				break;
 			case "wait":
 				int frames;
 				if (!int.TryParse(arg, out frames))
@@ -79,6 +83,28 @@ public class Shell
 				break;
 		}
 		return !EngineHost.quitRequested;
+	}
+
+	/// <summary>
+	/// One finger goes down, moves by DX, DY pixels in the next frame, and lifts in the frame after.
+	/// </summary>
+	private void drag(string arg)
+	{
+		string[] d = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		float dx, dy;
+		if (d.Length != 2 || !float.TryParse(d[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+			|| !float.TryParse(d[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+		{
+			output.WriteLine("drag needs DX DY");
+			return;
+		}
+		Vector2 start = new Vector2(400f, 300f);
+		Input.setTouches(new Touch { position = start, phase = TouchPhase.Began });
+		frame();
+		Input.setTouches(new Touch { position = start + new Vector2(dx, dy), deltaPosition = new Vector2(dx, dy), phase = TouchPhase.Moved });
+		frame();
+		Input.setTouches();
+		frame();
 	}
 
 	private void withObject(string name, Action<GameObject> action)
@@ -159,7 +185,8 @@ public class Shell
 
 	private static bool isPanel(GameObject go)
 	{
-		return go.GetComponent<TORVOROGuiPanelInterface>() != null || go.GetComponent<TORVOROPopupLogoView>() != null;
+		return go.GetComponent<TORVOROGuiPanelInterface>() != null || go.GetComponent<TORVOROPopupLogoView>() != null
+			|| go.GetComponent<AchievementPanelScript>() != null;
 	}
 
 	private void showPanel(GameObject panel)
@@ -222,5 +249,28 @@ public class Shell
 			"[hud] money {0} diamonds {1} life {2:0.#}/{3:0.#} fuel {4:0.#}/{5:0.#} depth {6} backpack {7}/{8} score {9}",
 			g.activeMoney, Game.getDiamonds(), g.activeProgressBars[0], g.maxProgressBars[0], g.activeProgressBars[1], g.maxProgressBars[1],
 			g.activeHeight, Game.get().numberOfBackpackMinerals(), g.activeMaxMineralsNumber, g.activeScore));
+		showMap();
+	}
+
+	/// <summary>
+	/// While the map preview is open: where its view is, over which cell, and how many of its tiles
+	/// show ground and a mineral.
+	/// </summary>
+	private void showMap()
+	{
+		MapWorld map = MapWorld.get();
+		if (map == null || map.mapWorld == null || !map.mapWorld.activeInHierarchy)
+			return;
+		Vector3 v = map.movableObject.transform.position;
+		int ground = 0, minerals = 0;
+		foreach (MapFieldScript tile in map.mapWorld.GetComponentsInChildren<MapFieldScript>())
+		{
+			if (tile.fieldSprite.enabled)
+				ground++;
+			if (tile.mineralSprite.enabled)
+				minerals++;
+		}
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "[map] view ({0:0.00}, {1:0.00}) cell ({2}, {3}) ground tiles {4} minerals shown {5}",
+			v.x, v.y, (int)(v.x / Game.worldBoxSize.x), -(int)(v.y / Game.worldBoxSize.y), ground, minerals));
 	}
 }

@@ -7,8 +7,12 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export GAME_SERVER_PORT="${GAME_SERVER_PORT:-8766}"
-dotnet build stubs/Server/Server.csproj -nologo -v q -clp:NoSummary >&2
-dotnet build start/Start.csproj -nologo -v q -clp:NoSummary >&2
+build() {
+	local out
+	out="$(dotnet build "$1" -nologo -v q 2>&1)" || { echo "$out" >&2; return 1; }
+}
+build stubs/Server/Server.csproj
+build start/Start.csproj
 dotnet stubs/Server/bin/Debug/net10.0/Server.dll >&2 &
 server=$!
 trap 'kill "$server" 2>/dev/null || true' EXIT

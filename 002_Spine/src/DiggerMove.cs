@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -202,8 +203,26 @@ public class DiggerMove : PlayerMoveBase
 		moveByInput();
 		updateHeight();
 		lastPos = playerTr.position;
-		if (player != null)
-			player.checkPlayerLifes();
+	}
+
+	private void OnEnable()
+	{
+		StartCoroutine(checkLifesAtEndOfFrame());
+	}
+
+	/// <summary>
+	/// Life and fuel are checked once a frame after everything that can take them, digging and
+	/// the hits of the physics step included, so a death always starts with the dying animation.
+	/// </summary>
+	private IEnumerator checkLifesAtEndOfFrame()
+	{
+		WaitForEndOfFrame endOfFrame = new WaitForEndOfFrame();
+		while (true)
+		{
+			yield return endOfFrame;
+			if (physicsEnabled && player != null)
+				player.checkPlayerLifes();
+		}
 	}
 
 	#region Moving

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -8,13 +9,14 @@ using UnityEngine;
 /// save slots (GameData, "/savedGamesN.gd" or ".dat") and the current ones (GameSaveData, the same
 /// slot name with ".v2" added). A file is first written beside itself with ".tmp" added and then
 /// moved over the old one, so a cut-off write never damages a save. A missing or damaged file
-/// reads as null.
+/// reads as null. A written slot's world and date go to PlayerPrefs for the slot lists.
 /// </summary>
 public static class DiggerUtils
 {
 	private const string CONFIG_FILE = "/configDigger.dat";
 	private const string V2_SUFFIX = ".v2";
 	private const string TEMP_SUFFIX = ".tmp";
+	private const string SLOT_PREFIX = "savedGames";
 
 	private static readonly object fileLock = new object();
 
@@ -49,7 +51,23 @@ public static class DiggerUtils
 	{
 		if (gameData == null)
 			return;
-		write(gameData, fileName + V2_SUFFIX);
+		if (write(gameData, fileName + V2_SUFFIX))
+			recordSlot(gameData, fileName);
+	}
+
+	/// <summary>
+	/// The slot lists (ButtonLoadGameScript, BtnChoseSavePosScript) read a slot's world and date
+	/// under the button index, the slot number less one.
+	/// </summary>
+	private static void recordSlot(GameSaveData gameData, string fileName)
+	{
+		string name = Path.GetFileNameWithoutExtension(fileName);
+		int slot;
+		if (!name.StartsWith(SLOT_PREFIX, StringComparison.Ordinal) || !int.TryParse(name.Substring(SLOT_PREFIX.Length), out slot))
+			return;
+		PlayerPrefs.SetInt("save_world_" + (slot - 1), gameData.worldTypeID);
+		PlayerPrefs.SetString("save_date_" + (slot - 1), DateTime.Now.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture));
+		PlayerPrefs.Save();
 	}
 
 	public static GameSaveData LoadGameV2(string fileName)
@@ -109,7 +127,7 @@ public static class DiggerUtils
 		return null;
 	}
 
-	private static void write(object toSave, string fileName)
+	private static bool write(object toSave, string fileName)
 	{
 		string filePath = path(fileName);
 		string tmpPath = filePath + TEMP_SUFFIX;
@@ -123,6 +141,7 @@ public static class DiggerUtils
 					bf.Serialize(file, toSave);
 				}
 				File.Move(tmpPath, filePath, true);
+				return true;
 			}
 			catch (Exception ex)
 			{
@@ -130,5 +149,6 @@ public static class DiggerUtils
 				Debug.LogException(ex);
 			}
 		}
+		return false;
 	}
 }

@@ -808,9 +808,11 @@ public class Game : TORVORO
 	}
 
 	/// <summary>
-	/// Writes the running game into its save slot.
+	/// Writes the running game into its save slot, with the digger where it stands.
 	/// </summary>
 	public void forceSave() {
+		if (InGameController.getPlayer () != null)
+			InGameController.getPlayer ().forceGetActiveUserPosForSave ();
 		saveGame ("/savedGames" + activeSaveSlot + ".gd");
 	}
 

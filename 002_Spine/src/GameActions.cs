@@ -33,6 +33,11 @@ public class GameActions : TORVOROGuiPanelInterface
 	public TORVOROButton btnCloseTeleport;
 
 	/// <summary>
+	/// The three quick slots, btnAction0 to btnAction2.
+	/// </summary>
+	public GameActionMenuScript actionMenu;
+
+	/// <summary>
 	/// How long one action text stays on a console line, in real seconds.
 	/// </summary>
 	public float consoleTextTime = 1.5f;
@@ -42,6 +47,8 @@ public class GameActions : TORVOROGuiPanelInterface
 	private Queue<ActionText> waitingTexts = new Queue<ActionText>();
 	private List<ButtonTeleportToBaseScript> teleportButtons;
 	private bool compasEnabled = true;
+	private int claimableMissions = -1;
+	private float missionCheckTimer;
 
 	public static new GameActions create()
 	{
@@ -95,6 +102,38 @@ public class GameActions : TORVOROGuiPanelInterface
 		}
 
 		showTeleportList(false);
+		createActionSlots();
+	}
+
+	private void createActionSlots()
+	{
+		actionMenu.actionButtons = new ActionButtonScript[Config.BUTTON_ACTIONS_COUNT];
+		for (int i = 0; i < actionMenu.actionButtons.Length; i++)
+		{
+			GameObject item = Instantiate(Resources.Load("NEWUI/GameActionSlot", typeof(GameObject))) as GameObject;
+			item.name = "btnAction" + i;
+			item.transform.SetParent(actionMenu.transform);
+			item.transform.localScale = Vector3.one;
+			GameActionSlotScript slot = item.GetComponent<GameActionSlotScript>();
+			slot.slot = i;
+			EventDelegate.Set(item.GetComponent<UIButton>().onClick, new EventDelegate(this, "onClickAction" + i));
+			actionMenu.actionButtons[i] = slot;
+		}
+	}
+
+	public void onClickAction0()
+	{
+		actionMenu.onGoAction(0);
+	}
+
+	public void onClickAction1()
+	{
+		actionMenu.onGoAction(1);
+	}
+
+	public void onClickAction2()
+	{
+		actionMenu.onGoAction(2);
 	}
 
 	private void attachBar(UIProgressBar bar, ProgressType type)
@@ -118,8 +157,36 @@ public class GameActions : TORVOROGuiPanelInterface
 			return;
 		updateConsole();
 		updateCompas();
+		updateMissions();
 		if (bossBar.gameObject.activeSelf != Game.isBossMode)
 			bossBar.gameObject.SetActive(Game.isBossMode);
+	}
+
+	/// <summary>
+	/// Once a second of play: when more missions can be claimed than before
+	/// (MissionsButtonScript.canCloseTask), the "new missions" popup slides in; a tap on it opens
+	/// the missions tab. The first check only counts.
+	/// </summary>
+	private void updateMissions()
+	{
+		missionCheckTimer -= Time.deltaTime;
+		if (missionCheckTimer > 0f || Time.deltaTime <= 0f)
+			return;
+		missionCheckTimer = 1f;
+		int count = 0;
+		for (int id = 0; id <= (int)MissionType.mission_tresure_5; id++)
+		{
+			if (MissionsButtonScript.canCloseTask((MissionType)id))
+				count++;
+		}
+		AchievementPanelScript popup = GameController.get() == null ? null : GameController.get().achevementDialog;
+		if (count > claimableMissions && claimableMissions >= 0 && popup != null)
+		{
+			if (popup.isVisible())
+				return;
+			popup.showPanelAs(PanelType.PANEL_MISSION);
+		}
+		claimableMissions = count;
 	}
 
 	#region Console

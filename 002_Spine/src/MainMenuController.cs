@@ -34,13 +34,13 @@ public class MainMenuController : TORVOROGameSceneController,ISaveLoadInterface 
 	}
 	
 	/// <summary>
-	/// The loading screen starts before the scene switch so it covers it; scene 1 is loaded
-	/// asynchronously, so loadGame runs while that scene is still loading.
+	/// The loading screen starts before the scene switch so it covers it; the save is loaded first,
+	/// so its world's scene (worldTypeID + 2) is the one loaded.
 	/// </summary>
 	void ISaveLoadInterface.onLoadGameDelegate(string toLoad) {
 		Game.get().startLoadingScreen();
-		SceneManager.LoadSceneAsync(1);
 		Game.get().loadGame(toLoad);
+		SceneManager.LoadSceneAsync(Game.game().worldTypeID + 2);
 	}
 
 	public static MainMenuController get(){

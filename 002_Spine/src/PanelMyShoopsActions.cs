@@ -9,11 +9,13 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 	public BackpackSelectableActions backpackTab;
 	public BuyActionsShopActions itemsTab;
 	public BuyFuelShopMainActions fuelTab;
+	public BackpackMineralsActions mineralsTab;
 
 	public TORVOROTabButtonScript tabBackpack;
 	public TORVOROTabButtonScript tabItems;
 	public TORVOROTabButtonScript tabFuel;
 	public TORVOROTabButtonScript tabMissions;
+	public TORVOROTabButtonScript tabMinerals;
 
 	public static new PanelMyShoopsActions create()
 	{
@@ -36,8 +38,12 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 				backpackTab.btnSelectable[i] = copyOf("NEWUI/ActionSelectedItem", backpackTab.transform).GetComponent<ActionSelectedBtnScript>();
 		}
 
-		tabBar.guiViews = new TORVOROGuiPanelInterface[] { backpackTab, itemsTab, fuelTab, MissionsActions.create() };
-		tabBar.tabButtons = new TORVOROTabButtonScript[] { tabBackpack, tabItems, tabFuel, tabMissions };
+		useItemTemplate(mineralsTab, "NEWUI/BackpackMineralItem", typeof(BackpackButtonScript));
+		wireShops();
+
+		tabBar.guiViews = new TORVOROGuiPanelInterface[] { backpackTab, itemsTab, fuelTab, MissionsActions.create(), mineralsTab };
+		attachHints();
+		tabBar.tabButtons = new TORVOROTabButtonScript[] { tabBackpack, tabItems, tabFuel, tabMissions, tabMinerals };
 		for (int i = 0; i < tabBar.tabButtons.Length; i++)
 		{
 			TORVOROTabButtonScript tab = tabBar.tabButtons[i];
@@ -46,6 +52,59 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 			if (btn == null)
 				btn = tab.gameObject.AddComponent<UIButton>();
 			EventDelegate.Add(btn.onClick, new EventDelegate(tab, "changeButtonState"));
+		}
+	}
+
+	/// <summary>
+	/// The fuel and missions tabs each get an info button (btnInfoFuel, btnInfoMissions) showing
+	/// their hint from InfoTutorialController.
+	/// </summary>
+	private void attachHints()
+	{
+		InfoTutorialController hints = GetComponent<InfoTutorialController>();
+		if (hints == null)
+			hints = gameObject.AddComponent<InfoTutorialController>();
+		addInfoButton(fuelTab.transform, "btnInfoFuel", new EventDelegate(hints, "onShowFuelHint"));
+		addInfoButton(tabBar.guiViews[3].transform, "btnInfoMissions", new EventDelegate(hints, "onShowTutorialForMission"));
+	}
+
+	private static void addInfoButton(Transform tab, string name, EventDelegate onClick)
+	{
+		GameObject btn = new GameObject(name);
+		btn.transform.SetParent(tab);
+		btn.transform.localScale = Vector3.one;
+		EventDelegate.Add(btn.AddComponent<UIButton>().onClick, onClick);
+	}
+
+	/// <summary>
+	/// The buttons the shop views wire: the fuel tab's two rows (0 repair, 1 fuel) buy with btnBuyLife
+	/// and btnBuyFuel and refill from an ad with btnAdsBuy; an item of the shop buys on a click; a
+	/// quick slot (slot_0 to slot_2) is emptied with its btnRemoveSlot_N.
+	/// </summary>
+	private void wireShops()
+	{
+		for (int i = 0; i < fuelTab.actions.Length; i++)
+		{
+			BuyFuelShopActions row = fuelTab.actions[i];
+			row.typeId = i == 0 ? ProgressType.Life : ProgressType.Fuel;
+			row.btnBuy.name = i == 0 ? "btnBuyLife" : "btnBuyFuel";
+			row.btnBuy.addOnClickDelegate(row, "onBtnBuyClicked");
+		}
+		fuelTab.btnAdsBuy.name = "btnAdsBuy";
+		UIButton ads = fuelTab.btnAdsBuy.GetComponent<UIButton>() ?? fuelTab.btnAdsBuy.AddComponent<UIButton>();
+		EventDelegate.Set(ads.onClick, new EventDelegate(fuelTab, "onBtnAdsClicked"));
+
+		UIButton buy = itemsTab.oneGridItem.GetComponent<UIButton>();
+		EventDelegate.Set(buy.onClick, new EventDelegate(itemsTab.oneGridItem.GetComponent<ActionButtonBuyScript>(), "onRunAction"));
+
+		for (int i = 0; i < backpackTab.btnSelectable.Length; i++)
+		{
+			ActionSelectedBtnScript slot = backpackTab.btnSelectable[i];
+			slot.gameObject.name = "slot_" + i;
+			slot.gameObject.SetActive(true);
+			slot.deleteBtn.name = "btnRemoveSlot_" + i;
+			UIButton remove = slot.deleteBtn.GetComponent<UIButton>() ?? slot.deleteBtn.AddComponent<UIButton>();
+			EventDelegate.Set(remove.onClick, new EventDelegate(slot, "onClickedButton"));
 		}
 	}
 

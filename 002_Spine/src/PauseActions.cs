@@ -26,10 +26,16 @@ public class PauseActions : TORVOROGuiPanelInterface
 		GameController.@get().resumeGame();
 	}
 
+	/// <summary>
+	/// The way out asks first (GoOutWithoutSaveActions): out without saving, or save into a slot
+	/// and out. The digger's position is taken into the game data for that save; this panel stays
+	/// underneath for a cancel.
+	/// </summary>
 	public void onClickMainMenu()
 	{
-		onHide();
-		GameController.@get().goToMainMenu();
+		InGameController.getPlayer().forceGetActiveUserPosForSave();
+		GoOutWithoutSaveActions goOut = TORVOROGuiPanelInterface.create<GoOutWithoutSaveActions>("NEWUI/GoOutWithoutSaveActions", "GoOutWithoutSaveActions");
+		goOut.showPanel(PanelMultipleSaveLoadActions.create());
 	}
 
 	/// <summary>

@@ -31,11 +31,21 @@ public class RespawnUI : TORVOROGuiPanelInterface {
 	{
 		// Counter defaults to 1 when unset, and values of zero or below are clamped to 1, so the
 		// price is never under 20 gems. With the counter at 3 the price is 20*3 = 60 gems.
-		int userDeathToday = PlayerPrefs.GetInt ("userDeathToday", 1);
+		int userDeathToday = getUserDeathToday ();
 		if (userDeathToday<=0) {
 			userDeathToday = 1; 
 		}
 		return startCostOfLife * userDeathToday;
+	}
+
+	/// <summary>
+	/// A counter saved on another day counts from 1 again.
+	/// </summary>
+	private int getUserDeathToday()
+	{
+		if (PlayerPrefs.GetInt ("userDeathTodayDay", BelteRexV2.getTodaysDay()) != BelteRexV2.getTodaysDay())
+			return 1;
+		return PlayerPrefs.GetInt ("userDeathToday", 1);
 	}
 
 
@@ -141,8 +151,8 @@ public class RespawnUI : TORVOROGuiPanelInterface {
 	public void onClickedWatchAds()
 	{
 		stopTimer ();
-		// Freeze the game while the ad plays. On failure both buttons are re-evaluated, but the
-		// timer is not restarted.
+		// Freeze the game while the ad plays (onShowRewardAds opens it). On failure both buttons
+		// are re-evaluated, but the timer is not restarted.
 		Time.timeScale = 0;
 		btnWatchAds.SetActive (false);
 		Game.get().onShowRewardAds(delegate(bool isSuccess){
@@ -157,7 +167,6 @@ public class RespawnUI : TORVOROGuiPanelInterface {
 				btnWatchAds.SetActive(isAdsButtonAvailable ());
 			}
 		});
-		TORVOROAds.ads().openRewardAds();
 	}
 
 	public void onClickedBuyNewLife()
@@ -169,7 +178,7 @@ public class RespawnUI : TORVOROGuiPanelInterface {
 		AdvertiseUtils.incrementAdsFor(AdvertiseUtils.ADS_RESQUE_DIGGER_BY_DIAMONDS);
 
 		// Only gem revives raise the counter, so ad revives leave the next gem price unchanged.
-		int userDeathToday = PlayerPrefs.GetInt ("userDeathToday", 1);
+		int userDeathToday = getUserDeathToday ();
 		userDeathToday += 1;
 		PlayerPrefs.SetInt ("userDeathToday", userDeathToday);
 		PlayerPrefs.SetInt ("userDeathTodayDay", BelteRexV2.getTodaysDay());
