@@ -56,7 +56,6 @@ public class BuyPanelActions : TORVOROGuiPanelInterface
 			onHide();
 			if (toBuy != null) toBuy.onBuyElement();
 		});
-		TORVOROAds.ads().openRewardAds();
 	}
 
 	public void onClickShop()

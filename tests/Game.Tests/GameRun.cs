@@ -24,6 +24,13 @@ public static class GameRun
 	{
 		EngineHost.reset();
 		EngineHost.quitRequested = false;
+		// A new process starts with the game's statics at their first values.
+		Game.blockControllAfterHit = false;
+		Game.isBossMode = false;
+		Game.isUserFrozen = false;
+		Game.activeBossLife = Game.maxBossLife;
+		Game.diamondsOnSession = 0;
+		GameController.mainGS = GameLiveStatus.Pause;
 		Scenes.register();
 		Scenes.boot();
 	}
