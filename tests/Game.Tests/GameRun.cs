@@ -108,4 +108,16 @@ public static class GameRun
 			&& GameController.mainGS == GameLiveStatus.Run && Time.timeScale == 1f
 			&& DiggerInputManager.input() != null && DiggerInputManager.input().areActive();
 	}
+
+	/// <summary>
+	/// Holds the down arrow until the condition holds, then lets it go.
+	/// </summary>
+	public static bool digDown(Func<bool> done)
+	{
+		Shell shell = new Shell(TextWriter.Null);
+		shell.execute("press bottomArrow");
+		bool ok = runUntil(done, 60);
+		shell.execute("release bottomArrow");
+		return ok;
+	}
 }

@@ -84,11 +84,11 @@ public class MissionTests
 		int y = InGameController.getPlayer().getPlayerFieldY();
 		g.activeFieldArray[x][y + 1] = (byte)MineralType.mineralCOAL;
 		g.activeFieldArray[x][y + 2] = (byte)MineralType.mineralCOAL;
-		Assert.True(digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1));
+		Assert.True(GameRun.digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1));
 		Assert.True(popup.isVisible());
 		tap("achevementDialog");
 		Assert.True(GameRun.runUntil(() => !popup.isVisible(), 30));
-		Assert.True(digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 2));
+		Assert.True(GameRun.digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 2));
 		Assert.False(popup.isVisible());
 	}
 
@@ -199,12 +199,4 @@ public class MissionTests
 		new Shell(TextWriter.Null).execute("tap " + name);
 	}
 
-	private static bool digDown(System.Func<bool> done)
-	{
-		Shell shell = new Shell(TextWriter.Null);
-		shell.execute("press bottomArrow");
-		bool ok = GameRun.runUntil(done, 60);
-		shell.execute("release bottomArrow");
-		return ok;
-	}
 }

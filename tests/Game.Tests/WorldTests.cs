@@ -22,7 +22,7 @@ public class WorldTests
 		int x = InGameController.getPlayer().getPlayerFieldX();
 		int y = InGameController.getPlayer().getPlayerFieldY() + 1;
 		g.activeFieldArray[x][y] = (byte)MineralType.mineralCOAL;
-		Assert.True(digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1));
+		Assert.True(GameRun.digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1));
 		Assert.Equal(1, Game.get().numberOfBackpackMinerals());
 		Assert.Equal(4.9f, g.activeProgressBars[1], 3);
 		Assert.Equal(5, g.activeScore);
@@ -35,7 +35,7 @@ public class WorldTests
 		int below = InGameController.getPlayer().getPlayerFieldY() + 1;
 		g.activeFieldArray[x][below] = (byte)MineralType.mineralCOAL;
 		float fuel = g.activeProgressBars[1];
-		Assert.True(digDown(() => g.activeProgressBars[1] < fuel));
+		Assert.True(GameRun.digDown(() => g.activeProgressBars[1] < fuel));
 		Assert.Equal(1, g.activeMinerals[(int)MineralType.mineralCOAL]);
 		Assert.Equal(g.activeMaxMineralsNumber, Game.get().numberOfBackpackMinerals());
 		Assert.True(GameRun.runUntil(() => consoleShows(Localization.Get("action_backpack_is_full")), 30));
@@ -73,7 +73,7 @@ public class WorldTests
 		int x = InGameController.getPlayer().getPlayerFieldX();
 		int y = InGameController.getPlayer().getPlayerFieldY() + 1;
 		g.activeFieldArray[x][y] = (byte)MineralType.mineral_lawa_0;
-		Assert.True(digDown(() => g.activeProgressBars[0] < life));
+		Assert.True(GameRun.digDown(() => g.activeProgressBars[0] < life));
 		Assert.Equal(life - 60f, g.activeProgressBars[0], 3);
 
 		// At depth 500 the gift dialog shows; its OK adds 10000 money, and it never shows again.
@@ -97,17 +97,6 @@ public class WorldTests
 		Assert.Equal(money + 10000, g.activeMoney);
 	}
 
-	/// <summary>
-	/// Holds the down arrow until the condition holds, then lets it go.
-	/// </summary>
-	private static bool digDown(System.Func<bool> done)
-	{
-		Shell shell = new Shell(TextWriter.Null);
-		shell.execute("press bottomArrow");
-		bool ok = GameRun.runUntil(done, 60);
-		shell.execute("release bottomArrow");
-		return ok;
-	}
 
 	private static bool consoleShows(string text)
 	{
