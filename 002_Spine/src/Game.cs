@@ -813,11 +813,18 @@ public class Game : TORVORO
 	public void forceSave() {
 		if (InGameController.getPlayer () != null)
 			InGameController.getPlayer ().forceGetActiveUserPosForSave ();
-		saveGame ("/savedGames" + activeSaveSlot + ".gd");
+		saveGame (slotFileName (activeSaveSlot));
 	}
 
 	public override void loadGame() {
-		loadGame ("/savedGames" + activeSaveSlot + ".gd");
+		loadGame (slotFileName (activeSaveSlot));
+	}
+
+	/// <summary>
+	/// The file of a save slot (1-5), as the slot buttons name it.
+	/// </summary>
+	public static string slotFileName(int slot) {
+		return "/savedGames" + slot + ".gd";
 	}
 
 	/// <summary>

@@ -87,7 +87,7 @@ public class PanelMultipleSaveLoadActions : TORVOROGuiPanelInterface
 			return;
 		}
 		int fileID = slot.getFileID();
-		if (!DiggerUtils.fileExistV2(getFileName(fileID)))
+		if (!DiggerUtils.fileExistV2(Game.slotFileName(fileID)))
 		{
 			saveTo(fileID);
 			return;
@@ -117,7 +117,7 @@ public class PanelMultipleSaveLoadActions : TORVOROGuiPanelInterface
 	{
 		if (parent != null)
 		{
-			parent.onSaveGameDelegate(getFileName(fileID), fileID);
+			parent.onSaveGameDelegate(Game.slotFileName(fileID), fileID);
 		}
 	}
 
@@ -127,7 +127,7 @@ public class PanelMultipleSaveLoadActions : TORVOROGuiPanelInterface
 	/// </summary>
 	private void loadFrom(int fileID)
 	{
-		string fileName = getFileName(fileID);
+		string fileName = Game.slotFileName(fileID);
 		ISaveLoadInterface loadParent = parent;
 		onHide();
 		Game.get().activeSaveSlot = fileID;
@@ -139,10 +139,5 @@ public class PanelMultipleSaveLoadActions : TORVOROGuiPanelInterface
 		Game.get().startLoadingScreen();
 		Game.get().loadGame(fileName);
 		Game.get().onLoadScene(Game.game().worldTypeID + 2, false);
-	}
-
-	private static string getFileName(int fileID)
-	{
-		return "/savedGames" + fileID + ".gd";
 	}
 }
