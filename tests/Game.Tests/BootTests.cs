@@ -13,7 +13,7 @@ public class BootTests
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("lLangName") != null));
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 
-		new Shell(TextWriter.Null).execute("tap Deutsch");
+		GameRun.tap("Deutsch");
 		Assert.True(GameRun.runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled));
 		Assert.Equal("Deutsch", TORVORO.conf().language);
 		Assert.Equal("Deutsch", Localization.language);
@@ -36,7 +36,7 @@ public class BootTests
 	{
 		GameRun.startToMenu();
 		Assert.False(EngineHost.quitRequested);
-		new Shell(TextWriter.Null).execute("key Escape");
+		GameRun.run("key Escape");
 		Assert.True(EngineHost.quitRequested);
 	}
 }

@@ -55,6 +55,16 @@ public static class GameRun
 			Shell.frame();
 	}
 
+	/// <summary>
+	/// Runs typed commands as the start reads them.
+	/// </summary>
+	public static void run(params string[] commands)
+	{
+		Shell shell = new Shell(TextWriter.Null);
+		foreach (string c in commands)
+			shell.execute(c);
+	}
+
 	public static bool tap(string name)
 	{
 		return new Shell(TextWriter.Null).execute("tap " + name) && EngineHost.findActive(name) != null;
@@ -68,7 +78,7 @@ public static class GameRun
 		newDataDir();
 		start();
 		Assert.True(runUntil(() => EngineHost.findActive("lLangName") != null), "language picker");
-		new Shell(TextWriter.Null).execute("tap English");
+		tap("English");
 		Assert.True(runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled), "main menu");
 	}
 

@@ -26,11 +26,6 @@ public class MenuTests
 		return output.ToString();
 	}
 
-	private static void tapLabel(string text)
-	{
-		new Shell(TextWriter.Null).execute("tap " + text);
-	}
-
 	/// <summary>
 	/// The next start on the same data folder, up to the given panel of the menu.
 	/// </summary>
@@ -74,7 +69,7 @@ public class MenuTests
 		GameRun.tap("openSettings");
 		GameRun.tap("openLanguagePanel");
 		Assert.Equal(TORVOROLocalization.mLanguages.Length, EngineHost.allObjects().FindAll(go => go.name == "oneButtonLang(Clone)" && go.activeInHierarchy).Count);
-		tapLabel("Polski");
+		GameRun.tap("Polski");
 		Assert.True(MainMenuController.get().settingsPanel.isActiveAndEnabled);
 		Assert.Equal("Polski", Localization.language);
 		GameRun.frames(10);

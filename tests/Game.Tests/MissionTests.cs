@@ -14,24 +14,24 @@ public class MissionTests
 		g.totalHeight = 99;
 		openMissions();
 		Assert.Null(EngineHost.findActive("btnClaim_29_0"));
-		tap("btnClose");
+		GameRun.tap("btnClose");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 
 		// At 100 the "new missions" popup slides in; a tap on it opens the missions tab.
 		g.totalHeight = 100;
 		AchievementPanelScript popup = GameController.get().achevementDialog;
 		Assert.True(GameRun.runUntil(popup.isVisible, 60), "new missions popup");
-		tap("achevementDialog");
+		GameRun.tap("achevementDialog");
 		Assert.NotNull(EngineHost.findActive("MissionsActions"));
 		Assert.NotNull(EngineHost.findActive("btnClaim_29_0"));
 		Assert.Null(EngineHost.findActive("btnClaim_29_1"));
 
 		long before = wealth();
-		tap("btnClaim_29_0");
+		GameRun.tap("btnClaim_29_0");
 		Assert.Equal(1, Game.config().getNextMissionForType(MissionType.mission_deep));
 		Assert.NotNull(EngineHost.findActive("RewardAchieveGUI"));
 		Assert.True(wealth() > before);
-		tap("btnCollect");
+		GameRun.tap("btnCollect");
 		// The next level asks for 500 rows.
 		Assert.Null(EngineHost.findActive("btnClaim_29_1"));
 		g.totalHeight = 500;
@@ -69,7 +69,7 @@ public class MissionTests
 		Assert.NotNull(EngineHost.findActive("RewardAchieveGUI"));
 		Assert.True(wealth() > before);
 		Assert.False(ended);
-		tap("btnCollect");
+		GameRun.tap("btnCollect");
 		Assert.True(ended);
 		Assert.False(TORVORO.conf().canShowDailyRewardDialog());
 	}
@@ -86,7 +86,7 @@ public class MissionTests
 		g.activeFieldArray[x][y + 2] = (byte)MineralType.mineralCOAL;
 		Assert.True(GameRun.digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1));
 		Assert.True(popup.isVisible());
-		tap("achevementDialog");
+		GameRun.tap("achevementDialog");
 		Assert.True(GameRun.runUntil(() => !popup.isVisible(), 30));
 		Assert.True(GameRun.digDown(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 2));
 		Assert.False(popup.isVisible());
@@ -105,8 +105,8 @@ public class MissionTests
 		GameController.showTutorialFor(TutorialType.TUTORIAL_SELL_MINERALS);
 		Assert.True(GameController.get().isTutorialOpened(TutorialType.TUTORIAL_SELL_MINERALS));
 		Assert.Equal(0f, Time.timeScale);
-		tap("steps_0");
-		tap("steps_1");
+		GameRun.tap("steps_0");
+		GameRun.tap("steps_1");
 		Assert.False(GameController.get().isAnyTutorialOpened());
 		Assert.Equal(1f, Time.timeScale);
 		GameController.showTutorialFor(TutorialType.TUTORIAL_SELL_MINERALS);
@@ -119,27 +119,27 @@ public class MissionTests
 		GameRun.startNewGame();
 
 		// The fuel tab's info button shows its hint in the info dialog.
-		tap("btnBackpack");
-		tap("tabFuel");
-		tap("btnInfoFuel");
+		GameRun.tap("btnBackpack");
+		GameRun.tap("tabFuel");
+		GameRun.tap("btnInfoFuel");
 		InfoDialogAction info = GameController.get().infoDialogUI;
 		Assert.True(info.isActiveAndEnabled);
 		Assert.Equal("info_fuel", info.lTitle.text);
-		tap("btnOK");
+		GameRun.tap("btnOK");
 		Assert.False(info.isActiveAndEnabled);
-		tap("btnClose");
+		GameRun.tap("btnClose");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 
 		// An info message pauses the game until OK.
 		GameController.get().showInfoDialog("test");
 		Assert.Equal(0f, Time.timeScale);
-		tap("btnOK");
+		GameRun.tap("btnOK");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 
 		// A message is shown once and remembered in activeDialogs.
 		GameController.get().showDialogMessage(DialogActionsTypes.DIALOG_BUILD_BASE_FAILED_NOT_ENOUGHT_RESOURCES);
 		Assert.NotNull(EngineHost.findActive("btnOK"));
-		tap("btnOK");
+		GameRun.tap("btnOK");
 		Assert.Equal(1, Game.game().activeDialogs[(int)DialogActionsTypes.DIALOG_BUILD_BASE_FAILED_NOT_ENOUGHT_RESOURCES]);
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 		GameController.get().showDialogMessage(DialogActionsTypes.DIALOG_BUILD_BASE_FAILED_NOT_ENOUGHT_RESOURCES);
@@ -171,15 +171,15 @@ public class MissionTests
 		Assert.Single(Object.FindObjectsOfType<EndGamePanelActions>());
 		Assert.Equal(MineralType.mineralImmortal, GameWorldHelper.getWorld(5, GameProperties.mapYBoundary + 3));
 
-		tap("btnContinue");
+		GameRun.tap("btnContinue");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 60));
 		Assert.Equal(g.maxProgressBars[0], g.activeProgressBars[0]);
 	}
 
 	private static void openMissions()
 	{
-		tap("btnBackpack");
-		tap("tabMissions");
+		GameRun.tap("btnBackpack");
+		GameRun.tap("tabMissions");
 		Assert.NotNull(EngineHost.findActive("MissionsActions"));
 	}
 
@@ -192,11 +192,6 @@ public class MissionTests
 		foreach (short n in Game.game().activeAction)
 			sum += n;
 		return sum;
-	}
-
-	private static void tap(string name)
-	{
-		new Shell(TextWriter.Null).execute("tap " + name);
 	}
 
 }

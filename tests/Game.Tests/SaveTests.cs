@@ -19,9 +19,9 @@ public class SaveTests
 		int x = InGameController.getPlayer().getPlayerFieldX();
 		int y = InGameController.getPlayer().getPlayerFieldY() + 1;
 		g.activeFieldArray[x][y] = (byte)MineralType.mineralCOAL;
-		tap("press bottomArrow");
+		GameRun.run("press bottomArrow");
 		Assert.True(GameRun.runUntil(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1, 60));
-		tap("release bottomArrow");
+		GameRun.run("release bottomArrow");
 		GameRun.runUntil(() => !InGameController.getPlayer().userIdDigging(), 60);
 		GameRun.frames(10);
 		g.activeMoney = 4321;
@@ -31,11 +31,11 @@ public class SaveTests
 		Assert.Equal(y, cellY);
 
 		// Pause, the way out, save and out, slot 2: the menu comes back.
-		tap("tap btnPause");
-		tap("tap btnMainMenu");
-		tap("tap btnSaveAndOut");
+		GameRun.run("tap btnPause");
+		GameRun.run("tap btnMainMenu");
+		GameRun.run("tap btnSaveAndOut");
 		Assert.NotNull(EngineHost.findActive("PanelMultipleSaveLoadActions"));
-		tap("tap slotButtons_1");
+		GameRun.run("tap slotButtons_1");
 		Assert.True(GameRun.runUntil(onMenu, 60), "menu");
 		Assert.True(File.Exists(dir + "/savedGames2.gd.v2"));
 		Assert.Equal(coins + 7, Game.config().activeCoins);
@@ -44,9 +44,9 @@ public class SaveTests
 		// Quit, start again, load slot 2: its entry shows the save, and the world starts from it.
 		GameRun.start();
 		Assert.True(GameRun.runUntil(onMenu), "menu again");
-		tap("tap onLoadGame");
+		GameRun.run("tap onLoadGame");
 		Assert.StartsWith("[ffff00]save_save 2[-]\n", EngineHost.findActive("slotButtons_1").GetComponent<ButtonLoadGameScript>().lExistSaveText.text);
-		tap("tap slotButtons_1");
+		GameRun.run("tap slotButtons_1");
 		Assert.True(GameRun.runUntil(playOn, 300), "play resumed");
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(2, Game.get().activeSaveSlot);
@@ -70,13 +70,13 @@ public class SaveTests
 		Game.game().activeMoney = 99999;
 
 		// Cancel keeps the pause panel; OK leaves for the menu without writing.
-		tap("tap btnPause");
-		tap("tap btnMainMenu");
-		tap("tap btnCancel");
+		GameRun.run("tap btnPause");
+		GameRun.run("tap btnMainMenu");
+		GameRun.run("tap btnCancel");
 		Assert.Null(EngineHost.findActive("GoOutWithoutSaveActions"));
 		Assert.NotNull(EngineHost.findActive("PauseActions"));
-		tap("tap btnMainMenu");
-		tap("tap btnOK");
+		GameRun.run("tap btnMainMenu");
+		GameRun.run("tap btnOK");
 		Assert.True(GameRun.runUntil(onMenu, 60), "menu");
 		Assert.Equal(before, File.ReadAllBytes(file));
 		Assert.NotEqual(99999, DiggerUtils.LoadGameV2("/savedGames1.gd").activeMoney);
@@ -102,7 +102,7 @@ public class SaveTests
 
 		GameRun.start();
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("lLangName") != null), "language picker");
-		tap("tap English");
+		GameRun.run("tap English");
 		Assert.True(GameRun.runUntil(onMenu), "menu");
 		GameSaveData converted = DiggerUtils.LoadGameV2("/savedGames3.gd");
 		Assert.NotNull(converted);
@@ -125,24 +125,19 @@ public class SaveTests
 	{
 		GameRun.startToMenu();
 		File.WriteAllText(Application.persistentDataPath + "/savedGames4.gd.v2", "damaged");
-		tap("tap onLoadGame");
+		GameRun.run("tap onLoadGame");
 		Assert.Equal("save_empty", EngineHost.findActive("slotButtons_2").GetComponent<ButtonLoadGameScript>().lText.text);
-		tap("tap slotButtons_2");
+		GameRun.run("tap slotButtons_2");
 		GameRun.frames(5);
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 		Assert.NotNull(EngineHost.findActive("multipleSaveLoadPanel"));
 
-		tap("tap slotButtons_3");
+		GameRun.run("tap slotButtons_3");
 		Assert.Equal(1000, Game.game().activeMoney);
 		Assert.Equal(0, Game.game().totalHeight);
 		Assert.True(GameRun.runUntil(playOn, 300), "play resumed");
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(0, Game.get().numberOfBackpackMinerals());
-	}
-
-	private static void tap(string command)
-	{
-		new Shell(TextWriter.Null).execute(command);
 	}
 
 	private static bool onMenu()
@@ -159,7 +154,7 @@ public class SaveTests
 		{
 			if (EngineHost.findActive(name) != null)
 			{
-				tap("tap " + name);
+				GameRun.run("tap " + name);
 				break;
 			}
 		}

@@ -19,7 +19,7 @@ public class ShopTests
 		g.activeSellMoneyBonus = 50f;
 		long money = g.activeMoney;
 		long total = g.totalMoney;
-		run("tap btnBackpack", "tap tabMinerals");
+		GameRun.run("tap btnBackpack", "tap tabMinerals");
 		Assert.Equal("dialog_unknown", label("mineral_20", "tvName"));
 		Assert.Equal("2", label("mineral_0", "tvCounter"));
 
@@ -39,25 +39,25 @@ public class ShopTests
 		GameRun.startNewGame();
 		GameSaveData g = Game.game();
 		g.activeMoney = 20;
-		run("tap btnBackpack", "tap tabFuel", "tap btnBuyFuel");
+		GameRun.run("tap btnBackpack", "tap tabFuel", "tap btnBuyFuel");
 		Assert.Equal(25f, g.activeProgressBars[1], 3);
 		Assert.Equal(0, g.activeMoney);
 
 		// Repair: 30 missing at 2 each.
 		g.activeMoney = 1000;
-		run("tap tabItems", "tap tabFuel", "tap btnBuyLife");
+		GameRun.run("tap tabItems", "tap tabFuel", "tap btnBuyLife");
 		Assert.Equal(100f, g.activeProgressBars[0]);
 		Assert.Equal(940, g.activeMoney);
 
 		// The ad refill shows only online, with a bar short and the day's ads not used up.
 		Assert.Null(EngineHost.findActive("btnAdsBuy"));
 		TORVOROConst.isInternetConnection = true;
-		run("tap tabItems", "tap tabFuel", "tap btnAdsBuy");
+		GameRun.run("tap tabItems", "tap tabFuel", "tap btnAdsBuy");
 		Assert.Equal(g.maxProgressBars[1], g.activeProgressBars[1]);
 		g.activeProgressBars[0] = 10f;
 		while (AdvertiseUtils.canShowAdsFor(AdvertiseUtils.ADS_REPAIR_REFUEL_DAILY))
 			AdvertiseUtils.incrementAdsFor(AdvertiseUtils.ADS_REPAIR_REFUEL_DAILY);
-		run("tap tabItems", "tap tabFuel");
+		GameRun.run("tap tabItems", "tap tabFuel");
 		Assert.Null(EngineHost.findActive("btnAdsBuy"));
 	}
 
@@ -68,23 +68,23 @@ public class ShopTests
 		GameSaveData g = Game.game();
 		g.activeMoney = 1000;
 		g.activeItemCostBonus = 25f;
-		run("tap btnBackpack", "tap tabItems", "tap action_button_type_3");
+		GameRun.run("tap btnBackpack", "tap tabItems", "tap action_button_type_3");
 		Assert.Equal(1, g.activeAction[(int)ActionButtonType.dynamite]);
 		Assert.Equal(850, g.activeMoney);
 
 		g.activeAction[(int)ActionButtonType.dynamite] = 99;
-		run("tap action_button_type_3");
+		GameRun.run("tap action_button_type_3");
 		Assert.Equal(99, g.activeAction[(int)ActionButtonType.dynamite]);
 		Assert.Equal(850, g.activeMoney);
 
 		// Held down, wooden holders (50 less 25%: 37) keep coming until the money runs out.
-		run("press action_button_type_5", "wait 60", "release action_button_type_5");
+		GameRun.run("press action_button_type_5", "wait 60", "release action_button_type_5");
 		int holders = g.activeAction[(int)ActionButtonType.woodenHolder];
 		Assert.True(holders > 3, "bought " + holders);
 		Assert.Equal(850 - holders * 37, g.activeMoney);
 
 		g.activeMoney = 10;
-		run("tap action_button_type_4");
+		GameRun.run("tap action_button_type_4");
 		Assert.NotNull(EngineHost.findActive("BuyPanelActions"));
 		Assert.Equal(0, g.activeAction[(int)ActionButtonType.bomb]);
 		Assert.Equal(10, g.activeMoney);
@@ -95,11 +95,11 @@ public class ShopTests
 	{
 		GameRun.startNewGame();
 		GameSaveData g = Game.game();
-		run("tap btnBackpack", "tap btnAction_3", "tap btnAction_4", "tap btnAction_3", "tap btnAction_5", "tap btnAction_0");
+		GameRun.run("tap btnBackpack", "tap btnAction_3", "tap btnAction_4", "tap btnAction_3", "tap btnAction_5", "tap btnAction_0");
 		Assert.Equal(new byte[] { 3, 4, 5 }, g.activeButtonActions);
-		run("tap btnRemoveSlot_1");
+		GameRun.run("tap btnRemoveSlot_1");
 		Assert.Equal(new byte[] { 3, 255, 5 }, g.activeButtonActions);
-		run("tap btnAction_0");
+		GameRun.run("tap btnAction_0");
 		Assert.Equal(new byte[] { 3, 0, 5 }, g.activeButtonActions);
 	}
 
@@ -114,16 +114,16 @@ public class ShopTests
 		g.setActionAsActive(ActionButtonType.life);
 		GameRun.frames(5);
 
-		run("tap btnPause", "tap btnResume");
+		GameRun.run("tap btnPause", "tap btnResume");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
-		run("tap btnAction1");
+		GameRun.run("tap btnAction1");
 		Assert.Equal(g.maxProgressBars[0], g.activeProgressBars[0]);
 		Assert.Equal(0, g.activeAction[(int)ActionButtonType.life]);
 
 		int x = InGameController.getPlayer().getPlayerFieldX();
 		int y = InGameController.getPlayer().getPlayerFieldY();
 		Assert.NotEqual((byte)MineralType.mineralNone, g.activeFieldArray[x][y + 1]);
-		run("tap btnAction0");
+		GameRun.run("tap btnAction0");
 		Assert.Equal(1, g.activeAction[(int)ActionButtonType.dynamite]);
 		Assert.Equal((byte)MineralType.MineralExplosion, g.activeFieldArray[x][y + 1]);
 
@@ -139,21 +139,21 @@ public class ShopTests
 		GameRun.startNewGame();
 		GameSaveData g = Game.game();
 		g.activeMoney = 2000;
-		run("tap btnUser", "tap btnUpgrade_1", "tap btnUpgrade_1");
+		GameRun.run("tap btnUser", "tap btnUpgrade_1", "tap btnUpgrade_1");
 		Assert.Equal(2, g.activePartsLevels[(int)UpgradePartItem.PART_FUEL]);
 		Assert.Equal(2000 - 500 - 1200, g.activeMoney);
 		Assert.Equal(Config.MAX_FUEL[2], g.maxProgressBars[1]);
 		Assert.Equal("3/10", label("part_1", "tvLevel"));
 
 		// Not enough money: the buy panel opens and nothing changes.
-		run("tap btnUpgrade_1");
+		GameRun.run("tap btnUpgrade_1");
 		Assert.NotNull(EngineHost.findActive("BuyPanelActions"));
 		Assert.Equal(2, g.activePartsLevels[(int)UpgradePartItem.PART_FUEL]);
 
 		// A level sum of 10 makes the digger level 1 with its own model.
 		g.activeMoney = 1000;
 		g.activePartsLevels[(int)UpgradePartItem.PART_ARMOR] = 7;
-		run("tap btnClose", "tap btnUpgrade_2");
+		GameRun.run("tap btnClose", "tap btnUpgrade_2");
 		Assert.Equal(Config.MAX_SPEED_X[1], g.activeMaxVelX);
 		Assert.Equal(1, InGameController.getPlayer().getActivePlayerLevel());
 		Assert.Contains("digger_1", InGameController.getPlayer().GetComponentInChildren<DiggerMove>().gameObject.name);
@@ -171,16 +171,16 @@ public class ShopTests
 		goToBase(1);
 		Assert.Equal("10", label("BaseBuildDialog", "lDiamonds"));
 		Assert.Equal("5000", label("BaseBuildDialog", "lMoney"));
-		run("tap btnBuild");
+		GameRun.run("tap btnBuild");
 		Assert.False(g.activeBaseBuilded[1]);
 		Assert.NotNull(EngineHost.findActive("btnOK"));
-		run("tap btnOK");
+		GameRun.run("tap btnOK");
 
 		g.activeMoney = 3000;
 		Game.addDiamonds(5, true);
 		goToBase(0);
 		Vector2 site = GameController.get().getNearestBaseToBuild(null);
-		run("tap btnBuild");
+		GameRun.run("tap btnBuild");
 		Assert.True(g.activeBaseBuilded[0]);
 		Assert.Equal(1000, g.activeMoney);
 		Assert.Equal(0, Game.getDiamonds());
@@ -195,9 +195,9 @@ public class ShopTests
 		GameSaveData g = Game.game();
 		g.activeBaseBuilded[2] = true;
 		int[] pos = (int[])g.basePosition[2];
-		run("tap btnStack", "tap btnTeleportBase3");
+		GameRun.run("tap btnStack", "tap btnTeleportBase3");
 		Assert.Equal(-1, InGameController.getPlayer().getPlayerFieldY());
-		run("tap btnTeleportBase2");
+		GameRun.run("tap btnTeleportBase2");
 		Assert.Null(EngineHost.findActive("btnTeleportBase2"));
 		Vector3 p = InGameController.getPlayer().transform.position;
 		Assert.Equal(pos[0] * Game.worldBoxSize.x, p.x, 2);
@@ -217,13 +217,13 @@ public class ShopTests
 	public void TheMapPausesPlayMovesWithADragAndClosesBackToPlay()
 	{
 		GameRun.startNewGame();
-		run("tap btnMap");
+		GameRun.run("tap btnMap");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(MapWorld.get().mapWorld.activeInHierarchy);
 		float y = MapWorld.get().movableObject.transform.position.y;
-		run("drag 0 100");
+		GameRun.run("drag 0 100");
 		Assert.Equal(y - 3.5f, MapWorld.get().movableObject.transform.position.y, 2);
-		run("tap btnClose");
+		GameRun.run("tap btnClose");
 		Assert.False(MapWorld.get().mapWorld.activeInHierarchy);
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 	}
@@ -243,9 +243,9 @@ public class ShopTests
 		Assert.Equal(string.Empty + Game.getDiamonds(), hud.tvDiamonds.text);
 
 		g.activeAction[(int)ActionButtonType.bomb] = 7;
-		run("tap btnUser");
+		GameRun.run("tap btnUser");
 		Assert.Equal(Game.showMoney(4000), label("UserPanelActions", "tvMoney_1"));
-		run("tap btnClose", "tap btnBackpack", "tap tabItems");
+		GameRun.run("tap btnClose", "tap btnBackpack", "tap tabItems");
 		Assert.Contains(EngineHost.findActive("itemsTab").GetComponentsInChildren<ActionNumberScript>(), n => n.actionButtonType == ActionButtonType.bomb && n.numberOfItems.text == "7");
 	}
 
@@ -259,13 +259,6 @@ public class ShopTests
 		Game.game().activeFieldArray[pos[0]][pos[1] + 1] = (byte)MineralType.mineralField;
 		InGameController.get().teleportPlayerTo(pos[0], pos[1]);
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("btnBuild") != null, 60), "build dialog");
-	}
-
-	private static void run(params string[] commands)
-	{
-		Shell shell = new Shell(TextWriter.Null);
-		foreach (string c in commands)
-			shell.execute(c);
 	}
 
 	private static string label(string parent, string name)

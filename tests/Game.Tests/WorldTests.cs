@@ -43,8 +43,8 @@ public class WorldTests
 		// The first full backpack brings the selling tutorial, which stops the game until closed.
 		Assert.True(GameController.get().isTutorialOpened(TutorialType.TUTORIAL_SELL_MINERALS));
 		Assert.Equal(0f, Time.timeScale);
-		new Shell(TextWriter.Null).execute("tap steps_0");
-		new Shell(TextWriter.Null).execute("tap steps_1");
+		GameRun.tap("steps_0");
+		GameRun.tap("steps_1");
 		Assert.False(GameController.get().isAnyTutorialOpened());
 
 		// The digger drives into the dug cell: depth and the deepest row follow.
@@ -64,7 +64,7 @@ public class WorldTests
 		EngineHost.applicationPause(true);
 		Assert.NotNull(EngineHost.findActive("PauseActions"));
 		Assert.Equal(0f, Time.timeScale);
-		new Shell(TextWriter.Null).execute("tap btnResume");
+		GameRun.tap("btnResume");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 
 		// Lava takes 80% of the maximum life (100), less 25% resistance: 60.
@@ -83,7 +83,7 @@ public class WorldTests
 		InGameController.get().teleportPlayerTo(x, 500);
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("btnOK") != null, 60), "gift dialog");
 		Assert.Equal(-500, g.activeHeight);
-		new Shell(TextWriter.Null).execute("tap btnOK");
+		GameRun.tap("btnOK");
 		Assert.Equal(money + 10000, g.activeMoney);
 		Assert.Equal(1, g.activeDialogs[(int)DialogActionsTypes.DIALOG_GIFT_MINUS_500]);
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
