@@ -30,34 +30,10 @@ public class BetterList<T>
 		buffer[size++] = item;
 	}
 
-	public bool Remove(T item)
-	{
-		EqualityComparer<T> cmp = EqualityComparer<T>.Default;
-		for (int i = 0; i < size; i++)
-		{
-			if (cmp.Equals(buffer[i], item))
-			{
-				--size;
-				System.Array.Copy(buffer, i + 1, buffer, i, size - i);
-				buffer[size] = default(T);
-				return true;
-			}
-		}
-		return false;
-	}
-
 	public void Clear()
 	{
 		if (buffer != null)
 			System.Array.Clear(buffer, 0, size);
 		size = 0;
-	}
-
-	public T[] ToArray()
-	{
-		T[] result = new T[size];
-		if (size > 0)
-			System.Array.Copy(buffer, result, size);
-		return result;
 	}
 }

@@ -19,12 +19,6 @@ public static class Localization
 		mLanguage = languageName;
 	}
 
-	public static bool Exists(string key)
-	{
-		Dictionary<string, string> texts;
-		return key != null && mLanguage != null && mTexts.TryGetValue(mLanguage, out texts) && texts != null && texts.ContainsKey(key);
-	}
-
 	public static string Get(string key)
 	{
 		return Get(key, true);

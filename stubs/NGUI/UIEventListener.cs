@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIEventListener (NGUI library; not rebuilt): passes NGUI's OnClick/OnPress/OnSelect messages of its object on to delegates.
+// Stand-in for NGUI's UIEventListener (NGUI library; not rebuilt): passes NGUI's OnClick/OnPress messages of its object on to delegates; onSelect is only held, as nothing here sends OnSelect.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -20,12 +20,6 @@ public class UIEventListener : MonoBehaviour
 	{
 		if (onPress != null)
 			onPress(gameObject, isPressed);
-	}
-
-	protected void OnSelect(bool selected)
-	{
-		if (onSelect != null)
-			onSelect(gameObject, selected);
 	}
 
 	public static UIEventListener Get(GameObject go)

@@ -115,11 +115,6 @@ public abstract class UITweener : MonoBehaviour
 		EventDelegate.Add(onFinished, del);
 	}
 
-	public void RemoveOnFinished(EventDelegate del)
-	{
-		EventDelegate.Remove(onFinished, del);
-	}
-
 	// Starts (or turns round) the tween; it moves from the current factor on the next frames.
 	public void Play(bool forward)
 	{
@@ -134,11 +129,6 @@ public abstract class UITweener : MonoBehaviour
 	public void PlayForward()
 	{
 		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
 	}
 
 	// Back to the start of the current direction (factor 0 forward, 1 reverse), applied at once.

@@ -157,11 +157,6 @@ namespace NiceJson
 			get { return order.AsReadOnly(); }
 		}
 
-		public bool ContainsKey(string key)
-		{
-			return members.ContainsKey(key);
-		}
-
 		public IEnumerator<KeyValuePair<string, JsonNode>> GetEnumerator()
 		{
 			foreach (string key in order)

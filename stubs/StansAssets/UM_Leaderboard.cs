@@ -62,12 +62,6 @@ public class UM_Leaderboard
 		return new List<UM_Score>(scores);
 	}
 
-	public UM_Score GetCurrentPlayerScore(UM_TimeSpan timeSpan, UM_CollectionType collection)
-	{
-		UM_Player player = SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.Player;
-		return player == null ? null : GetScoreByPlayerId(player.PlayerId);
-	}
-
 	private UM_Score GetScoreByPlayerId(string playerId)
 	{
 		foreach (UM_Score s in scores) {

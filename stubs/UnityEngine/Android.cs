@@ -7,23 +7,17 @@ namespace UnityEngine
 	{
 		public static IntPtr FindClass(string name) { return IntPtr.Zero; }
 		public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
-		public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
 		public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return 0; }
-		public static string GetStaticStringField(IntPtr clazz, IntPtr fieldID) { return null; }
 	}
 
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 		public T Get<T>(string fieldName) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
 		public void Set<T>(string fieldName, T val) { }
-		public void SetStatic<T>(string fieldName, T val) { }
 		public void Dispose() { }
 	}
 

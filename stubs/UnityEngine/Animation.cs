@@ -1,4 +1,4 @@
-// Stand-in for Unity's animation, particle and audio components (Unity engine; not rebuilt): Animator, Animation, ParticleSystem and AudioSource record what they are told (state, parameters, playing flags); nothing is animated, drawn or heard. An Animator with a controller (built by the host in place of the asset) moves between its states on parameters and runs their StateMachineBehaviours.
+// Stand-in for Unity's animation, particle and audio components (Unity engine; not rebuilt): Animator, Animation and ParticleSystem record what they are told (state, parameters, playing flags); nothing is animated, drawn or heard. An Animator with a controller (built by the host in place of the asset) moves between its states on parameters and runs their StateMachineBehaviours.
 using System;
 using System.Collections.Generic;
 
@@ -14,7 +14,6 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public AnimatorUpdateMode updateMode { get; set; }
-		public bool applyRootMotion { get; set; }
 		public bool isInitialized { get { return isActiveAndEnabled; } }
 
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -54,33 +53,17 @@ namespace UnityEngine
 		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { Play(stateNameHash.ToString(), layer, normalizedTime); }
-		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName, -1, 0f); }
 
 		public void SetTrigger(string name) { parameters[name] = true; changed(name, true); }
-		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value) { parameters[name] = value; changed(name, value); }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 
 		public void StopPlayback() { playback = false; }
-		public void StartPlayback() { playback = true; }
-		public void Rebind() { parameters.Clear(); state = ""; }
 		public void Update(float deltaTime) { }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			return new AnimatorStateInfo(state, playback ? (Time.time - stateStart) * speed : 0f);
-		}
-
-		// A stable hash of the name (FNV-1a), the same in every run.
-		public static int StringToHash(string name)
-		{
-			uint h = 2166136261;
-			foreach (char c in name ?? "") h = (h ^ c) * 16777619;
-			return (int)h;
 		}
 	}
 
@@ -126,11 +109,6 @@ namespace UnityEngine
 			this.elapsed = elapsed;
 		}
 
-		public bool IsName(string name) { return name == stateName; }
-		public bool IsTag(string tag) { return false; }
-		public int shortNameHash { get { return Animator.StringToHash(stateName); } }
-		public int fullPathHash { get { return Animator.StringToHash(stateName); } }
-		public float normalizedTime { get { return elapsed; } }
 		public float length { get { return 1f; } }
 		public float speed { get { return 1f; } }
 		public bool loop { get { return false; } }
@@ -147,10 +125,7 @@ namespace UnityEngine
 	public abstract class StateMachineBehaviour : ScriptableObject
 	{
 		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
 	public class Animation : Behaviour
@@ -158,7 +133,6 @@ namespace UnityEngine
 		string playing;
 
 		public WrapMode wrapMode { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public bool isPlaying { get { return playing != null; } }
 
 		public bool Play() { return Play("default", PlayMode.StopSameLayer); }
@@ -173,7 +147,6 @@ namespace UnityEngine
 
 		public void Stop() { playing = null; }
 		public void Stop(string name) { if (playing == name) playing = null; }
-		public bool IsPlaying(string name) { return playing == name; }
 	}
 
 	public enum WrapMode
@@ -197,26 +170,19 @@ namespace UnityEngine
 		bool playing = true;
 		bool paused;
 
-		public bool playOnAwake { get; set; } = true;
 		public bool enableEmission { get; set; } = true;
 		public float playbackSpeed { get; set; } = 1f;
 		public float time { get; set; }
 		public bool isPlaying { get { return playing && !paused && gameObject.activeInHierarchy; } }
-		public bool isPaused { get { return paused; } }
-		public bool isStopped { get { return !playing; } }
-		public bool isEmitting { get { return isPlaying && enableEmission; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { each(withChildren, p => { p.playing = true; p.paused = false; }); }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { each(withChildren, p => { p.playing = false; p.paused = false; }); }
-		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { each(withChildren, p => p.paused = true); }
 		public void Clear() { Clear(true); }
 		public void Clear(bool withChildren) { each(withChildren, p => p.time = 0f); }
 		public bool IsAlive() { return IsAlive(true); }
 		public bool IsAlive(bool withChildren) { return playing; }
-		public void Emit(int count) { }
 
 		// Jumps the system t seconds ahead (from the start when restart) and leaves it paused.
 		public void Simulate(float t) { Simulate(t, true, true, true); }
@@ -244,59 +210,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object
-	{
-		public float length { get; internal set; }
-		public int samples { get; internal set; }
-		public int channels { get; internal set; } = 1;
-		public int frequency { get; internal set; } = 44100;
-	}
-
-	public class AudioSource : Behaviour
-	{
-		bool playing;
-		float startedAt;
-
-		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
-		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
-		public float spatialBlend { get; set; }
-		public float time { get { return playing ? Time.realtimeSinceStartup - startedAt : 0f; } }
-
-		// Playing until stopped, or until a clip of known length (not looped) has run out.
-		public bool isPlaying
-		{
-			get
-			{
-				if (!playing || !isActiveAndEnabled) return false;
-				if (!loop && clip != null && clip.length > 0f && time >= clip.length) playing = false;
-				return playing;
-			}
-		}
-
-		public void Play()
-		{
-			playing = true;
-			startedAt = Time.realtimeSinceStartup;
-		}
-
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
-		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
-		public void UnPause() { playing = true; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
-	}
-
 	public class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
 		public static bool pause { get; set; }
 	}
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return m_Go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return m_Go.GetComponent(type); }
 		public Component GetComponent(string type) { return m_Go.GetComponent(type); }
-		public bool TryGetComponent<T>(out T component) { return m_Go.TryGetComponent(out component); }
 		public T[] GetComponents<T>() { return m_Go.GetComponents<T>(); }
 		public void GetComponents<T>(List<T> results) { m_Go.GetComponents(results); }
 		public Component[] GetComponents(Type type) { return m_Go.GetComponents(type); }
@@ -42,20 +41,11 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return m_Go.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return m_Go.GetComponentInParent<T>(); }
 		public Component GetComponentInParent(Type type) { return m_Go.GetComponentInParent(type); }
-		public T[] GetComponentsInParent<T>() { return m_Go.GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return m_Go.GetComponentsInParent<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { m_Go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_Go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_Go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_Go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { m_Go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { m_Go.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_Go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_Go.BroadcastMessage(methodName, parameter, options); }
-		public void SendMessageUpwards(string methodName) { m_Go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { m_Go.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_Go.SendMessageUpwards(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -103,17 +93,11 @@ namespace UnityEngine
 			return Coroutines.start(this, e, methodName);
 		}
 
-		public void StopCoroutine(IEnumerator routine) { Coroutines.stop(this, c => c.root == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.stop(this, c => c == routine); }
-		public void StopCoroutine(string methodName) { Coroutines.stop(this, c => c.methodName == methodName); }
 		public void StopAllCoroutines() { Coroutines.stop(this, c => true); }
 
 		// Invoke timers run on scaled time, after the coroutines of the frame.
 		public void Invoke(string methodName, float time) { Invokes.add(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.add(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Invokes.cancel(this, null); }
 		public void CancelInvoke(string methodName) { Invokes.cancel(this, methodName); }
-		public bool IsInvoking() { return Invokes.isInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Invokes.isInvoking(this, methodName); }
 	}
 }

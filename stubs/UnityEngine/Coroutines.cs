@@ -34,10 +34,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	// Polled once a frame: the coroutine waits while keepWaiting is true.
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -54,8 +50,6 @@ namespace UnityEngine
 
 		public WaitForSecondsRealtime(float time) { seconds = time; }
 
-		public float waitTime { get { return seconds; } }
-
 		public override bool keepWaiting
 		{
 			get
@@ -64,20 +58,6 @@ namespace UnityEngine
 				return Time.realtimeD < until;
 			}
 		}
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -89,7 +69,6 @@ namespace UnityEngine
 		public bool isDone { get { return checkDone(); } }
 		public float progress { get { return isDone ? 1f : prog; } internal set { prog = value; } }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 
 		public event Action<AsyncOperation> completed
 		{
@@ -268,15 +247,6 @@ namespace UnityEngine
 			{
 				if (e.owner == (object)owner && (method == null || e.method == method)) e.cancelled = true;
 			}
-		}
-
-		internal static bool isInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (Entry e in all)
-			{
-				if (!e.cancelled && e.owner == (object)owner && (method == null || e.method == method)) return true;
-			}
-			return false;
 		}
 
 		internal static void run()

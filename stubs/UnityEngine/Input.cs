@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input (Unity engine; not rebuilt): keys, mouse buttons and touches set by the host; a key or button goes down at the start of the frame after the host sets it.
+// Stand-in for UnityEngine.Input (Unity engine; not rebuilt): keys and touches set by the host; a key goes down at the start of the frame after the host presses it. The mouse stays at the origin.
 using System;
 using System.Collections.Generic;
 
@@ -11,8 +11,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		static readonly List<KeyCode> pressOnce = new List<KeyCode>();
 		static readonly List<KeyCode> releaseNext = new List<KeyCode>();
-		static readonly List<KeyValuePair<KeyCode, bool>> changes = new List<KeyValuePair<KeyCode, bool>>();
-		static Vector3 mouse;
 		static Touch[] touchList = new Touch[0];
 
 		// Host side: the key is down in the next frame only and up in the frame after.
@@ -21,14 +19,6 @@ namespace UnityEngine
 			lock (held) pressOnce.Add(key);
 		}
 
-		// Host side: holds or lets go of a key (a mouse button is KeyCode.Mouse0 + button) from the next frame.
-		public static void setKey(KeyCode key, bool isDown)
-		{
-			lock (held) changes.Add(new KeyValuePair<KeyCode, bool>(key, isDown));
-		}
-
-		public static void setMouseButton(int button, bool isDown) { setKey(KeyCode.Mouse0 + button, isDown); }
-		public static void setMousePosition(Vector3 position) { mouse = position; }
 		public static void setTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
 
 		internal static void beginFrame()
@@ -42,12 +32,6 @@ namespace UnityEngine
 					if (held.Remove(k)) up.Add(k);
 				}
 				releaseNext.Clear();
-				foreach (KeyValuePair<KeyCode, bool> c in changes)
-				{
-					if (c.Value && held.Add(c.Key)) down.Add(c.Key);
-					else if (!c.Value && held.Remove(c.Key)) up.Add(c.Key);
-				}
-				changes.Clear();
 				foreach (KeyCode k in pressOnce)
 				{
 					held.Add(k);
@@ -67,26 +51,14 @@ namespace UnityEngine
 				up.Clear();
 				pressOnce.Clear();
 				releaseNext.Clear();
-				changes.Clear();
 			}
-			mouse = Vector3.zero;
 			touchList = new Touch[0];
 		}
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool mousePresent { get { return true; } }
-		public static bool touchSupported { get { return false; } }
-		public static bool multiTouchEnabled { get; set; } = true;
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 
 		public static Touch GetTouch(int index)
 		{
@@ -105,34 +77,13 @@ namespace UnityEngine
 				releaseNext.Clear();
 			}
 		}
-
-		// "Horizontal" and "Vertical" from the arrow keys and WASD.
-		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-
-		public static float GetAxisRaw(string axisName)
-		{
-			if (axisName == "Horizontal") return axis(KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A);
-			if (axisName == "Vertical") return axis(KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S);
-			return 0f;
-		}
-
-		static float axis(KeyCode plus, KeyCode plus2, KeyCode minus, KeyCode minus2)
-		{
-			float v = 0f;
-			if (held.Contains(plus) || held.Contains(plus2)) v += 1f;
-			if (held.Contains(minus) || held.Contains(minus2)) v -= 1f;
-			return v;
-		}
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 

@@ -166,7 +166,6 @@ namespace UnityEngine
 		public string url { get { return address; } }
 		public bool isDone { get { return task.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public override bool keepWaiting { get { return !isDone; } }
 
 		// Null on success; the network failure, or "<status> <reason>" for an HTTP error.
@@ -183,13 +182,9 @@ namespace UnityEngine
 
 		public byte[] bytes { get { HttpResult r = result; return r == null ? new byte[0] : r.body; } }
 		public string text { get { HttpResult r = result; return r == null ? "" : Http.text(r.body); } }
-		public Dictionary<string, string> responseHeaders { get { HttpResult r = result; return r == null ? new Dictionary<string, string>() : r.headers; } }
 
 		void INetWait.waitDone() { Http.wait(task); }
 		public void Dispose() { }
-
-		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
-		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 	}
 }
 
@@ -237,7 +232,6 @@ namespace UnityEngine.Networking
 
 		public string url { get; set; }
 		public string method { get; set; } = "GET";
-		public int timeout { get; set; }
 		public DownloadHandler downloadHandler { get; set; }
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
@@ -256,8 +250,6 @@ namespace UnityEngine.Networking
 			return r;
 		}
 
-		public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
-
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			if (task == null) task = Http.send(method, url, body, requestHeaders);
@@ -265,8 +257,6 @@ namespace UnityEngine.Networking
 			op.webRequest = this;
 			return op;
 		}
-
-		public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
 
 		HttpResult result
 		{
@@ -286,9 +276,6 @@ namespace UnityEngine.Networking
 		public bool isDone { get { return result != null; } }
 		public bool isNetworkError { get { HttpResult r = result; return r != null && r.networkError != null; } }
 		public bool isHttpError { get { HttpResult r = result; return r != null && r.networkError == null && r.status >= 400; } }
-		public long responseCode { get { HttpResult r = result; return r == null ? 0 : r.status; } }
-		public float downloadProgress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 
 		public string error
 		{
@@ -301,13 +288,6 @@ namespace UnityEngine.Networking
 			}
 		}
 
-		public string GetResponseHeader(string name)
-		{
-			HttpResult r = result;
-			return r != null && r.headers.TryGetValue(name.ToUpperInvariant(), out string v) ? v : null;
-		}
-
-		public void Abort() { }
 		public void Dispose() { }
 	}
 }

@@ -13,13 +13,9 @@ namespace UnityEngine
 		string objectName = "";
 
 		public string name { get { return m_GetName(); } set { m_SetName(value); } }
-		public HideFlags hideFlags { get { return flags; } set { flags = value; } }
-		HideFlags flags;
 
 		internal virtual string m_GetName() { return objectName; }
 		internal virtual void m_SetName(string value) { objectName = value ?? ""; }
-
-		public int GetInstanceID() { return m_InstanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_InstanceId; }
@@ -70,7 +66,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t) { EngineHost.queueDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { EngineHost.destroyNow(obj); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineHost.destroyNow(obj); }
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -80,20 +75,12 @@ namespace UnityEngine
 			go.transform.root.gameObject.dontDestroy = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			Object[] found = FindObjectsOfType(typeof(T));
 			T[] r = new T[found.Length];
 			for (int i = 0; i < found.Length; i++) r[i] = (T)found[i];
 			return r;
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] found = FindObjectsOfType(type);
-			return found.Length > 0 ? found[0] : null;
 		}
 
 		// Active scene objects only (components must be enabled), as Unity does.
@@ -113,20 +100,6 @@ namespace UnityEngine
 			}
 			return r.ToArray();
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 
 	public class ScriptableObject : Object

@@ -33,9 +33,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -73,8 +70,5 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			return false;
 		}
-
-		public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) { return new RaycastHit[0]; }
 	}
 }

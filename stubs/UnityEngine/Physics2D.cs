@@ -24,14 +24,6 @@ namespace UnityEngine
 				return new Bounds(c, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0f));
 			}
 		}
-
-		public bool OverlapPoint(Vector2 point)
-		{
-			Bounds b = bounds;
-			return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y;
-		}
-
-		public bool IsTouching(Collider2D other) { return Physics2D.touching(this, other); }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -42,14 +34,6 @@ namespace UnityEngine
 		internal override Vector2 localSize { get { return size + new Vector2(edgeRadius * 2f, edgeRadius * 2f); } }
 	}
 
-	// Treated as its bounding box.
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius { get; set; } = 0.5f;
-
-		internal override Vector2 localSize { get { return new Vector2(radius * 2f, radius * 2f); } }
-	}
-
 	public class Rigidbody2D : Component
 	{
 		internal Vector2 force;
@@ -57,11 +41,9 @@ namespace UnityEngine
 		internal Vector2 target;
 
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
 		public float gravityScale { get; set; } = 1f;
 		public float mass { get; set; } = 1f;
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public RigidbodyType2D bodyType { get; set; }
 		public bool simulated { get; set; } = true;
 		public bool freezeRotation { get; set; }
@@ -93,19 +75,6 @@ namespace UnityEngine
 			if (mode == ForceMode2D.Impulse) velocity += force / Math.Max(mass, 0.0001f);
 			else this.force += force;
 		}
-
-		// Moves there at the next physics step.
-		public void MovePosition(Vector2 position)
-		{
-			target = position;
-			hasTarget = true;
-		}
-
-		public void MoveRotation(float angle) { rotation = angle; }
-		public void Sleep() { }
-		public void WakeUp() { }
-		public bool IsSleeping() { return false; }
-		public bool IsAwake() { return true; }
 	}
 
 	public class Collision2D
@@ -152,7 +121,6 @@ namespace UnityEngine
 		}
 
 		public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
-		public static bool queriesHitTriggers { get; set; } = true;
 
 		static readonly List<Collider2D> colliders = new List<Collider2D>();
 		static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
@@ -178,21 +146,6 @@ namespace UnityEngine
 			triggers.Clear();
 			contacts.Clear();
 			gravity = new Vector2(0f, -9.81f);
-		}
-
-		public static Collider2D OverlapPoint(Vector2 point)
-		{
-			foreach (Collider2D c in colliders)
-			{
-				if (c.isActiveAndEnabled && (queriesHitTriggers || !c.isTrigger) && c.OverlapPoint(point)) return c;
-			}
-			return null;
-		}
-
-		internal static bool touching(Collider2D a, Collider2D b)
-		{
-			long k = key(a, b);
-			return triggers.ContainsKey(k) || contacts.ContainsKey(k);
 		}
 
 		static long key(Collider2D a, Collider2D b)

@@ -36,14 +36,6 @@ namespace UnityEngine
 			return e != null && e.kind == 'i' ? int.Parse(e.text, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			Entry e = get(key);
-			return e != null && e.kind == 'f' ? float.Parse(e.text, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
 		public static string GetString(string key) { return GetString(key, ""); }
 
 		public static string GetString(string key, string defaultValue)
@@ -56,22 +48,11 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { set(key, 's', value ?? ""); }
 
-		public static bool HasKey(string key) { return get(key) != null; }
-
 		public static void DeleteKey(string key)
 		{
 			lock (gate)
 			{
 				if (table().Remove(key ?? "")) write();
-			}
-		}
-
-		public static void DeleteAll()
-		{
-			lock (gate)
-			{
-				table().Clear();
-				write();
 			}
 		}
 

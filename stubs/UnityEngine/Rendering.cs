@@ -6,10 +6,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int sortingLayerID { get; set; }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
 		internal virtual Vector2 localSize { get { return Vector2.one; } }
 
@@ -33,8 +29,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 		public SpriteMaskInteraction maskInteraction { get; set; }
 		public Vector2 size { get; set; } = Vector2.one;
 
@@ -54,7 +48,6 @@ namespace UnityEngine
 
 		public virtual int width { get { return w; } set { w = value; } }
 		public virtual int height { get { return h; } set { h = value; } }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; }
 	}
 
@@ -72,30 +65,11 @@ namespace UnityEngine
 
 		public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
 
-		public static Texture2D whiteTexture { get { Texture2D t = new Texture2D(4, 4); t.fill(Color.white); return t; } }
-		public static Texture2D blackTexture { get { Texture2D t = new Texture2D(4, 4); t.fill(Color.black); return t; } }
-
 		void fill(Color c)
 		{
 			pixels = new Color[w * h];
 			for (int i = 0; i < pixels.Length; i++) pixels[i] = c;
 		}
-
-		public Color GetPixel(int x, int y)
-		{
-			if (pixels == null || x < 0 || y < 0 || x >= w || y >= h) return Color.clear;
-			return pixels[y * w + x];
-		}
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x < 0 || y < 0 || x >= w || y >= h) return;
-			if (pixels == null) fill(Color.clear);
-			pixels[y * w + x] = color;
-		}
-
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 	}
 
 	public enum TextureFormat
@@ -104,13 +78,6 @@ namespace UnityEngine
 		ARGB32 = 5,
 		RGB24 = 3,
 		RGBA32 = 4
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
 	}
 
 	public enum TextureWrapMode
@@ -125,7 +92,6 @@ namespace UnityEngine
 
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Rect textureRect { get { return rect; } }
 		public Vector2 pivot { get; private set; }
 		public float pixelsPerUnit { get; private set; } = 100f;
 		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
@@ -148,8 +114,5 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
-		public bool ignoreParentGroups { get; set; }
 	}
 }

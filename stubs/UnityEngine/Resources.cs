@@ -115,8 +115,6 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static void UnloadAsset(Object assetToUnload) { }
-
 		// Gives go's components (and those of the children it already has) blank placeholder
 		// children for serialized references still null; arrays and Lists stay empty.
 		public static void fillPlaceholders(GameObject go) { fillPlaceholders(go, null); }

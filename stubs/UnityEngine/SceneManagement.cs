@@ -15,18 +15,6 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get { return index; } }
 		public string name { get { return sceneName ?? ""; } }
 		public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
-		public bool isLoaded { get { return IsValid(); } }
-		public bool IsValid() { return sceneName != null; }
-
-		public GameObject[] GetRootGameObjects()
-		{
-			List<GameObject> r = new List<GameObject>();
-			foreach (GameObject go in EngineHost.sceneObjects)
-			{
-				if (!go.m_Destroyed && go.transformComp.parentT == null && !go.dontDestroy && SceneManager.GetActiveScene() == this) r.Add(go);
-			}
-			return r.ToArray();
-		}
 
 		public static bool operator ==(Scene a, Scene b) { return a.index == b.index && a.sceneName == b.sceneName; }
 		public static bool operator !=(Scene a, Scene b) { return !(a == b); }
@@ -79,21 +67,7 @@ namespace UnityEngine.SceneManagement
 			activeSceneChanged = null;
 		}
 
-		public static int sceneCount { get { return active.IsValid() ? 1 : 0; } }
-		public static int sceneCountInBuildSettings { get { return scenes.Count; } }
-
 		public static Scene GetActiveScene() { return active; }
-
-		public static Scene GetSceneByBuildIndex(int buildIndex)
-		{
-			return scenes.TryGetValue(buildIndex, out Registered r) ? new Scene(buildIndex, r.name) : new Scene(-1, null);
-		}
-
-		internal static Scene sceneOf(GameObject go)
-		{
-			if (go.template) return new Scene(-1, null);
-			return go.transform.root.gameObject.dontDestroy ? dontDestroyScene : active;
-		}
 
 		// Completes at the start of the next frame, as in Unity.
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }

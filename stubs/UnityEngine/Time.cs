@@ -41,17 +41,10 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return frameDelta; } }
 		public static float unscaledDeltaTime { get { return (float)step; } }
-		public static float smoothDeltaTime { get { return frameDelta; } }
 		public static float fixedDeltaTime { get; set; } = (float)step;
-		public static float fixedUnscaledDeltaTime { get { return (float)step; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float time { get { return (float)timeD; } }
-		public static float fixedTime { get { return (float)timeD; } }
-		public static float unscaledTime { get { return (float)unscaledD; } }
 		public static float realtimeSinceStartup { get { return (float)realtimeD; } }
-		public static float timeSinceLevelLoad { get { return (float)(timeD - levelLoadD); } }
 		public static int frameCount { get { return frames; } }
-		public static int captureFramerate { get; set; }
 
 		public static float timeScale
 		{

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -56,9 +55,6 @@ namespace UnityEngine
 
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
-		public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero); }
 
 		static Vector3 divide(Vector3 a, Vector3 s)
 		{
@@ -119,12 +115,6 @@ namespace UnityEngine
 			parentT = null;
 		}
 
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-		{
-			this.position = position;
-			this.rotation = rotation;
-		}
-
 		public Transform GetChild(int index)
 		{
 			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
@@ -156,30 +146,12 @@ namespace UnityEngine
 			return false;
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-		}
-
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.indexOfChild(this); }
-
 		// By reference: a destroyed child compares equal to null, so List.IndexOf would not do.
 		internal int indexOfChild(Transform child)
 		{
 			for (int i = 0; i < children.Count; i++) if (ReferenceEquals(children[i], child)) return i;
 			return -1;
 		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (parentT == null) return;
-			List<Transform> list = parentT.children;
-			list.RemoveAt(parentT.indexOfChild(this));
-			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -190,18 +162,6 @@ namespace UnityEngine
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -226,11 +186,5 @@ namespace UnityEngine
 	{
 		public UnityException() { }
 		public UnityException(string message) : base(message) { }
-	}
-
-	public class MissingReferenceException : Exception
-	{
-		public MissingReferenceException() { }
-		public MissingReferenceException(string message) : base(message) { }
 	}
 }
