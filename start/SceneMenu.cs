@@ -7,18 +7,29 @@ using UnityEngine;
 public static partial class Scenes
 {
 	/// <summary>
-	/// MainMenuController with its panels. The main menu's buttons call MainMenuController's
-	/// handlers and are named after them. The main menu, the settings container and the sync panel
-	/// have no close button: their back buttons call resumeGame, which shows the main menu.
+	/// MainMenuController with its panels, and MainMenuSC beside it. The two share one start panel
+	/// (StartActions, MainMenuController's mainMenu), one rate dialog and one save-slot panel: the
+	/// scene's are the ones their create() returns. The start panel has StartActions' own buttons and
+	/// buttons for MainMenuController's handlers, named after them. The main menu, the settings
+	/// container and the sync panel have no close button: their back buttons call resumeGame, which
+	/// shows the main menu.
 	/// </summary>
 	private static void buildMenu()
 	{
-		Transform root = make("UIRoot", null, typeof(UIRoot)).transform;
+		UIRoot uiRoot = make("UIRoot", null, typeof(UIRoot)).GetComponent<UIRoot>();
+		Transform root = uiRoot.transform;
+		make("MainMenuSC", root, typeof(MainMenuSC));
 		GameObject menuObj = make("MainMenu", root, typeof(MainMenuController));
 		MainMenuController menu = menuObj.GetComponent<MainMenuController>();
 		Transform menuT = menuObj.transform;
 
-		menu.mainMenu = panel<TORVOROGuiPanelInterface>("mainMenu", menuT);
+		// create() puts a panel under the last listed UIRoot; this scene's lists itself only when it
+		// wakes, after the build.
+		UIRoot.list.Add(uiRoot);
+		menu.mainMenu = StartActions.create();
+		menu.rateGameDialog = RateGamePanelActions.create();
+		menu.multipleSaveLoadPanel = PanelMultipleSaveLoadActions.create();
+		UIRoot.list.Remove(uiRoot);
 		Transform main = menu.mainMenu.transform;
 		addButtons(menu, main, "onNewGame", "onLoadGame", "openSettings", "openAbout", "openWikiMinerals",
 			"openShoop", "openLeaderBoard", "openAchievements", "onRestorePurchases", "onShowAds", "onClickOurApps",
@@ -66,9 +77,6 @@ public static partial class Scenes
 		row.SetActive(false);
 		Resources.fillPlaceholders(wiki.gameObject);
 
-		menu.rateGameDialog = panel<RateGamePanelActions>("rateGameDialog", menuT);
-		Resources.fillPlaceholders(menu.rateGameDialog.gameObject);
-
 		// Load and save of the online state are the game's own (TORVOROGameServices).
 		menu.syncPanel = panel<TORVOROGuiPanelInterface>("syncPanel", menuT);
 		Transform sync = menu.syncPanel.transform;
@@ -76,9 +84,6 @@ public static partial class Scenes
 		gameServicesButton(sync);
 		addButtons(Game.get(), sync, "loadOnlineGameState", "saveOnlineGameState");
 		addButtons(menu, sync, "resumeGame");
-
-		menu.multipleSaveLoadPanel = panel<PanelMultipleSaveLoadActions>("multipleSaveLoadPanel", menuT);
-		Resources.fillPlaceholders(menu.multipleSaveLoadPanel.gameObject, counts("slotButtons", 5));
 
 		// The panels start hidden, so a return from a world shows only the main menu
 		// (MainMenuController.Start).

@@ -7,8 +7,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Reads one command a line: tap NAME, press NAME, release NAME, key NAME, drag DX DY, wait N,
-/// show, quit.
+/// Reads one command a line: tap NAME, press NAME, release NAME, type NAME TEXT, key NAME,
+/// drag DX DY, wait N, show, quit.
 /// Each input command is followed by one frame; the game's own log goes to standard output.
 /// </summary>
 public class Shell
@@ -50,6 +50,10 @@ public class Shell
 				break;
 			case "release":
 				withObject(arg, go => UICamera.simulatePress(go, false));
+				break;
+			case "type":
+				string[] field = arg.Split(new[] { ' ' }, 2);
+				withObject(field[0], go => type(go, field.Length > 1 ? field[1] : string.Empty));
 				break;
 			case "key":
 				KeyCode code;
@@ -105,6 +109,19 @@ public class Shell
 		frame();
 		Input.setTouches();
 		frame();
+	}
+
+	/// <summary>
+	/// Typing into an input field: its value and the text it shows become the text.
+	/// </summary>
+	private static void type(GameObject go, string text)
+	{
+		UIInput input = go.GetComponent<UIInput>();
+		if (input != null)
+			input.value = text;
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null)
+			label.text = text;
 	}
 
 	private void withObject(string name, Action<GameObject> action)

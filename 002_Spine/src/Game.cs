@@ -263,16 +263,12 @@ public class Game : TORVORO
 	}
 
 	/// <summary>
-	/// The menu lives in its own scene: it is loaded first, then, once the ad before the menu
-	/// (TORVOROOurAds) closed, started and offered the start dialogs. The server's gifts are asked
+	/// The menu lives in its own scene: it is loaded first (its MainMenuSC shows the ad before the
+	/// menu, TORVOROOurAds), then started and offered the start dialogs. The server's gifts are asked
 	/// for and the come-back notices scheduled.
 	/// </summary>
 	private System.Collections.IEnumerator startMenu () {
 		yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (TORVOROLevelConfig.LevelID.MenuView);
-		bool adClosed = false;
-		TORVOROOurAds.ads ().showAds (delegate () { adClosed = true; });
-		while (!adClosed)
-			yield return null;
 		MainMenuController.get ().startGame ();
 		if (GetComponent<DiggerGiftsScript> () != null)
 			GetComponent<DiggerGiftsScript> ().checkAndGiveGifts ();

@@ -203,11 +203,14 @@ namespace UnityEngine
 		}
 
 		// The prefab's button wiring ("child>method"): the child of that name (made if missing) gets a
-		// UIButton whose click calls the method on the root's component that has it.
+		// UIButton whose click calls the method on the root's component that has it, else on the child's.
 		public static void wireButton(GameObject root, string child, string method)
 		{
+			GameObject target = findChild(root, child);
+			List<Component> candidates = new List<Component>(root.components);
+			if (target != null) candidates.AddRange(target.components);
 			MonoBehaviour owner = null;
-			foreach (Component c in root.components)
+			foreach (Component c in candidates)
 			{
 				if (c is MonoBehaviour mb && EventDelegate.FindMethod(c.GetType(), method) != null)
 				{
@@ -220,7 +223,6 @@ namespace UnityEngine
 				Debug.LogError("prefabs.txt: no method " + method + " on " + root.name);
 				return;
 			}
-			GameObject target = findChild(root, child);
 			if (target == null)
 			{
 				target = new GameObject(child);

@@ -17,6 +17,11 @@ public class BootTests
 		Assert.True(GameRun.runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled));
 		Assert.Equal("Deutsch", TORVORO.conf().language);
 		Assert.Equal("Deutsch", Localization.language);
+		// Both menu starts show one start panel, and there is one rate dialog and one save-slot panel.
+		Assert.Same(StartActions.create(), MainMenuController.get().mainMenu);
+		Assert.Same(RateGamePanelActions.create(), MainMenuController.get().rateGameDialog);
+		Assert.Same(PanelMultipleSaveLoadActions.create(), MainMenuController.get().multipleSaveLoadPanel);
+		Assert.Single(EngineHost.allObjects(), go => go.GetComponent<StartActions>() != null);
 
 		// The second run reads the choice and goes to the menu without the picker.
 		GameRun.start();

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using DarkTonic.MasterAudio;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -157,6 +158,12 @@ public class MenuTests
 		Game.get().submitAndCheckScore(LeaderboardType.TYPE_SCORE, 150);
 		Assert.Equal(150, Game.get().getLeaderboardScoreFor(TORVOROGame.LEADERBOARD_SCORE).LongScore);
 		TORVOROConst.isRelease = false;
+
+		// A mineral found in play: the next start of the menu unlocks its achievement.
+		Game.config().checkWikiMineralForAndSet(MineralType.mineralCOAL);
+		SceneManager.LoadScene(1);
+		GameRun.frames(3);
+		Assert.Contains(TORVOROGame.ACHIEVEMENTS_LIST[0] + ": unlocked", printed(() => GameRun.tap("openAchievements")));
 	}
 
 	[Fact]

@@ -80,11 +80,8 @@ public class OnlineTests : IDisposable
 
 	private static FeedbackUI openFeedback(string email, string text)
 	{
-		FeedbackUI ui = FeedbackUI.create();
-		ui.onShow();
-		ui.tvEmail.text = email;
-		ui.tvFeedback.text = text;
-		return ui;
+		GameRun.run("tap btnFeedback", "type tvEmail " + email, "type tvFeedback " + text);
+		return EngineHost.findActive("FeedbackUI").GetComponent<FeedbackUI>();
 	}
 
 	[Fact]
@@ -126,7 +123,8 @@ public class OnlineTests : IDisposable
 
 		ui.onClickClose();
 		Assert.Equal("not-an-email", PlayerPrefs.GetString("latest_email"));
-		Assert.Equal("The drill is fine.", FeedbackUI.create().onShow().GetComponent<FeedbackUI>().tvFeedback.text);
+		GameRun.run("tap btnFeedback");
+		Assert.Equal("The drill is fine.", ui.tvFeedback.text);
 	}
 
 	[Fact]

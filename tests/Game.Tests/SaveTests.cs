@@ -62,6 +62,26 @@ public class SaveTests
 	}
 
 	[Fact]
+	public void ANewGameFromTheStartPanelPlaysTheChosenWorldInTheChosenSlotAndAUsedSlotAsksFirst()
+	{
+		GameRun.startToMenu();
+		GameRun.run("tap btnNewGame", "tap btnsSaves_1", "tap btnIceWorld");
+		Assert.True(GameRun.runUntil(playOn, 300), "play");
+		Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+		Assert.Equal(1, Game.game().worldTypeID);
+		Assert.Equal(2, Game.get().activeSaveSlot);
+		Assert.True(File.Exists(Application.persistentDataPath + "/savedGames2.gd.v2"));
+
+		GameRun.start();
+		Assert.True(GameRun.runUntil(onMenu), "menu again");
+		GameRun.run("tap btnNewGame", "tap btnsSaves_1");
+		Assert.NotNull(EngineHost.findActive("btnNO"));
+		Assert.Null(EngineHost.findActive("ChooseWorldPanel"));
+		GameRun.run("tap btnOK");
+		Assert.NotNull(EngineHost.findActive("ChooseWorldPanel"));
+	}
+
+	[Fact]
 	public void QuittingWithoutSavingLeavesTheSlotAsItWas()
 	{
 		GameRun.startNewGame();
@@ -130,7 +150,7 @@ public class SaveTests
 		GameRun.run("tap slotButtons_2");
 		GameRun.frames(5);
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
-		Assert.NotNull(EngineHost.findActive("multipleSaveLoadPanel"));
+		Assert.NotNull(EngineHost.findActive("PanelMultipleSaveLoadActions"));
 
 		GameRun.run("tap slotButtons_3");
 		Assert.Equal(1000, Game.game().activeMoney);
