@@ -57,7 +57,8 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 
 	/// <summary>
 	/// The fuel and missions tabs each get an info button (btnInfoFuel, btnInfoMissions) showing
-	/// their hint from InfoTutorialController.
+	/// their hint from InfoTutorialController; the backpack and item tabs (btnInfoBackpack,
+	/// btnInfoItems) show their own info.
 	/// </summary>
 	private void attachHints()
 	{
@@ -66,6 +67,8 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 			hints = gameObject.AddComponent<InfoTutorialController>();
 		addInfoButton(fuelTab.transform, "btnInfoFuel", new EventDelegate(hints, "onShowFuelHint"));
 		addInfoButton(tabBar.guiViews[3].transform, "btnInfoMissions", new EventDelegate(hints, "onShowTutorialForMission"));
+		addInfoButton(backpackTab.transform, "btnInfoBackpack", new EventDelegate(backpackTab, "onClickedInfo"));
+		addInfoButton(itemsTab.transform, "btnInfoItems", new EventDelegate(itemsTab, "onClickedInfo"));
 	}
 
 	private static void addInfoButton(Transform tab, string name, EventDelegate onClick)

@@ -16,6 +16,8 @@ namespace UnityEngine
 			public readonly List<KeyValuePair<string, string>> wires = new List<KeyValuePair<string, string>>();
 			public readonly List<KeyValuePair<string, string>> extras = new List<KeyValuePair<string, string>>();
 			public readonly Dictionary<string, string> subtypes = new Dictionary<string, string>();
+			public readonly List<KeyValuePair<string, string>> moves = new List<KeyValuePair<string, string>>();
+			public readonly List<string> hidden = new List<string>();
 		}
 
 		static Dictionary<string, PrefabLine> table;
@@ -159,7 +161,19 @@ namespace UnityEngine
 					if (child == null || type == null) Debug.LogError("prefabs.txt: cannot add " + x.Value + " to " + x.Key + " (prefab " + path + ")");
 					else if (child.GetComponent(type) == null) child.AddComponent(type);
 				}
+				foreach (KeyValuePair<string, string> m in line.moves)
+				{
+					GameObject child = findChild(t, m.Key), parent = findChild(t, m.Value);
+					if (child == null || parent == null) Debug.LogError("prefabs.txt: cannot put " + m.Key + " under " + m.Value + " (prefab " + path + ")");
+					else child.transform.SetParent(parent.transform, false);
+				}
 				foreach (KeyValuePair<string, string> w in line.wires) wireButton(t, w.Key, w.Value);
+				foreach (string name in line.hidden)
+				{
+					GameObject child = findChild(t, name);
+					if (child == null) Debug.LogError("prefabs.txt: no child " + name + " to hide (prefab " + path + ")");
+					else child.SetActive(false);
+				}
 			}
 			finally
 			{
@@ -191,7 +205,10 @@ namespace UnityEngine
 					int eq = word.IndexOf('=');
 					int gt = word.IndexOf('>');
 					int plus = word.IndexOf('+');
-					if (plus > 0) line.extras.Add(new KeyValuePair<string, string>(word.Substring(0, plus), word.Substring(plus + 1)));
+					int lt = word.IndexOf('<');
+					if (word.StartsWith("-", StringComparison.Ordinal)) line.hidden.Add(word.Substring(1));
+					else if (lt > 0) line.moves.Add(new KeyValuePair<string, string>(word.Substring(0, lt), word.Substring(lt + 1)));
+					else if (plus > 0) line.extras.Add(new KeyValuePair<string, string>(word.Substring(0, plus), word.Substring(plus + 1)));
 					else if (gt > 0) line.wires.Add(new KeyValuePair<string, string>(word.Substring(0, gt), word.Substring(gt + 1)));
 					else if (eq > 0 && int.TryParse(word.Substring(eq + 1), out int n)) line.counts[word.Substring(0, eq)] = n;
 					else if (eq > 0) line.subtypes[word.Substring(0, eq)] = word.Substring(eq + 1);

@@ -12,6 +12,9 @@ public class BootTests
 		GameRun.start();
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("lLangName") != null));
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+		// Only a language goes on: the picker has no close, and the button template stays hidden.
+		Assert.Null(EngineHost.findActive("mLangPanel").transform.Find("btnClose"));
+		Assert.Null(EngineHost.findActive("oneButtonLang"));
 
 		GameRun.tap("Deutsch");
 		Assert.True(GameRun.runUntil(() => MainMenuController.get() != null && MainMenuController.get().mainMenu.isActiveAndEnabled));

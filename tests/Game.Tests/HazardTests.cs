@@ -33,6 +33,8 @@ public class HazardTests
 		Assert.Null(EngineHost.findActive("RespawnUI"));
 		Assert.True(GameRun.runUntil(() => EngineHost.findActive("RespawnUI") != null, 60), "respawn panel");
 		Assert.Equal(0f, Time.timeScale);
+		// The compass hides under it, its distance with it.
+		Assert.Null(EngineHost.findActive("tvCompasDistance"));
 		Assert.Equal(MineralType.mineral_stone, GameWorldHelper.getWorld(x, 1));
 	}
 

@@ -105,6 +105,8 @@ public class MissionTests
 		GameController.showTutorialFor(TutorialType.TUTORIAL_SELL_MINERALS);
 		Assert.True(GameController.get().isTutorialOpened(TutorialType.TUTORIAL_SELL_MINERALS));
 		Assert.Equal(0f, Time.timeScale);
+		// Its steps end it: it has no close button that would hide it without its end.
+		Assert.Null(EngineHost.findActive("TutorialGui").transform.Find("btnClose"));
 		GameRun.tap("steps_0");
 		GameRun.tap("steps_1");
 		Assert.False(GameController.get().isAnyTutorialOpened());

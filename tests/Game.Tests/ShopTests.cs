@@ -71,6 +71,9 @@ public class ShopTests
 		GameRun.run("tap btnBackpack", "tap tabItems", "tap action_button_type_3");
 		Assert.Equal(1, g.activeAction[(int)ActionButtonType.dynamite]);
 		Assert.Equal(850, g.activeMoney);
+		GameRun.run("tap btnInfoItems");
+		Assert.Equal("info_buy_items_hint", EngineHost.findActive("lMessage").GetComponent<UILabel>().text);
+		GameRun.run("tap btnOK");
 
 		g.activeAction[(int)ActionButtonType.dynamite] = 99;
 		GameRun.run("tap action_button_type_3");
@@ -101,6 +104,8 @@ public class ShopTests
 		Assert.Equal(new byte[] { 3, 255, 5 }, g.activeButtonActions);
 		GameRun.run("tap btnAction_0");
 		Assert.Equal(new byte[] { 3, 0, 5 }, g.activeButtonActions);
+		GameRun.run("tap btnInfoBackpack");
+		Assert.Equal("info_actions_hint", EngineHost.findActive("lMessage").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -195,6 +200,10 @@ public class ShopTests
 		GameSaveData g = Game.game();
 		g.activeBaseBuilded[2] = true;
 		int[] pos = (int[])g.basePosition[2];
+		// The list's close button shows and works only with the list.
+		Assert.Null(EngineHost.findActive("btnCloseTeleport"));
+		GameRun.run("tap btnStack", "tap btnCloseTeleport");
+		Assert.Null(EngineHost.findActive("btnTeleportBase3"));
 		GameRun.run("tap btnStack", "tap btnTeleportBase3");
 		Assert.Equal(-1, InGameController.getPlayer().getPlayerFieldY());
 		GameRun.run("tap btnTeleportBase2");
