@@ -74,7 +74,10 @@ public class TORVOROLocalization
 				break;
 			}
 		}
-		Localization.language = language;
+		Dictionary<string, string> texts = new Dictionary<string, string>();
+		foreach (string key in mDictionary.Keys)
+			texts[key] = Get(key);
+		Localization.Set(language, texts);
 	}
 
 	/// <summary>

@@ -41,6 +41,7 @@ public class OnlineTests : IDisposable
 		WebRequest.DefaultWebProxy = savedProxy;
 		Environment.SetEnvironmentVariable("http_proxy", savedEnv);
 		EngineHost.onLog = savedLog;
+		TORVOROConst.localizableBytes = null;
 	}
 
 	/// <summary>
@@ -170,6 +171,22 @@ public class OnlineTests : IDisposable
 			Config.BASE_COST_VALUE = baseCost;
 			Config.PART_ONE_COST = partCost;
 		}
+	}
+
+	[Fact]
+	public void DownloadedTranslationsReachTheLabels()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "digger-server-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+		File.AppendAllText(Path.Combine(data, "Localization - Localization.txt"), "dialog_title_info,Information,Hinweis,Informacja\n");
+		StandInServer s = new StandInServer(0, data, data, TextWriter.Null);
+		s.start();
+		useProxy("http://127.0.0.1:" + s.port);
+		toMenu();
+		s.stop();
+		Assert.True(shows("Information"));
 	}
 
 	[Fact]
