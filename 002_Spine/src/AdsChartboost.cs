@@ -184,14 +184,15 @@ public class AdsChartboost : CustomTimeRefreshScript
         {
             congratsDialog.SetActive(false);
         }
-        // Freezes time-scaled gameplay while the ad is up. closeAds itself does not touch
-        // timeScale and resumes the game only when passed true.
+        // Freezes time-scaled gameplay while the ad is up. closeAds sets timeScale back and
+        // resumes the game only when passed true.
         Time.timeScale = 0;
     }
     void closeAds(Boolean resumeGame)
     {
         TORVOROSoundManager.sound().resumeMusic();
         isAdsOpen = false;
+        Time.timeScale = 1;
         if (unclicableObj != null)
         {
             unclicableObj.SetActive(false);

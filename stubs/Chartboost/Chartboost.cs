@@ -1,7 +1,8 @@
 // Stand-in for ChartboostSDK.Chartboost (Chartboost ads SDK; not rebuilt): caching an ad succeeds at
 // once and raises its did-cache event. Showing a cached ad asks the should-display handler, prints
-// "ad shown: <kind>", then raises display, for a rewarded video completion with
-// rewardedVideoReward, then close and dismiss, all before it returns. With auto-cache on, the shown
+// "ad shown: <kind>", then raises display; an interstitial's close and dismiss follow before it
+// returns, a rewarded video's completion with rewardedVideoReward, close and dismiss on a later
+// frame (UnityThreadHelper's dispatcher), as the SDK reports its end. With auto-cache on, the shown
 // ad is cached again. Showing an ad that is not cached raises its did-fail-to-load event. Handlers
 // of objects destroyed since they subscribed (an earlier run of the program in the same process,
 // EngineHost.reset) are dropped before an ad is cached or shown.
@@ -135,14 +136,17 @@ namespace ChartboostSDK
 				willDisplayVideo(location);
 			if (didDisplayRewardedVideo != null)
 				didDisplayRewardedVideo(location);
-			if (didCompleteRewardedVideo != null)
-				didCompleteRewardedVideo(location, rewardedVideoReward);
-			if (didCloseRewardedVideo != null)
-				didCloseRewardedVideo(location);
-			if (didDismissRewardedVideo != null)
-				didDismissRewardedVideo(location);
-			if (autoCacheAds)
-				cacheRewardedVideo(location);
+			UnityThreadHelper.Dispatcher.Dispatch(() => {
+				dropDestroyedHandlers();
+				if (didCompleteRewardedVideo != null)
+					didCompleteRewardedVideo(location, rewardedVideoReward);
+				if (didCloseRewardedVideo != null)
+					didCloseRewardedVideo(location);
+				if (didDismissRewardedVideo != null)
+					didDismissRewardedVideo(location);
+				if (autoCacheAds)
+					cacheRewardedVideo(location);
+			});
 		}
 
 		private static void dropDestroyedHandlers()

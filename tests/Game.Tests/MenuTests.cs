@@ -202,6 +202,10 @@ public class MenuTests
 		long diamonds = Game.getDiamonds();
 		GameRun.tap("onShowAds");
 		Assert.Equal(diamonds + Config.DIAMOND_FOR_ADS, Game.getDiamonds());
+		// The congratulations stay up and the menu's clock stopped until the player closes them.
+		Assert.True(AdsChartboost.ads().congratsDialog.activeSelf);
+		AdsChartboost.ads().closeADSByUser();
+		Assert.Contains("Store: purchase", printed(() => GameRun.run("tap onBuyFullVersion", "wait 10")));
 		restartToMenu();
 		Assert.Equal(diamonds + Config.DIAMOND_FOR_ADS, Game.getDiamonds());
 	}
