@@ -202,8 +202,9 @@ public class Shell
 
 	private static bool isPanel(GameObject go)
 	{
+		// The ad's overlay and its congratulations count while an ad is open.
 		return go.GetComponent<TORVOROGuiPanelInterface>() != null || go.GetComponent<TORVOROPopupLogoView>() != null
-			|| go.GetComponent<AchievementPanelScript>() != null;
+			|| go.GetComponent<AchievementPanelScript>() != null || (go.GetComponent<AdsChartboost>() != null && go.GetComponent<AdsChartboost>().isAdsOpen);
 	}
 
 	private void showPanel(GameObject panel)
