@@ -4,7 +4,7 @@ using UnityEngine;
 /// What the world's hazards need from the scene and prefab data that is not in the repository:
 /// the tile's solid collider that reports hard landings (FieldToPlayerCollision), the stone's
 /// trigger, the tile animator's Shake and FallDown clips (the fall moves the stone one cell
-/// down), and the trigger on the digger model that a falling stone hits (PlayerActionChecker).
+/// down), the digger model's solid box and the trigger on it that a falling stone hits (PlayerActionChecker).
 /// </summary>
 public static partial class Scenes
 {
@@ -30,12 +30,16 @@ public static partial class Scenes
 	}
 
 	/// <summary>
+	/// The model's solid box sits at the bottom of a cell's box in the model (DiggerMove's box,
+	/// as the model is drawn at 0.95), so every landing that DiggerMove stops reaches the ground's collider.
 	/// A trigger a little smaller than the digger, on a child of the model, reports falling
 	/// stones to the player.
 	/// </summary>
 	private static void giveStoneChecker(string prefab)
 	{
 		GameObject model = (GameObject)Resources.Load(prefab);
+		BoxCollider2D solid = model.GetComponent<BoxCollider2D>();
+		solid.offset = new Vector2(0f, (solid.size.y - Game.worldBoxSize.y) / 2f);
 		if (model.GetComponentInChildren<PlayerActionChecker>() != null)
 			return;
 		GameObject checker = make("stoneChecker", model.transform, typeof(BoxCollider2D), typeof(PlayerActionChecker));

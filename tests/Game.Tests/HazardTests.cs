@@ -53,6 +53,10 @@ public class HazardTests
 		life = g.activeProgressBars[0];
 		player.hitToGround(40f);
 		Assert.Equal(life - 30f, g.activeProgressBars[0]);
+
+		// A flight of 90 frames lands at about 13 units/s: 13 × 0.6 × 13 less the shield is more than the life left.
+		GameRun.run("press topArrow", "wait 90", "release topArrow");
+		Assert.True(GameRun.runUntil(player.isPlayerDead, 120), "hard landing");
 	}
 
 	[Fact]
