@@ -111,8 +111,8 @@ public class BuyFuelShopActions : MonoBehaviour
 		updateNormalButtons();
 		if(parent != null)
 		{
-			// A refill may change whether the ad refill is still offered.
-			parent.updateAdsButton();
+			// Every row's price and the ad refill are worked out again from the money and bars left.
+			parent.onShowUpdate();
 		}
 	}
 

@@ -42,6 +42,9 @@ public class ShopTests
 		GameRun.run("tap btnBackpack", "tap tabFuel", "tap btnBuyFuel");
 		Assert.Equal(25f, g.activeProgressBars[1], 3);
 		Assert.Equal(0, g.activeMoney);
+		// The repair row is worked out again from the money left: nothing.
+		GameRun.tap("btnBuyLife");
+		Assert.Equal(70f, g.activeProgressBars[0]);
 
 		// Repair: 30 missing at 2 each.
 		g.activeMoney = 1000;
