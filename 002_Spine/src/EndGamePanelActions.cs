@@ -39,9 +39,13 @@ public class EndGamePanelActions : TORVOROGuiPanelInterface
 		InGameController.@get().restartPlayerAfterVictory();
 	}
 
+	/// <summary>
+	/// Saves first, as continue does, so the won fight is not played again after loading.
+	/// </summary>
 	public void onClickMainMenu()
 	{
 		onHide();
+		Game.get().forceSave();
 		GameController.@get().goToMainMenu();
 	}
 

@@ -174,6 +174,13 @@ public class MissionTests
 		GameRun.tap("btnContinue");
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 60));
 		Assert.Equal(g.maxProgressBars[0], g.activeProgressBars[0]);
+
+		// The menu button saves too, as continue does.
+		g.activeMoney = 4321;
+		GameController.get().finishAndEndGame();
+		Assert.True(GameRun.runUntil(() => EngineHost.findActive("EndGamePanelActions") != null, 30), "end panel again");
+		GameRun.tap("btnMainMenu");
+		Assert.Equal(4321, DiggerUtils.LoadGameV2(Game.slotFileName(Game.get().activeSaveSlot)).activeMoney);
 	}
 
 	private static void openMissions()
