@@ -204,7 +204,7 @@ public class Shell
 	{
 		// The ad's overlay and its congratulations count while an ad is open.
 		return go.GetComponent<TORVOROGuiPanelInterface>() != null || go.GetComponent<TORVOROPopupLogoView>() != null
-			|| go.GetComponent<AchievementPanelScript>() != null || (go.GetComponent<AdsChartboost>() != null && go.GetComponent<AdsChartboost>().isAdsOpen);
+			|| go.GetComponent<AchievementPanelScript>() != null || (go.GetComponent<AdsChartboost>() is AdsChartboost ad && ad.isAdsOpen);
 	}
 
 	private void showPanel(GameObject panel)
