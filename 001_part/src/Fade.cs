@@ -22,11 +22,13 @@ public class Fade : MonoBehaviour
 	public virtual void FadeOutFunction ()
     {
         FadeOut = true;
+        FadeIn = false;
     }
 
     public virtual void FadeInFunction ()
     {
         FadeIn = true;
+        FadeOut = false;
     }
 	
 	public virtual void  Main (){
@@ -36,7 +38,7 @@ public class Fade : MonoBehaviour
 			GetComponent<CanvasGroup> ().alpha = Mathf.Lerp (GetComponent<CanvasGroup> ().alpha, 1, Speed * Time.deltaTime);
 
 			// Lerp never reaches 1 exactly, so 0.98 counts as done. FadeIn has no such check and
-			// stays set.
+			// stays set until a fade-out is asked for.
 			if (GetComponent<CanvasGroup> ().alpha >= 0.98f) {
 				FadeOut = false;
 			}

@@ -35,17 +35,19 @@ public class FadeStart : MonoBehaviour
 	public virtual void FadeOutFunction ()
     {
         FadeOut = true;
+        FadeIn = false;
     }
 
     public virtual void FadeInFunction ()
     {
         FadeIn = true;
+        FadeOut = false;
     }
 	
 	
 	/// <summary>
-	/// If both flags are set, this frame eases toward 1 and then toward 0. FadeOut stops at 0.98,
-	/// and FadeIn keeps easing toward 0 every call.
+	/// Asking for one fade clears the other. FadeOut stops at 0.98, and FadeIn keeps easing toward
+	/// 0 every call until a fade-out is asked for.
 	/// </summary>
 	public virtual void  Main (){
 	
