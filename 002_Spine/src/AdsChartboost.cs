@@ -279,8 +279,11 @@ public class AdsChartboost : CustomTimeRefreshScript
         {
             ChartboostSDK.Chartboost.doUnityPause(false, false);
         }
-        // Resumes the game even if the failed ad was never opened.
-        closeAds(true);
+        // Only an open ad is closed and the game resumed; a failed background cache leaves both.
+        if (isAdsOpen)
+        {
+            closeAds(true);
+        }
     }
 
     void didDismissInterstitial(ChartboostSDK.CBLocation location)
@@ -405,10 +408,7 @@ public class AdsChartboost : CustomTimeRefreshScript
     void didClickRewardedVideo(ChartboostSDK.CBLocation location)
     {
         Log.d("didClickRewardedVideo: " + location);
-        // A click grants DIAMOND_FOR_ADS and saves immediately, independently of
-        // didCompleteRewardedVideo.
-        Game.addDiamonds(Config.DIAMOND_FOR_ADS, false);
-        Game.@get().saveConfig();
+        // The reward comes once, from didCompleteRewardedVideo; a click grants nothing.
     }
 
     void didCacheRewardedVideo(ChartboostSDK.CBLocation location)

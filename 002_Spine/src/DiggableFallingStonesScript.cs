@@ -8,7 +8,7 @@ public class DiggableFallingStonesScript : MonoBehaviour
     private void Awake()
     {
         anim = GetComponent<Animator>();
-        startSprite = GetComponent<Sprite>();
+        startSprite = GetComponent<SpriteRenderer>().sprite;
     }
 
     public void restartAnimationAndPlay()
@@ -20,7 +20,7 @@ public class DiggableFallingStonesScript : MonoBehaviour
 
         if (startSprite == null)
         {
-            startSprite = GetComponent<Sprite>();
+            startSprite = GetComponent<SpriteRenderer>().sprite;
         }
 
         anim.enabled = true;
@@ -51,7 +51,7 @@ public class DiggableFallingStonesScript : MonoBehaviour
 
         if (startSprite == null)
         {
-            startSprite = GetComponent<Sprite>();
+            startSprite = GetComponent<SpriteRenderer>().sprite;
         }
 
         // Replaces only the cached field; no renderer receives this sprite.

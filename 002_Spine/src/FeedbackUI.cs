@@ -29,7 +29,8 @@ public class FeedbackUI : TORVOROGuiPanelInterface
 		if(tvFeedback.text.Length <= 0)
 		{
 			tvFeedback.text = TORVOROLoc.Get("settingsui_your_feedback");
-			tvEmail.text = TORVOROLoc.Get("settingsui_your_email");
+			if(tvEmail.text.Length <= 0)
+				tvEmail.text = TORVOROLoc.Get("settingsui_your_email");
 		}
 	}
 	

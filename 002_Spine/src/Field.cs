@@ -125,7 +125,7 @@ public class Field : FieldInterface
             GameWorldHelper.updateWorld(MineralType.mineralNone, fieldX, fieldY);
             return;
         }
-        if (typeToCheck == MineralType.MineralExplosion)
+        if (typeToCheck == MineralType.MineralExplosion || typeToCheck == MineralType.MineralExplosion2)
         {
             GameWorldHelper.updateWorld(MineralType.mineralNone, fieldX, fieldY);
             return;

@@ -235,14 +235,14 @@ public class GameController : TORVOROGameSceneController
 
     public void finishAndEndGame()
     {
-        // Sets the boss state to 2 and unfreezes time so the delayed callback below can run before
-        // the end panel freezes it again.
         Game.game().isBossDead = 2;
-        Time.timeScale = 1;
 
-        // Returns early if the end panel is already showing so repeated calls do not save twice or
-        // stack panels.
+        // Returns early if the end panel is already showing so repeated calls do not save twice,
+        // stack panels or run the game behind the panel.
         if (EndGamePanelActions.create().isActiveAndEnabled) return;
+        // Unfreezes time so the delayed callback below can run before the end panel freezes it
+        // again.
+        Time.timeScale = 1;
 
         hideAllUI();
 
@@ -618,7 +618,7 @@ public class GameController : TORVOROGameSceneController
     {
         if (Game.game().basePosition == null || arrayBases == null)
         {
-            Game.game().randomBases();
+            createBases();
         }
 
         float nearestBase = 9999999;
@@ -657,7 +657,7 @@ public class GameController : TORVOROGameSceneController
     {
         if (Game.game().basePosition == null || arrayBases == null)
         {
-            Game.game().randomBases();
+            createBases();
         }
 
         float nearestBase = 9999999;

@@ -79,7 +79,7 @@ public class GameSaveData
 
     /// <summary>
     /// Converts an old save and writes it with SaveGameV2. On a background thread, a missing world
-    /// cell makes it return early without saving, and isRandomFromThread is left set.
+    /// cell makes it return early without saving.
     /// </summary>
     public void convertFromOld(GameData gd, string fileName, bool isMainThread)
     {
@@ -139,8 +139,7 @@ public class GameSaveData
 
             activePositionY = gd.activePositionY;
 
-            // convert keeps the old array's length, so an old array of a different size carries
-            // over as is.
+            // convert pads an old array shorter than the current length with the default.
             activeAction = convert<short>(gd.activeAction, Config.ACTION_COST.Length, 0);
 
             activeMinerals = convert<short>(gd.activeMinerals, Config.MINERAL_COST.Length, 0);
@@ -223,6 +222,10 @@ public class GameSaveData
         catch (Exception e)
         {
             Debug.LogException(e);
+        }
+        finally
+        {
+            WorldGenerator.isRandomFromThread = false;
         }
     }
 
@@ -505,8 +508,9 @@ public class GameSaveData
     }
 
     /// <summary>
-    /// Keeps the old array's length. Negative entries get the default value, and a null array gives
-    /// lengthIfNotOK defaults. Any conversion error returns null.
+    /// Keeps the old array's length, padded with the default up to lengthIfNotOK. Negative entries
+    /// get the default value, and a null array gives lengthIfNotOK defaults. Any conversion error
+    /// returns null.
     /// </summary>
     T[] convert<T>(int[] tableOld, int lengthIfNotOK, T defaulValue)
     {
@@ -526,8 +530,8 @@ public class GameSaveData
             }
             else
             {
-                newValues = new T[tableOld.Length];
-                for (int i = 0; i < tableOld.Length; i++)
+                newValues = new T[Math.Max(tableOld.Length, lengthIfNotOK)];
+                for (int i = 0; i < newValues.Length; i++)
                 {
                     if (tableOld.Length <= i)
                     {
@@ -578,8 +582,8 @@ public class GameSaveData
             }
             else
             {
-                newValues = new T[tableOld.Count];
-                for (int i = 0; i < tableOld.Count; i++)
+                newValues = new T[Math.Max(tableOld.Count, lengthIfNotOK)];
+                for (int i = 0; i < newValues.Length; i++)
                 {
                     if (tableOld.Count <= i)
                     {
@@ -622,8 +626,8 @@ public class GameSaveData
             }
             else
             {
-                newValues = new T[tableOld.Length];
-                for (int i = 0; i < tableOld.Length; i++)
+                newValues = new T[Math.Max(tableOld.Length, lengthIfNotOK)];
+                for (int i = 0; i < newValues.Length; i++)
                 {
                     if (tableOld.Length <= i)
                     {

@@ -83,7 +83,7 @@ public class GameWorldHelper
     /// <summary>
     /// Rows past mapYBoundary form a fixed area. It is all immortal once isBossDead &gt; 1. The
     /// first row is open only at x = 3, the next seven rows are open for 0 &lt; x &lt; 22, and
-    /// everything else is immortal. The enclosed x in 0..21 falls through to the array.
+    /// everything else is immortal.
     /// </summary>
     private static MineralType getWorldPriv(int x, int y)
     {
@@ -102,6 +102,7 @@ public class GameWorldHelper
             {
                 if (x > 0 && x < 22)
                     return MineralType.mineralNone;
+                return MineralType.mineralImmortal;
             }
             else
                 return MineralType.mineralImmortal;

@@ -144,6 +144,13 @@ public class IMapReplacebleController : TORVOROCustomTimeRefreshScript
         {
             IReplacebleObject box = getHighestObject();
 
+            // The mirror of going up: no recycling while the player index is below startUpdatePos,
+            // so a step back down returns the tile that the step up moved.
+            if (startUpdatePos > prevPosition)
+            {
+                return;
+            }
+
             int newHigh = (int)(box.objectPosition - objectArray.Count);
             box.transform.position = newPositionFor(newHigh);
             updateItem(box, newHigh);
@@ -197,8 +204,8 @@ public class IMapReplacebleController : TORVOROCustomTimeRefreshScript
 
     public IMapMoveDirection checkIfNeedToUpdate()
     {
-        // Truncates toward zero, so positions from -1 to 1 times the height all map to index 0.
-        int actualUserPos = (int)(movableObject.position.y / getObjectHeight());
+        // Rounds down, so positions from 0 up to one height map to index 0 and just below 0 to -1.
+        int actualUserPos = (int)Math.Floor(movableObject.position.y / getObjectHeight());
         if (actualUserPos > prevPosition)
         {
             // The old tile is notified before prevPosition and the active object change.

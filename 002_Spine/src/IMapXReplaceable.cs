@@ -53,8 +53,8 @@ public class IMapXReplaceable : IMapReplaceableBase
 
     public override IMapMoveDirection checkIfNeedToUpdate()
     {
-        // Truncates toward zero, so index 0 covers a span two tiles wide around x = 0.
-        int actualUserPos = (int)(movableObject.position.x / getObjectWidth());
+        // Rounds down, so each index covers one tile width and x just below 0 is index -1.
+        int actualUserPos = (int)System.Math.Floor(movableObject.position.x / getObjectWidth());
         if (actualUserPos > prevPosition)
         {
             updateItemWherePlayerWas(activeUserPositionObject);
@@ -85,7 +85,7 @@ public class IMapXReplaceable : IMapReplaceableBase
         if (objectArray == null) return;
         var prevUserObj = getLowestObject();
 
-        int userActualPosX = (int)(movableObject.position.x / getObjectWidth());
+        int userActualPosX = (int)System.Math.Floor(movableObject.position.x / getObjectWidth());
 
         int posNow = userActualPosX - startUpdatePos;
 
@@ -118,7 +118,7 @@ public class IMapXReplaceable : IMapReplaceableBase
     {
         if (objectArray == null) return;
         // Starts the layout startUpdatePos + 1 tiles behind the player's index.
-        int startedPos_ = (int)(movableObject.position.x / getObjectWidth()) - (startUpdatePos + 1);
+        int startedPos_ = (int)System.Math.Floor(movableObject.position.x / getObjectWidth()) - (startUpdatePos + 1);
         for (int i = 0; i < objectArray.Count; i++)
         {
             IReplacebleObject box = (IReplacebleObject)objectArray[i];

@@ -39,9 +39,8 @@ public class IMapYReplaceable : IMapReplaceableBase {
         return new Vector3(offsetStatic, (float)(oneObjectSize.y * (newPosition + 1) - oneObjectSize.y / 2), 2);
     }
     public override IMapMoveDirection checkIfNeedToUpdate() {
-        // The int cast truncates toward zero, so positions from -1 to 1 tile heights all map to
-        // index 0.
-        int diffY = (int)(movableObject.position.y / getObjectHeight());
+        // Rounds down, so each index covers one tile height and y just below 0 is index -1.
+        int diffY = (int)System.Math.Floor(movableObject.position.y / getObjectHeight());
         // A jump of several tiles in one frame still counts as a single step, so only one tile is
         // recycled for it.
         if (diffY > prevPosition) {
@@ -70,7 +69,7 @@ public class IMapYReplaceable : IMapReplaceableBase {
             return;
         }
         IReplacebleObject userObj = getLowestObject();
-        int diffY = (int)(movableObject.position.y / getObjectHeight());
+        int diffY = (int)System.Math.Floor(movableObject.position.y / getObjectHeight());
         int newPosUpY = diffY - startUpdatePos;
         userObj.transform.position = newPositionFor(newPosUpY);
         userObj.objectPosition = newPosUpY;
@@ -96,7 +95,7 @@ public class IMapYReplaceable : IMapReplaceableBase {
         // The set starts startUpdatePos+1 slots below the player's slot, and each array entry
         // takes the next slot up. Unlike forceUpdateOnlyPosition, this also refreshes the
         // contents.
-        int diffY = (int)(movableObject.position.y / getObjectHeight()) - (startUpdatePos + 1);
+        int diffY = (int)System.Math.Floor(movableObject.position.y / getObjectHeight()) - (startUpdatePos + 1);
         for (int i = 0; i < objectArray.Count; i++) {
             IReplacebleObject boxifyObj = (IReplacebleObject)objectArray[i];
             int newPos = diffY + i;

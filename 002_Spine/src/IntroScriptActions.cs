@@ -29,11 +29,10 @@ public class IntroScriptActions : TORVOROGuiPanelInterface
 
     public override void onShowUpdate()
     {
-        // The first clip is shown right away, then activeClip is set back to 0, so the next click
-        // shows clip 0 again.
+        // The first clip is shown right away, so the next click shows clip 1.
         canExit = false;
-        onNextClick();
         activeClip = 0;
+        onNextClick();
     }
 
     public void onNextClick()

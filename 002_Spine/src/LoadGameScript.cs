@@ -26,7 +26,7 @@ public class LoadGameScript : MonoBehaviour {
 	/// </summary>
 	public void checkStateOfLoading() {
 		if (btnToLoad == null) {
-			Awake();
+			btnToLoad = GetComponent<UIButton>();
 			return;
 		}
 	}

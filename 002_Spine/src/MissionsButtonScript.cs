@@ -189,8 +189,7 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[2][nextMissionLevelReq];
-            // totalMoney is cast to int here, so amounts above int.MaxValue wrap around.
-            int chestiaVerificat = (int)Game.game().totalMoney;
+            long chestiaVerificat = Game.game().totalMoney;
             if (tvProgress != null)
             {
                 tvProgress.text = "" + Game.showMoney((ulong)chestiaVerificat) + "\n" + Game.showMoney((ulong)reqValue);

@@ -82,8 +82,8 @@ public class MovableGround : MonoBehaviour
         rightBottom.transform.position = new Vector3(posX + objectSize.x, posY - objectSize.y, rightBottom.transform.position.z);
         leftBottom.transform.position = new Vector3(posX, posY - objectSize.y, leftBottom.transform.position.z);
 
-        // LateUpdate can call back into this method, but only when the target is over 30 units
-        // from the bottom-left tile, which this placement prevents.
+        // LateUpdate calls back into this method only when the target is over 30 units from the
+        // point this placement puts it on, so it does not call back from here.
         LateUpdate();
     }
 
@@ -182,7 +182,9 @@ public class MovableGround : MonoBehaviour
         {
             movObj = movableObjectPosSecond;
         }
-        float dst = Vector2.Distance(movObj.position, leftBottom.transform.position);
+        // Measured from the point where forceRepositioning puts the target: half a tile right of
+        // and one and a half tiles above the bottom-left tile's position.
+        float dst = Vector2.Distance(movObj.position, (Vector2)leftBottom.transform.position + new Vector2(objectSize.x / 2f, objectSize.y * 1.5f));
 
         // A jump of more than 30 units (teleport, map view) is too far to close one tile per
         // frame, so the grid is rebuilt around the target.

@@ -25,21 +25,21 @@ public class OneMission4LevelsScript : TORVOROButtonBaseScript
         {
             return;
         }
-        // The result depends on the order of the loop. Any claimable level sets isFinished to
-        // false, but a later done level sets it back to true.
+        // Both flags are worked out again on each refresh: claimable once any level can be
+        // claimed, finished only while every level is done.
         this.isFinished = true;
+        this.isMissionAvailableToEnd = false;
         for (int i = 0; i < missions.Length; i++)
         {
             MissionsButtonScript script = missions[i];
             if (script.updateMission())
             {
-                // This flag is never reset, so it stays true once any level was claimable.
                 this.isMissionAvailableToEnd = true;
                 this.isFinished = false;
             }
-            else if (script.isMissionDone())
+            else if (!script.isMissionDone())
             {
-                this.isFinished = true;
+                this.isFinished = false;
             }
         }
     }

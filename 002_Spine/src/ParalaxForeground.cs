@@ -18,12 +18,9 @@ public class ParalaxForeground : MonoBehaviour
 
     void FixedUpdate()
     {
-        // The offset is added to the position saved on the previous step, so the layer keeps
-        // sliding left by up to 20 units per fixed step.
+        // The offset grows steadily with time from the start position and wraps every 20 units.
         float offsetValue = Mathf.Repeat(Time.time * scrollSpeed, 20);
 
         transform.position = startPosition + Vector3.left * offsetValue;
-
-        startPosition = transform.position;
     }
 }

@@ -12,7 +12,7 @@ public class PlayerBoxChooser : MonoBehaviour
 
 	/// <summary>
 	/// The Field component sits at varying depths above the collider. Its parent's parent is tried
-	/// first, then four levels up, then three.
+	/// first, then three levels up, then four.
 	/// </summary>
 	private void OnTriggerStay2D(Collider2D col)
 	{
@@ -23,10 +23,10 @@ public class PlayerBoxChooser : MonoBehaviour
 				belowField = ((Component)col.transform.parent.parent).gameObject.GetComponent<Field>();
 				if (!belowField)
 				{
-					belowField = ((Component)col.transform.parent.parent.parent.parent).gameObject.GetComponent<Field>();
+					belowField = ((Component)col.transform.parent.parent.parent).gameObject.GetComponent<Field>();
 					if (!belowField)
 					{
-						belowField = ((Component)col.transform.parent.parent.parent).gameObject.GetComponent<Field>();
+						belowField = ((Component)col.transform.parent.parent.parent.parent).gameObject.GetComponent<Field>();
 						if (!belowField)
 						{
 							// No Field was found, so belowField is left null while the previous

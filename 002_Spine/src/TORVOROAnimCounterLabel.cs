@@ -58,9 +58,9 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
 
   public void updateToValue(float toValue)
   {
-    // Difference is endValue minus the target. Example: endValue 100 to 80 gives +20, and equal
+    // Difference is the target minus endValue. Example: endValue 100 to 80 gives -20, and equal
     // values show nothing.
-    float difference = this.endValue - toValue;
+    float difference = toValue - this.endValue;
     base.updateValue(difference);
     if ((double) difference > 0.0)
     {

@@ -90,6 +90,8 @@ public class TORVORODataRequestUtils {
 				}
 			}
 		}
+		else if(endDelegate != null)
+			endDelegate("Nothing to send");
 	}
 
 
@@ -100,7 +102,7 @@ public class TORVORODataRequestUtils {
         }
 
 		try{
-			HttpWebRequest  request = (HttpWebRequest)WebRequest.Create (url+ "?username=" + TORVOROConst.serverLogin + "&password="+TORVOROConst.serverPswd);  
+			HttpWebRequest  request = (HttpWebRequest)WebRequest.Create (url);  
 			request.ContentType = "application/x-www-form-urlencoded";   
 			request.Method = "POST";     
 			request.Timeout =  (int) TORVOROConst.serverTimeOut;                                                     

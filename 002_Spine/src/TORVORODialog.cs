@@ -118,7 +118,8 @@ public class TORVORODialog : MonoBehaviour {
 		if (dialogScript != null)
 			return dialogScript;
 
-		GameObject newDialog = Instantiate(Resources.Load(pathToPrefab, typeof(GameObject))) as GameObject;
+		UnityEngine.Object prefab = Resources.Load(pathToPrefab, typeof(GameObject));
+		GameObject newDialog = prefab == null ? null : Instantiate(prefab) as GameObject;
 		if (newDialog == null)
 			return null;
 		
@@ -129,9 +130,12 @@ public class TORVORODialog : MonoBehaviour {
 		// cancel the parent's scale.
 		newDialog.transform.localScale = new Vector3(1, 1, 1);
 		dialogScript = newDialog.GetComponent<T>();
-		// Returns null when the prefab lacks T. Nothing is cached in that case.
+		// Returns null when the prefab lacks T. The copy is dropped and nothing is cached.
 		if (dialogScript == null)
+		{
+			Destroy(newDialog);
 			return null; //Wrong prefab
+		}
 
 		// Registered under the prefab path, so later calls with the same path reuse this instance.
 		TORVORO.instance().addDialog<T>(pathToPrefab, dialogScript);
@@ -149,7 +153,8 @@ public class TORVORODialog : MonoBehaviour {
 		if (dialogScript != null)
 			return dialogScript;
 
-		GameObject newDialog = Instantiate(Resources.Load(pathToPrefab, typeof(GameObject))) as GameObject;
+		UnityEngine.Object prefab = Resources.Load(pathToPrefab, typeof(GameObject));
+		GameObject newDialog = prefab == null ? null : Instantiate(prefab) as GameObject;
 		if (newDialog == null)
 			return null;
 		
@@ -157,7 +162,10 @@ public class TORVORODialog : MonoBehaviour {
 		newDialog.transform.localScale = new Vector3(1, 1, 1);
 		dialogScript = newDialog.GetComponent<T>();
 		if (dialogScript == null)
+		{
+			Destroy(newDialog);
 			return null; //Wrong prefab
+		}
 
 		TORVORO.instance().addDialog<T>(pathToPrefab, dialogScript);
 		dialogScript.gameObject.SetActive(false);

@@ -19,7 +19,7 @@ public class TORVOROFeedback : MonoBehaviour {
     protected string formatDate(long minutes)
     {
         DateTime dt = new DateTime(2010, 1, 1, 0, 0, 0, 0).AddMinutes(minutes).ToLocalTime();
-        return dt.ToString("yyyy-MM-dd hh:mm:ss");
+        return dt.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
     protected virtual string getText(OnFeedbackDelegate feedbackDelegate)
@@ -56,8 +56,11 @@ public class TORVOROFeedback : MonoBehaviour {
 
 	private void onClickedStartExporting()
 	{
-		if(!TORVOROConst.isInternetConnection)
+		if(!TORVOROConst.isInternetConnection) {
+			if(finishDel != null)
+				finishDel(false);
 			return;
+		}
 		
 		Time.timeScale = 1;
 
@@ -115,7 +118,7 @@ public class TORVOROFeedback : MonoBehaviour {
 		}
 
 		if(byteToSend == null) {
-			isError = false;
+			isError = true;
 			TORVOROBaseAbstract.e("Can't find "+name+" for sending...");
 			endDelegate ();
 			return;
@@ -145,6 +148,8 @@ public class TORVOROFeedback : MonoBehaviour {
 	{
 		if (bytes == null || bytes.Length == 0) {
 			TORVOROBaseAbstract.e("Error in uploading - there is not array to send");
+			if (endDelegate != null)
+				endDelegate ("Can't send file - nothing to send");
 			yield break;
 		} else {
 			string name = fileName;

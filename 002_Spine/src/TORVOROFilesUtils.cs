@@ -28,7 +28,7 @@ public class TORVOROFilesUtils : MonoBehaviour {
 
         device = device + "\nDATE: " + BelteRexV2.getTimeInSeconds() + "\n";
 
-        writeByteToFile(BelteRexV2.getByteArray("\n\n============================================\nNEW LOG FILE\n" + device), TORVOROConst.gameSavePath + "logs.log", false);
+        writeOrAttachByteToFile(BelteRexV2.getByteArray("\n\n============================================\nNEW LOG FILE\n" + device), TORVOROConst.gameSavePath + "logs.log", false);
     }
 
     static string logToAdd = string.Empty;
@@ -167,7 +167,13 @@ public class TORVOROFilesUtils : MonoBehaviour {
             TORVOROBaseAbstract.w("File with mechanic doesn't exist - load default");
             return;
         }
-        TORVOROConst.dataString = readStringFromFile(TORVOROConst.gameSavePath + "data.dat");
+        string text = readStringFromFile(TORVOROConst.gameSavePath + "data.dat");
+        if (text == null)
+        {
+            TORVOROBaseAbstract.w("File with mechanic can't be read - load default");
+            return;
+        }
+        TORVOROConst.dataString = text;
         TORVOROBaseAbstract.i("Loaded mechanic from file");
     }
 
@@ -186,7 +192,13 @@ public class TORVOROFilesUtils : MonoBehaviour {
             TORVOROBaseAbstract.w("File with translations doesn't exist - load default");
             return;
         }
-        TORVOROConst.localizableString = readStringFromFile(TORVOROConst.gameSavePath + "translations.dat");
+        string text = readStringFromFile(TORVOROConst.gameSavePath + "translations.dat");
+        if (text == null)
+        {
+            TORVOROBaseAbstract.w("File with translations can't be read - load default");
+            return;
+        }
+        TORVOROConst.localizableString = text;
         TORVOROBaseAbstract.i("Loaded translations from file");
     }
     //========================================================= FILES WITH GAME TRANSLATIONS =======================================
@@ -202,7 +214,7 @@ public class TORVOROFilesUtils : MonoBehaviour {
         }
         try
         {
-            return readByteFromFile(TORVOROConst.gameSavePath + fileName);
+            return File.ReadAllBytes(TORVOROConst.gameSavePath + fileName);
         }
         catch (Exception e)
         {
@@ -305,12 +317,11 @@ public class TORVOROFilesUtils : MonoBehaviour {
         try
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            FileStream fileStream = File.Open(filePath, FileMode.Open);
-            string toReturn = (string)bf.Deserialize(fileStream);
-            toReturn = AvoEx.AesEncryptor.DecryptIV(toReturn, TORVOROConst.encryptVector);
-
-			fileStream.Dispose ();
-            return toReturn;
+            using (FileStream fileStream = File.Open(filePath, FileMode.Open))
+            {
+                string toReturn = (string)bf.Deserialize(fileStream);
+                return AvoEx.AesEncryptor.DecryptIV(toReturn, TORVOROConst.encryptVector);
+            }
         }
         catch(Exception e)
         {
@@ -334,10 +345,11 @@ public class TORVOROFilesUtils : MonoBehaviour {
             }
             else
             {
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                FileStream fs = File.Create(filePath);
-                bf.Serialize(fs, toWrite);
-                fs.Dispose();
+                // A new file takes the same raw bytes as the appended ones, so it reads back whole.
+                using (FileStream fs = File.Create(filePath))
+                {
+                    fs.Write(toWrite, 0, toWrite.Length);
+                }
             }
         }
         catch(Exception e)
@@ -357,8 +369,8 @@ public class TORVOROFilesUtils : MonoBehaviour {
 			else
 				fs = File.Open(filePath, FileMode.Append);
 			
-			bf.Serialize(fs, toWrite);
-			fs.Dispose();
+			using (fs)
+				bf.Serialize(fs, toWrite);
 		}
 		catch(Exception e)
 		{
@@ -374,9 +386,8 @@ public class TORVOROFilesUtils : MonoBehaviour {
         {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             toWrite = AvoEx.AesEncryptor.EncryptIV(toWrite, TORVOROConst.encryptVector);
-            FileStream fs = File.Create(filePath);
-            bf.Serialize(fs, toWrite);
-			fs.Dispose();
+            using (FileStream fs = File.Create(filePath))
+                bf.Serialize(fs, toWrite);
         }
         catch (Exception e)
         {

@@ -42,7 +42,8 @@ public class TORVOROGiftsScript : MonoBehaviour
             }
         }, delegate () {
             isWorking = false;
-            if(finishDel != null && jsonResponse != null) 
+            // A failed request or reply comes as a null answer, as offline does.
+            if(finishDel != null) 
                 finishDel(jsonResponse, response);
         });
     }

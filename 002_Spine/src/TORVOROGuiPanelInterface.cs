@@ -325,7 +325,8 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
         uiObj = findUI(customName == null ? pathForObject : customName);
         if (uiObj != null && uiObj is T)
             return (T)uiObj;
-        GameObject tmp = Instantiate(Resources.Load(pathForObject, typeof(GameObject))) as GameObject;
+        UnityEngine.Object prefab = Resources.Load(pathForObject, typeof(GameObject));
+        GameObject tmp = prefab == null ? null : Instantiate(prefab) as GameObject;
         if (tmp == null)
         {
             TORVOROBaseAbstract.e("Panel UI doesn't exist for " + pathForObject);
@@ -335,6 +336,7 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
         if (newUIPanel == null)
         {
             TORVOROBaseAbstract.e("Did you forget to add specyfic main class for object? - " + pathForObject);
+            Destroy(tmp);
             return (T)null;
         }
         newUIPanel.name = customName == null ? pathForObject : customName;

@@ -65,7 +65,7 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
         if (NGUITools.GetActive(this as Behaviour))
         {
 
-            scrollMain.MoveAbsolute(new Vector3(-btn.gameObject.transform.position.y, 0, 0));
+            scrollMain.MoveAbsolute(new Vector3(-btn.gameObject.transform.position.x, 0, 0));
             scrollMain.UpdatePosition();
         }
         else
@@ -75,7 +75,7 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
             TORVOROThread.onPostStart(this, 50, delegate
             {
 
-                scrollMain.MoveAbsolute(new Vector3(-btn.gameObject.transform.position.y, 0, 0));
+                scrollMain.MoveAbsolute(new Vector3(-btn.gameObject.transform.position.x, 0, 0));
                 scrollMain.UpdatePosition();
             });
         }

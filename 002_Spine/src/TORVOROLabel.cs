@@ -62,24 +62,32 @@ public class TORVOROLabel : MonoBehaviour
 			changeLabel.text = string.Empty+text.text;
 			// ACTION_TEXT_COLORS is indexed by ActionTextType, so it needs an entry per value.
 			changeLabel.color =Config.ACTION_TEXT_COLORS[(int)text.textType] ;
+			auxObject.SetActive(true);
 			return;
 		}
 	}
 
 	/// <summary>
-	/// Builds a pool of ten hidden copies of this label, parented here at unit scale.
+	/// Builds a pool of ten hidden copies of this label, parented here at unit scale. The copies
+	/// come from a template without this script, made under an inactive holder so that it never
+	/// wakes: a copy builds no pool of its own and carries none of the copies made before it.
 	/// </summary>
 	void createActionLabel()
 	{
 		arrayActionLabel = new ArrayList();
+		GameObject holder = new GameObject();
+		holder.SetActive(false);
+		GameObject template = GameObject.Instantiate(this.labelNormal.gameObject, holder.transform);
+		DestroyImmediate(template.GetComponent<TORVOROLabel>());
 		for(int i=0;i<10;i++)
 		{
-			GameObject auxObject = GameObject.Instantiate(this.labelNormal.gameObject);
+			GameObject auxObject = GameObject.Instantiate(template);
 			auxObject.transform.SetParent(transform);
 			auxObject.transform.localScale = new Vector3(1,1,1);
 			auxObject.SetActive(false);
 			arrayActionLabel.Add(auxObject);
 		}
+		Destroy(holder);
 	}
 
 	/// <summary>

@@ -52,8 +52,12 @@ public class TORVOROLeaderScript : MonoBehaviour {
 	protected virtual void foundNewUserBetterThanYou(UM_Score user) {}
 
 	private void showUserHighscore() {
-		// Repeat calls are skipped until showOtherUserPicture clears isUserHighscore.
+		// Repeat calls only bring the score up to date until showOtherUserPicture clears
+		// isUserHighscore.
 		if (isUserHighscore) {
+			if (tvText != null) {
+				tvText.text = string.Empty + distanceToBeat;
+			}
 			return;
 		}
 		isUserHighscore = true;

@@ -27,7 +27,7 @@ public class TORVOROStartStopAnimScript : MonoBehaviour
     {
         for (int i = 0; i < animators.Length; i++)
         {
-            animators[i].StopPlayback();
+            animators[i].speed = 0;
         }
     }
 }

@@ -26,7 +26,7 @@ public class TutorialGui : TORVOROGuiPanelInterface
 	
 	/// <summary>
 	/// Hides every tutorial first so only one is ever visible. The enum value indexes allTutorials
-	/// directly, so the array order must match TutorialType, TUTORIAL_NONE included.
+	/// directly, so the array order must match TutorialType; TUTORIAL_NONE shows the panel alone.
 	/// </summary>
 	public void onShowTutorial(TutorialType tutorial)
 	{
@@ -46,7 +46,10 @@ public class TutorialGui : TORVOROGuiPanelInterface
 		}
 		
 		onShow();
-		allTutorials[(int)tutorial].startTutorialFor(tutorial, this);
+		if(tutorial != TutorialType.TUTORIAL_NONE)
+		{
+			allTutorials[(int)tutorial].startTutorialFor(tutorial, this);
+		}
 		currentOpenTutorial = tutorial;
 		
 		FactorySoundManager.factory().stopAllSounds();

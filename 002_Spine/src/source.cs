@@ -101,7 +101,7 @@ public class TORVOROTask
 			else
 			{
 				taskStatus = TASK_STATUS.TASK_UNAVAILABLE;
-				return true;
+				return false;
 			}
 		}
 		return false;
@@ -515,7 +515,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			else
 			{
 				TORVOROBaseAbstract.d("TIMEP " + oldest.LastModifiedTimestamp + " " + snapshotMeta.LastModifiedTimestamp);
-				if(oldest.LastModifiedTimestamp > snapshotMeta.LastModifiedTimestamp)
+				if(oldest.LastModifiedTimestamp < snapshotMeta.LastModifiedTimestamp)
 				{
 					//delete
 					Singleton<GooglePlaySavedGamesManager>.Instance.DeleteSpanshotByName(oldest.Title);
@@ -660,21 +660,19 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 		yield break;
 	}
 
+	/// <summary>
+	/// A failed download throws on to checkForANewData, which then keeps the stored version, so
+	/// the next start asks again.
+	/// </summary>
 	private void downloadFileFromUrl(string urlToFile, string saveFileAs)
 	{
-		try
+		using (System.Net.WebClient webClient = new System.Net.WebClient())
+		using (System.IO.Stream stream = webClient.OpenRead(urlToFile))
+		using (System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(stream))
 		{
-			System.Net.WebClient webClient = new System.Net.WebClient();
-			System.IO.Stream stream = webClient.OpenRead(urlToFile);
-			System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(stream);
 			byte[] bytes = BelteRexV2.readAllBytes(binaryReader);
 			bytes = AesEncryptor.EncryptIV(bytes, encryptVector);
 			TORVOROFilesUtils.SaveFastBinary(saveFileAs, bytes, "data/");
-			stream.Close();
-			binaryReader.Close();
-		}
-		catch
-		{
 		}
 	}
 
@@ -932,7 +930,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 				this.leaderboardScoreList = cut;
 			}
 			
-			if (!TORVOROConst.isRelease)
+			if (!TORVOROConst.isRelease && leaderboardScoreList != null)
 			{
 				for (int i = 0; i < leaderboardScoreList.Count; i++)
 				{

@@ -10,7 +10,7 @@
 //                                      the field userDesc beside it as description.html
 //   /FEEDBACK/logs/<dir>/<name>        a kept upload
 //   /VALIDATING/api.php                {"result": "false"}: every purchase is refused
-// Data files are served without their leading "#" comment lines. Each request is printed with its answer.
+// Data files are served without their leading "#" comment lines. Each request is printed, with its query, and its answer.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,7 +109,7 @@ public class StandInServer
 				headers.TryGetValue("Content-Type", out string contentType);
 
 				Answer answer = route(path, query, contentType, body);
-				log.WriteLine("server: " + request[0] + " " + path + " -> " + answer.status + (answer.note != null ? " (" + answer.note + ")" : string.Empty));
+				log.WriteLine("server: " + request[0] + " " + target + " -> " + answer.status + (answer.note != null ? " (" + answer.note + ")" : string.Empty));
 				string head = "HTTP/1.1 " + answer.status + " " + (answer.status == 200 ? "OK" : "Not Found") + "\r\nContent-Type: " + answer.type
 					+ "\r\nContent-Length: " + answer.body.Length + "\r\nConnection: close\r\n\r\n";
 				write(stream, Encoding.ASCII.GetBytes(head));
@@ -175,8 +175,7 @@ public class StandInServer
 	}
 
 	/// <summary>
-	/// The versions the game sends may carry more text after their digits (its own query is glued to the
-	/// address's); the digits count.
+	/// The digits at the start of each version count.
 	/// </summary>
 	private Answer checkVersion(string query)
 	{

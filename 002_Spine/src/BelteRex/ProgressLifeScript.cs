@@ -35,7 +35,10 @@ namespace BelteRex
 	    {
 	        // Max is re-read every frame so a changed maximum shows up at once.
 	        recalculateOnePercent(Game.game().maxProgressBars[(int)progressType]);
-	        this.barScript.value = Game.game().activeProgressBars[(int)progressType]*onePercent;
+	        if(this.barScript != null)
+	        {
+	            this.barScript.value = Game.game().activeProgressBars[(int)progressType]*onePercent;
+	        }
 	        updateColor();
 	        if(tvLifeInfo == null)
 	        {

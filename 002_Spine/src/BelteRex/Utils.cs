@@ -58,9 +58,8 @@ namespace BelteRex
 		{	
 			 XmlSerializer serializer = new XmlSerializer(typeof(ConfigStandard));
 		        try {
-		            FileStream file = File.Create(Application.persistentDataPath+"/configGame.dat");
-		            serializer.Serialize(file,cfg);
-		            file.Close();
+		            using (FileStream file = File.Create(Application.persistentDataPath+"/configGame.dat"))
+		                serializer.Serialize(file,cfg);
 		        }catch(IOException e)
 		        {
 		            Debug.LogError(e.Message);
