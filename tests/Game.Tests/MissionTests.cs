@@ -153,6 +153,9 @@ public class MissionTests
 	{
 		GameRun.startNewGame();
 		GameSaveData g = Game.game();
+		// The arena's side walls are solid whatever the world data holds there.
+		g.activeFieldArray[0][GameProperties.mapYBoundary + 3] = (byte)MineralType.mineralCOAL;
+		Assert.Equal(MineralType.mineralImmortal, GameWorldHelper.getWorld(0, GameProperties.mapYBoundary + 3));
 		InGameController.get().teleportPlayerTo(5, GameProperties.mapYBoundary + 7);
 		Assert.True(GameRun.runUntil(() => Game.isBossMode, 60), "boss fight");
 		Assert.True(GameRun.runUntil(() => GameController.getMainUI().bossBar.gameObject.activeInHierarchy, 5), "boss bar");

@@ -97,6 +97,11 @@ public class OnlineTests : IDisposable
 		openFeedback("player@example.com", "The drill is fine.");
 		GameRun.tap("btnSend");
 		Assert.True(shows("dialog_no_internet"));
+
+		// The sender itself reports the failure too.
+		bool? sent = null;
+		EngineHost.findActive("FeedbackUI").GetComponent<DiggerFeedbackScript>().sendFeedback(() => "The drill is fine.", ok => sent = ok);
+		Assert.False(sent);
 	}
 
 	[Fact]
@@ -110,8 +115,25 @@ public class OnlineTests : IDisposable
 
 		string dir = "http://api.gamestudio.example/FEEDBACK/logs/DiggerMachine_" + SystemInfo.deviceUniqueIdentifier + "/";
 		Assert.Contains(text, fetch(dir + "description.html"));
+		Assert.StartsWith("\n\n=====", fetch(dir + "logs.log"));
 		Assert.Contains("NEW LOG FILE", fetch(dir + "logs.log"));
 		Assert.DoesNotContain(text, PlayerPrefs.GetString("latest_feedback"));
+	}
+
+	[Fact]
+	public void FeedbackWithAnEmptyOrMissingLogFails()
+	{
+		toMenu();
+		string logFile = TORVOROConst.gameSavePath + "logs.log";
+		File.WriteAllBytes(logFile, new byte[0]);
+		openFeedback("player@example.com", "The drill is fine.");
+		GameRun.tap("btnSend");
+		Assert.True(GameRun.runUntil(() => shows("dialog_send_feedback_failed")));
+
+		GameRun.tap("btnOK");
+		File.Delete(logFile);
+		GameRun.tap("btnSend");
+		Assert.True(GameRun.runUntil(() => shows("dialog_send_feedback_failed")));
 	}
 
 	[Fact]
@@ -172,12 +194,26 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void TheDataCheckSendsTheLoginInItsBodyAndAFailedDownloadKeepsTheVersion()
+	{
+		string data = serverDataCopy();
+		File.Delete(Path.Combine(data, "Digger2 - World0.txt"));
+		StringWriter requests = new StringWriter();
+		StandInServer s = new StandInServer(0, data, data, TextWriter.Synchronized(requests));
+		s.start();
+		useProxy("http://127.0.0.1:" + s.port);
+		toMenu();
+		s.stop();
+		Assert.Contains("checkVersion.php?game=DiggerMachine&data=1&localization=1 -> 200", requests.ToString());
+		Assert.DoesNotContain("password", requests.ToString());
+		// A new game's version stays, so the next start asks for the data again.
+		Assert.Equal(1, TORVORO.conf().apiSaveVersion);
+	}
+
+	[Fact]
 	public void DownloadedTranslationsReachTheLabels()
 	{
-		string data = Path.Combine(Path.GetTempPath(), "digger-server-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
-			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+		string data = serverDataCopy();
 		File.AppendAllText(Path.Combine(data, "Localization - Localization.txt"), "dialog_title_info,Information,Hinweis,Informacja\n");
 		StandInServer s = new StandInServer(0, data, data, TextWriter.Null);
 		s.start();
@@ -185,6 +221,18 @@ public class OnlineTests : IDisposable
 		toMenu();
 		s.stop();
 		Assert.True(shows("Information"));
+	}
+
+	/// <summary>
+	/// A copy of the stand-in server's data files, for a server of the test's own.
+	/// </summary>
+	private static string serverDataCopy()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "digger-server-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+			File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+		return data;
 	}
 
 	[Fact]

@@ -115,6 +115,7 @@ public class SaveTests
 		old.maxProgressBars = new float[] { 100f, 50f };
 		old.activeMaxMineralsNumber = 10;
 		old.activePartsLevels = new ArrayList { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
+		old.activeMinerals = new int[] { 0, 0, 4 };
 		ArrayList column = new ArrayList { 0, 0, 3 };
 		old.activeFieldArray.Add(column);
 		using (FileStream f = File.Create(dir + "/savedGames3.dat"))
@@ -131,6 +132,9 @@ public class SaveTests
 		Assert.Equal(80f, converted.activePositionX);
 		Assert.Equal(3, converted.activeFieldArray[0][2]);
 		Assert.Equal(10, converted.activePartsLevels[9]);
+		// A shorter old array is padded to the current length.
+		Assert.Equal(4, converted.activeMinerals[2]);
+		Assert.Equal(Config.MINERAL_COST.Length, converted.activeMinerals.Length);
 
 		// A second start keeps the converted save as it has become.
 		converted.activeMoney = 5;

@@ -52,6 +52,12 @@ public class WorldTests
 		GameRun.frames(5);
 		Assert.Equal(-below, g.activeHeight);
 		Assert.Equal(below, g.totalHeight);
+
+		// The birds fly left steadily, 0.01 units a second.
+		Transform birds = EngineHost.findActive("birds").transform;
+		float birdsX = birds.position.x, time = Time.time;
+		GameRun.frames(90);
+		Assert.Equal(birdsX - (Time.time - time) * 0.01f, birds.position.x, 0.002f);
 	}
 
 	[Fact]
@@ -88,8 +94,11 @@ public class WorldTests
 		Assert.Equal(1, g.activeDialogs[(int)DialogActionsTypes.DIALOG_GIFT_MINUS_500]);
 		Assert.True(GameRun.runUntil(GameRun.isPlaying, 30));
 
+		// A blast left in a cell that no tile shows is cleared when a tile comes to show it.
+		g.activeFieldArray[x + 2][400] = (byte)MineralType.MineralExplosion2;
 		InGameController.get().teleportPlayerTo(x, 400);
 		GameRun.frames(10);
+		Assert.Equal(MineralType.mineralNone, GameWorldHelper.getWorld(x + 2, 400));
 		InGameController.get().teleportPlayerTo(x, 500);
 		GameRun.frames(20);
 		Assert.Equal(-500, g.activeHeight);
