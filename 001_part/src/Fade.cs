@@ -9,10 +9,10 @@ public class Fade : MonoBehaviour
 	
 	public bool FadeOut;
 	public bool FadeIn;
-	public float Speed = (float)10;
+	public float Speed = 10f;
 	public Color StartColor;
 	public bool[]  Onces;
-	private Color NoneColor = new Color((float)0,(float)0,(float)0,(float)0);
+	private Color NoneColor = new Color(0f,0f,0f,0f);
 		
 	public virtual void  Start (){
 	}

@@ -9,7 +9,7 @@ public class FadeStart : MonoBehaviour
 	
 	public bool FadeOut;
 	public bool FadeIn;
-	public float Speed = (float)10;
+	public float Speed = 10f;
 	
 	
 	public Color StartColor;
@@ -18,7 +18,7 @@ public class FadeStart : MonoBehaviour
 	
 	public bool LockedOnces;
 	
-	private Color NoneColor = new Color((float)0,(float)0,(float)0,(float)0);
+	private Color NoneColor = new Color(0f,0f,0f,0f);
 		
 	public virtual void  Start (){
 	}
