@@ -8,7 +8,7 @@ public class BaseBuildDialog : TORVOROGuiPanelInterface
 	
 	public static BaseBuildDialog create()
 	{
-		return (BaseBuildDialog)TORVOROGuiPanelInterface.create<BaseBuildDialog>("NEWUI/BaseBuildDialog", "BaseBuildDialog");
+		return TORVOROGuiPanelInterface.create<BaseBuildDialog>("NEWUI/BaseBuildDialog", "BaseBuildDialog");
 	}
 	
 	public override void onAwake (TORVOROData data)

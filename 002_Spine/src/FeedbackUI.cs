@@ -14,7 +14,7 @@ public class FeedbackUI : TORVOROGuiPanelInterface
 	
 	public static FeedbackUI create()
 	{
-		return (FeedbackUI)TORVOROGuiPanelInterface.create<FeedbackUI>("NEWUI/FeedbackUI", "FeedbackUI");
+		return TORVOROGuiPanelInterface.create<FeedbackUI>("NEWUI/FeedbackUI", "FeedbackUI");
 	}
 		
 	/// <summary>
