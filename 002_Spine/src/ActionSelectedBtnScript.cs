@@ -22,9 +22,9 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
     /// </summary>
     public override void refresh()
     {
-        int btnId = Game.game().getActionIdForPos(btnID);
+        int actionId = Game.game().getActionIdForPos(btnID);
 
-        if (btnId < 0 || btnId > 250)
+        if (actionId < 0 || actionId > 250)
         {
             spriteButton.spriteName = string.Empty;
             deleteBtn.SetActive(false);
@@ -32,7 +32,7 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
         }
         else
         {
-            spriteButton.spriteName = Game.factory().getActionTextureName(btnId);
+            spriteButton.spriteName = Game.factory().getActionTextureName(actionId);
             deleteBtn.SetActive(true);
             btn.enableBtn();
         }
@@ -44,8 +44,8 @@ public class ActionSelectedBtnScript : TORVOROButtonBaseScript
     public override void onClickedButton()
     {
         Game.soundPlayer().playBtnBack();
-        int btnId = Game.game().getActionIdForPos(btnID);
-        Game.game().setActionAsInActive((ActionButtonType)btnId);
+        int actionId = Game.game().getActionIdForPos(btnID);
+        Game.game().setActionAsInActive((ActionButtonType)actionId);
         refresh();
         notifyParentWithId(-1);
     }
