@@ -98,7 +98,7 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
     {
         Game.game().activeAction[(int)actionButtonType]++;
         // Counter ids for purchases are the action type offset by 44.
-        Game.game().increment((int)actionButtonType + 44, true);
+        Game.game().increment((int)actionButtonType + (int)StatisticsType.mission_action_0, true);
         updateText();
         Game.soundPlayer().playBtnSell();
     }
@@ -138,7 +138,7 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
         // The float cost is truncated, so a discounted 74.5 charges 74.
         Game.game().activeMoney -= (long)getCost();
         Game.game().activeAction[(int)actionButtonType]++;
-        Game.game().increment((int)actionButtonType + 44, true);
+        Game.game().increment((int)actionButtonType + (int)StatisticsType.mission_action_0, true);
         updateText();
     }
 
