@@ -124,9 +124,7 @@ public abstract class BaseTimerComponent : BaseFieldComponent {
             isFalling = true;
             isActivated = true;
 
-            int ret = createFalling();
-
-            startFallTimer(ret);
+            startFallTimer(createFalling());
         });
     }
 

@@ -30,8 +30,7 @@ namespace BelteRex
 
 		public static Texture2D LoadPNG(string filePath) 
 		{
-			Texture2D tex = null;
-			return tex;
+			return null;
 		} 
 
 		public static Object Find(string name, System.Type type) 
@@ -82,8 +81,7 @@ namespace BelteRex
 		                using(FileStream file = File.Open(Application.persistentDataPath+"/configGame.dat",FileMode.Open))
 		                using(XmlReader reader = XmlReader.Create(file, settings))
 		                {
-		                    ConfigStandard cfg = (ConfigStandard)serializer.Deserialize(reader);
-		                    return cfg;
+		                    return (ConfigStandard)serializer.Deserialize(reader);
 		                }
 		            }catch(IOException e)
 		            {
