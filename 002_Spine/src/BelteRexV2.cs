@@ -62,7 +62,7 @@ public class BelteRexV2 {
     /// Includes inactive and asset objects; returns the first whose name matches exactly, or null.
     /// </summary>
     public static UnityEngine.Object Find(string name, Type type) {
-        UnityEngine.Object[] objects = UnityEngine.Resources.FindObjectsOfTypeAll(type) as UnityEngine.Object[];
+        UnityEngine.Object[] objects = UnityEngine.Resources.FindObjectsOfTypeAll(type);
         foreach (UnityEngine.Object obj in objects) {
             if (obj.name == name) return obj;
         }
