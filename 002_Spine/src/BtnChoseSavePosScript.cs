@@ -43,13 +43,13 @@ public class BtnChoseSavePosScript : TORVOROButtonBaseScript
             lText.gameObject.SetActive(false);
             // Slot metadata in PlayerPrefs is keyed by btnID, not fileID; -1 means no world was
             // recorded for this slot.
-            int playerLevel = PlayerPrefs.GetInt("save_world_" + btnID, -1);
+            int worldTypeID = PlayerPrefs.GetInt("save_world_" + btnID, -1);
 			string date = PlayerPrefs.GetString("save_date_" + btnID, string.Empty);
-            if (playerLevel != -1)
+            if (worldTypeID != -1)
             {
-				// playerLevel indexes worldSpriteNames directly, so a stored value outside that
+				// worldTypeID indexes worldSpriteNames directly, so a stored value outside that
 				// array throws here.
-				worldSprite.spriteName = ChooseSaveUI.worldSpriteNames[playerLevel];
+				worldSprite.spriteName = ChooseSaveUI.worldSpriteNames[worldTypeID];
 				lExistSaveText.text = "[ffff00]" + Localization.Get("save_save")
 									 + " " + (fileID) + "[-]\n" + date;
             }

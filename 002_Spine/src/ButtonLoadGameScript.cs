@@ -36,11 +36,11 @@ public class ButtonLoadGameScript : TORVOROButtonBaseScript {
             lText.gameObject.SetActive(false);
             // PlayerPrefs keys use btnID while the file name uses fileID; the two must stay one
             // apart.
-            int playerLevel = PlayerPrefs.GetInt("save_world_" + btnID, -1);
+            int worldTypeID = PlayerPrefs.GetInt("save_world_" + btnID, -1);
             string date = PlayerPrefs.GetString("save_date_" + btnID, string.Empty);
-            if (playerLevel != -1)
+            if (worldTypeID != -1)
             {
-                worldSprite.spriteName = ChooseSaveUI.worldSpriteNames[playerLevel];
+                worldSprite.spriteName = ChooseSaveUI.worldSpriteNames[worldTypeID];
                 lExistSaveText.text = "[ffff00]" + Localization.Get("save_save")
                                      + " " + (fileID) + "[-]\n" + date;
             }
