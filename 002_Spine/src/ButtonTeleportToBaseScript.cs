@@ -45,9 +45,7 @@ public class ButtonTeleportToBaseScript : TORVOROButtonBaseScript {
 
 
         // baseID indexes activeBaseBuilded directly, so it must be below that collection's length.
-        bool build = Game.game().activeBaseBuilded[baseID];
-
-        if (build)
+        if (Game.game().activeBaseBuilded[baseID])
         {
             showAsBuild();
         }
@@ -71,9 +69,9 @@ public class ButtonTeleportToBaseScript : TORVOROButtonBaseScript {
 
         // basePosition holds int arrays of {column, row}; only the row is shown, as depth in
         // metres.
-        int[] tableVal = (int[])Game.game().basePosition[baseID];
+        int[] baseCell = (int[])Game.game().basePosition[baseID];
         tvTitle.text = Localization.Get("dialog_teleport_built");
-        tvDesc.text = "- " + tableVal[1] + " M";
+        tvDesc.text = "- " + baseCell[1] + " M";
         imageSprite.spriteName = "action_4";
     }
 
@@ -137,10 +135,10 @@ public class ButtonTeleportToBaseScript : TORVOROButtonBaseScript {
         }
         else
         {
-            int[] tableVal = (int[])Game.game().basePosition[baseID];
+            int[] baseCell = (int[])Game.game().basePosition[baseID];
             // Rows grow downward, so y is negated; for example {3, 10} with a box size of (2, 2)
             // gives (6, -20).
-            Vector2 tpPos = new Vector2(tableVal[0] * Game.worldBoxSize.x, tableVal[1] * -Game.worldBoxSize.y);
+            Vector2 tpPos = new Vector2(baseCell[0] * Game.worldBoxSize.x, baseCell[1] * -Game.worldBoxSize.y);
 
             InGameController.get().teleportPlayerToCoordinates(tpPos.x, tpPos.y);
         }
