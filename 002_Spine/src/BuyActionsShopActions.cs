@@ -29,7 +29,7 @@ public class BuyActionsShopActions : TORVOROGridGuiPanelInterface
 				}
 				else
 				{
-					newCnt[i] = (short)0;
+					newCnt[i] = 0;
 				}
 			}
 			
