@@ -6,8 +6,7 @@ public class ExplosionComponent : BaseFieldComponent {
     protected override void onCreateAs(MineralType minType, ArrayList prevData) {
         // After 800 ms the tile is cleared, but only if it still holds this explosion.
         TORVOROSyncThread.onPostStart(800, () => {
-            MineralType expl = GameWorldHelper.getWorld(parentField.getFieldX(), parentField.getFieldY());
-            if (expl == MineralType.MineralExplosion) {
+            if (GameWorldHelper.getWorld(parentField.getFieldX(), parentField.getFieldY()) == MineralType.MineralExplosion) {
                 GameWorldHelper.updateWorld(MineralType.mineralNone, parentField.getFieldX(), parentField.getFieldY());
             }
         });
