@@ -29,9 +29,9 @@ public class BackpackCardActions : MonoBehaviour {
 		try {
 			// Throws InvalidCastException if slot 3 is not a MissionsActions; the catch only logs
 			// it.
-			MissionsActions temp = (MissionsActions)shoopPanels[3];
-			temp.onShowUpdate();
-			temp.goUp();
+			MissionsActions missions = (MissionsActions)shoopPanels[3];
+			missions.onShowUpdate();
+			missions.goUp();
 		}
 		catch(System.Exception e) { Debug.LogException(e); }
 	}
