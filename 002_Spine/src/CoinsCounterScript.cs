@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CoinsCounterScript : CustomTimeRefreshScript
 {
-    private long prevMoney = -1;
+    private long prevDiamonds = -1;
 
     public UILabel tvCounter;
     public MovingUpLableScript tvScript;
@@ -19,29 +19,29 @@ public class CoinsCounterScript : CustomTimeRefreshScript
     {
         // The first refresh only records a baseline, so no floating gain shows for the starting
         // balance.
-        if (tvScript == null || prevMoney == -1)
+        if (tvScript == null || prevDiamonds == -1)
         {
-            prevMoney = Game.getDiamonds();
+            prevDiamonds = Game.getDiamonds();
             tvCounter.text = string.Empty + Game.getDiamonds();
             return;
         }
 
-        if (prevMoney != Game.getDiamonds())
+        if (prevDiamonds != Game.getDiamonds())
         {
-            if (prevMoney > Game.getDiamonds())
+            if (prevDiamonds > Game.getDiamonds())
             {
-                tvScript.updateTextWith("-" + (prevMoney - Game.getDiamonds()));
+                tvScript.updateTextWith("-" + (prevDiamonds - Game.getDiamonds()));
             }
-            else if (prevMoney < Game.getDiamonds())
+            else if (prevDiamonds < Game.getDiamonds())
             {
-                tvScript.updateTextWith("+" + (Game.getDiamonds() - prevMoney));
+                tvScript.updateTextWith("+" + (Game.getDiamonds() - prevDiamonds));
             }
-            else if (prevMoney == Game.getDiamonds())
+            else if (prevDiamonds == Game.getDiamonds())
             {
-                tvScript.updateTextWith("-" + prevMoney);
+                tvScript.updateTextWith("-" + prevDiamonds);
             }
 
-            prevMoney = Game.getDiamonds();
+            prevDiamonds = Game.getDiamonds();
         }
 
         tvCounter.text = string.Empty + Game.getDiamonds();
