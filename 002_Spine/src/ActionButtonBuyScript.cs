@@ -57,10 +57,10 @@ public class ActionButtonBuyScript : ActionButtonScript, IBuyInterface
             return;
         }
 
-        float iPrice = getCost();
+        float price = getCost();
 
         // Shows the need-diamonds hint when the discounted price exceeds current money.
-        if (iPrice > Game.game().activeMoney)
+        if (price > Game.game().activeMoney)
         {
             if (!ivDiamondsNeed.activeSelf)
             {
