@@ -123,7 +123,7 @@ public class GameSaveData
                         // Values outside 0..254 become cell 100.
                         if (oneByte < 0 || oneByte > 254)
                         {
-                            activeFieldArray[i][j] = (byte)100;
+                            activeFieldArray[i][j] = (byte)MineralType.mineralField;
                         }
                         else
                         {
@@ -377,15 +377,15 @@ public class GameSaveData
         try
         {
             maxProgressBars = new float[2];
-            maxProgressBars[0] = Config.MAX_LIFE[(int)activePartsLevels[5]];
-            maxProgressBars[1] = Config.MAX_FUEL[(int)activePartsLevels[1]];
+            maxProgressBars[(int)ProgressType.Life] = Config.MAX_LIFE[activePartsLevels[(int)UpgradePartItem.PART_MAX_LIFE]];
+            maxProgressBars[(int)ProgressType.Fuel] = Config.MAX_FUEL[activePartsLevels[(int)UpgradePartItem.PART_FUEL]];
 
-            activeWaitingTime = Config.MAX_LOWER_WAITING_ITEM_TIME[(int)activePartsLevels[9]];
-            activeLawaResistancePercent = Config.MAX_LAWA_RESISTANCE[(int)activePartsLevels[7]];
-            activeGasRersistancePercent = Config.MAX_GAS_RESISTANCE[(int)activePartsLevels[8]];
-            activeShieldPercent = Config.MAX_ARMOR[(int)activePartsLevels[0]];
-            activeMaxMineralsNumber = (short)Config.MAX_LOAD_ITEMS[(int)activePartsLevels[4]];
-            activeDiggSpeed = Config.MAX_DIGG_SPEED[(int)activePartsLevels[3]];
+            activeWaitingTime = Config.MAX_LOWER_WAITING_ITEM_TIME[activePartsLevels[(int)UpgradePartItem.PART_WAITING_TIME]];
+            activeLawaResistancePercent = Config.MAX_LAWA_RESISTANCE[activePartsLevels[(int)UpgradePartItem.PART_LAWA_RESISTANCE]];
+            activeGasRersistancePercent = Config.MAX_GAS_RESISTANCE[activePartsLevels[(int)UpgradePartItem.PART_GAS_RESISTANCE]];
+            activeShieldPercent = Config.MAX_ARMOR[activePartsLevels[(int)UpgradePartItem.PART_ARMOR]];
+            activeMaxMineralsNumber = (short)Config.MAX_LOAD_ITEMS[activePartsLevels[(int)UpgradePartItem.PART_CAPACITY]];
+            activeDiggSpeed = Config.MAX_DIGG_SPEED[activePartsLevels[(int)UpgradePartItem.PART_DRILL]];
 
         }
         catch
@@ -414,12 +414,12 @@ public class GameSaveData
         activePositionX = 74f;
         activePositionY = 1.21f;
         activeProgressBars = new float[2];
-        activeProgressBars[0] = 70f;
+        activeProgressBars[(int)ProgressType.Life] = 70f;
         // A new game starts with 70 life and 5 fuel, below the level-0 maximums set next.
-        activeProgressBars[1] = 5f;
+        activeProgressBars[(int)ProgressType.Fuel] = 5f;
         maxProgressBars = new float[2];
-        maxProgressBars[0] = Config.MAX_LIFE[0];
-        maxProgressBars[1] = Config.MAX_FUEL[0];
+        maxProgressBars[(int)ProgressType.Life] = Config.MAX_LIFE[0];
+        maxProgressBars[(int)ProgressType.Fuel] = Config.MAX_FUEL[0];
 
 
         isBossDead = 0;
