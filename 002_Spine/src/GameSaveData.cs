@@ -185,7 +185,7 @@ public class GameSaveData
 
             activeDiggSpeed = gd.activeDiggSpeed;
 
-            activeDialogs = convert<byte>(gd.activeDialogs, 100, (byte) 0);
+            activeDialogs = convert<byte>(gd.activeDialogs, 100, 0);
 
             activeBaseBuilded = convertBool<bool>(gd.activeBaseBuilded, 7, false);
 
@@ -195,9 +195,9 @@ public class GameSaveData
             activeButtonActions = convert<byte>(gd.activeButtonActions, 
                 Config.BUTTON_ACTIONS_COUNT, 255);
 
-            activeTotalMinerals = convert<short>(gd.activeTotalMinerals, 50, (short) 0);
+            activeTotalMinerals = convert<short>(gd.activeTotalMinerals, 50, 0);
 
-            activeTotalStats = convert<long>(gd.activeTotalStats, 50, (long) 0);
+            activeTotalStats = convert<long>(gd.activeTotalStats, 50, 0);
 
             isBossDead = (byte) gd.isBossDead;
 
