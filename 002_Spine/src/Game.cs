@@ -592,7 +592,7 @@ public class Game : TORVORO
 				return;
 			
 			// Each dug cell lowers progress bar 1 by 0.1.
-			Game.game().activeProgressBars[1] -= 0.1f;
+			Game.game().activeProgressBars[(int)ProgressType.Fuel] -= 0.1f;
 
 			MineralType m = Game.getMineralTypeInField (x, y);
 
@@ -633,12 +633,12 @@ public class Game : TORVORO
 				if (m == MineralType.mineral_lawa_0 || m == MineralType.mineral_lawa_1) {
 					// Lava takes 80% of the maximum life, reduced by the resistance: with a max of
 					// 100 and 25% resistance it takes 60.
-					float val = Game.game().maxProgressBars [0] * 0.8f;
+					float val = Game.game().maxProgressBars [(int)ProgressType.Life] * 0.8f;
 					if (Game.game().activeLawaResistancePercent > 0f) {
 						val -= val * (Game.game().activeLawaResistancePercent / 100f);
 					}
 
-					Game.game().increment (40, true);
+					Game.game().increment ((int)StatisticsType.mission_lawa, true);
 
 					Game.lostLife (val, null);
 					// Lava leaves a bomb item and returns early, so the cell is not cleared below.
@@ -647,12 +647,12 @@ public class Game : TORVORO
 				} else if (m == MineralType.mineral_gas_0 || m == MineralType.mineral_gas_1) {
 					// Gas takes 60% of the maximum life, reduced by gas resistance in the same
 					// way.
-					float val = Game.game().maxProgressBars [0] * 0.6f;
+					float val = Game.game().maxProgressBars [(int)ProgressType.Life] * 0.6f;
 					if (Game.game().activeGasRersistancePercent > 0f) {
 						val -= val * (Game.game().activeGasRersistancePercent / 100f);
 					}
 
-					Game.game().increment (41, true);
+					Game.game().increment ((int)StatisticsType.mission_gas, true);
 
 					Game.lostLife (val, null);
 					// Gas leaves a nitro item and likewise skips the final clearing.
@@ -687,13 +687,13 @@ public class Game : TORVORO
 	}
 
 	public static void lostLife(float life, string text) {
-		Game.game().activeProgressBars [0] -= life;
+		Game.game().activeProgressBars [(int)ProgressType.Life] -= life;
 		
 		// The damage counter is in thousandths: a loss of 1.5 adds 1500.
-		Game.game().incrementBy(43, (int)(life*1000), true);
+		Game.game().incrementBy((int)StatisticsType.mission_total_life_lost, (int)(life*1000), true);
 		
-		if (Game.game().activeProgressBars [0] < 0) {
-			Game.game().activeProgressBars [0] = 0;
+		if (Game.game().activeProgressBars [(int)ProgressType.Life] < 0) {
+			Game.game().activeProgressBars [(int)ProgressType.Life] = 0;
 		}
 
 		if ((int)life <= 0)
