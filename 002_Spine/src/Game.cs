@@ -642,7 +642,7 @@ public class Game : TORVORO
 
 					Game.lostLife (val, null);
 					// Lava leaves a bomb item and returns early, so the cell is not cleared below.
-					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemBOMB;
+					Game.game().activeFieldArray [x] [y] = (byte)MineralType.itemBOMB;
 					return;
 				} else if (m == MineralType.mineral_gas_0 || m == MineralType.mineral_gas_1) {
 					// Gas takes 60% of the maximum life, reduced by gas resistance in the same
@@ -656,14 +656,14 @@ public class Game : TORVORO
 
 					Game.lostLife (val, null);
 					// Gas leaves a nitro item and likewise skips the final clearing.
-					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemNITRO;
+					Game.game().activeFieldArray [x] [y] = (byte)MineralType.itemNITRO;
 					return;
 				} 
 				
 				Game.game().activeScore += 5;
 			}
 			
-			Game.game().activeFieldArray [x] [y] = (byte)((int)MineralType.mineralNONE);
+			Game.game().activeFieldArray [x] [y] = (byte)MineralType.mineralNONE;
 		} catch(Exception ex) {
 			Debug.LogException(ex);
 		}
@@ -676,7 +676,7 @@ public class Game : TORVORO
 		if (x >= game().activeFieldArray.Length || y >= game().activeFieldArray [0].Length)
 			return;
 
-		game().activeFieldArray [x] [y] = (byte)((int)newFieldType);
+		game().activeFieldArray [x] [y] = (byte)newFieldType;
 	}
 
 	/// <summary>
@@ -723,7 +723,7 @@ public class Game : TORVORO
 		
 		// Diamond items and empty cells keep their type; only other cells are overwritten.
 		if (blockType != (int)MineralType.itemDIAMOND && blockType != (int)MineralType.mineralNONE)
-			game().activeFieldArray [x] [y] = (byte)((int)type);
+			game().activeFieldArray [x] [y] = (byte)type;
 		
 		Game.get ().playerObj.checkIfNeedDestroyStoneFor (x, y);
 	}
@@ -909,9 +909,7 @@ public class Game : TORVORO
 
 	public static long getTime() {
 		// Seconds since the Unix epoch in UTC.
-		var time= (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
-
-		return time;
+		return (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
 	}
 
 	#endregion
