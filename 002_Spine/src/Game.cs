@@ -161,10 +161,10 @@ public class Game : TORVORO
 			return;
 
 		try {
-			UM_Score longValue = getLongValue(typeFor);
+			UM_Score storedScore = getLongValue(typeFor);
 			// A null stored score also cancels the submit, so a board with no loaded score never
 			// receives one.
-			if (longValue == null || longValue.LongScore > newScore)
+			if (storedScore == null || storedScore.LongScore > newScore)
 			{
 				TORVORO.d("Submit score - canceled for " + typeFor);
 				return;
@@ -236,22 +236,22 @@ public class Game : TORVORO
 		try {
 			// Remote values override the built-in cost and value tables; any failure keeps the
 			// defaults and is only logged.
-			int[] lvl = (int[])TORVORO.data ().getArray ("BASE_COST_VALUE").ToArray (typeof(int));
-			if (lvl != null)
-				Config.BASE_COST_VALUE = lvl;
-			lvl = (int[])TORVORO.data ().getArray ("TRESURE_VALUE").ToArray (typeof(int));
-			if (lvl != null)
-				Config.TRESURE_VALUE = lvl;
+			int[] intTable = (int[])TORVORO.data ().getArray ("BASE_COST_VALUE").ToArray (typeof(int));
+			if (intTable != null)
+				Config.BASE_COST_VALUE = intTable;
+			intTable = (int[])TORVORO.data ().getArray ("TRESURE_VALUE").ToArray (typeof(int));
+			if (intTable != null)
+				Config.TRESURE_VALUE = intTable;
 
-			float[] lvl2 = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.PART_ONE_COST = lvl2;
-			lvl2 = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.ACTION_COST = lvl2;
-			lvl2 = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.MINERAL_COST = lvl2;
+			float[] floatTable = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.PART_ONE_COST = floatTable;
+			floatTable = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.ACTION_COST = floatTable;
+			floatTable = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.MINERAL_COST = floatTable;
 
 			// 30 and 10 are the fallbacks when the remote data has no such key.
 			Config.NEW_LIFE_COST = TORVORO.data().getInt("NEW_LIFE_COST", 30);
@@ -411,12 +411,12 @@ public class Game : TORVORO
 	public static int GetSDKLevel()
 	{
 		IntPtr  VERSION = AndroidJNI.FindClass("android.os.Build$VERSION");
-		IntPtr  f       = AndroidJNI.GetStaticFieldID(VERSION, "SDK_INT", "I");
-		int     num     = AndroidJNI.GetStaticIntField(VERSION, f);
+		IntPtr  sdkIntField = AndroidJNI.GetStaticFieldID(VERSION, "SDK_INT", "I");
+		int     sdkLevel = AndroidJNI.GetStaticIntField(VERSION, sdkIntField);
 		
-		Log.d("ANDROID VERSION: " + num);
+		Log.d("ANDROID VERSION: " + sdkLevel);
 
-		return num;
+		return sdkLevel;
 	}
 
 	/// <summary>
