@@ -25,7 +25,7 @@ public class GameController : TORVOROGameSceneController
     /// Shared game state read by other scripts such as MovableHorizontalArea; Run lets the
     /// background scroll, Die triggers the respawn screen in Update.
     /// </summary>
-    public static GameLiveStatus mainGS = 0;
+    public static GameLiveStatus mainGS = GameLiveStatus.Pause;
 
     public GameWorld gameWorldObj;
 
@@ -383,7 +383,7 @@ public class GameController : TORVOROGameSceneController
 
         // Death is either the Die status or either of the first two progress bars reaching zero or
         // below.
-        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[(int)ProgressType.Life] <= 0 || Game.game().activeProgressBars[(int)ProgressType.Fuel] <= 0)
         {
             if (getEndGameUI().isActiveAndEnabled) return false;
             getEndGameUI().onShow();
@@ -399,7 +399,7 @@ public class GameController : TORVOROGameSceneController
 
     private void Update()
     {
-        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[(int)ProgressType.Life] <= 0 || Game.game().activeProgressBars[(int)ProgressType.Fuel] <= 0)
         {
             // The end screen waits until the dying animation has finished.
             if (!InGameController.getPlayer().isDyingAnimation)
@@ -442,8 +442,8 @@ public class GameController : TORVOROGameSceneController
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife)
     {
-        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+        Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+        Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
 
         InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
 
@@ -456,8 +456,8 @@ public class GameController : TORVOROGameSceneController
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife, float posX, float posY)
     {
-        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+        Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+        Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
         Game.game().activePositionX = posX;
         Game.game().activePositionY = posY;
         InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
