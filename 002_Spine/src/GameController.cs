@@ -203,8 +203,7 @@ public class GameController : TORVOROGameSceneController
 
             // Both branches end by showing the daily reward, then the main UI and input, then
             // resuming; the tutorial only adds a step in front.
-            bool tutorialOpen = TutorialGui.canShowTutorialFor(TutorialType.TUTORIAL_START);
-            if (tutorialOpen)
+            if (TutorialGui.canShowTutorialFor(TutorialType.TUTORIAL_START))
             {
                 GameActions.create().onShow();
                 DiggerInputManager.setVisibility(true);
@@ -478,8 +477,7 @@ public class GameController : TORVOROGameSceneController
             return;
         }
 
-        var isShowed = Game.game().activeDialogs[(int)messageID];
-        if (isShowed == 1)
+        if (Game.game().activeDialogs[(int)messageID] == 1)
         {
             return;
         }
@@ -593,14 +591,14 @@ public class GameController : TORVOROGameSceneController
         {
             try
             {
-                int[] ints = (int[])Game.game().basePosition[i];
-                GameObject tb;
-                tb = ((GameObject)Instantiate(baseBuilder));
+                int[] basePos = (int[])Game.game().basePosition[i];
+                GameObject baseObject;
+                baseObject = Instantiate(baseBuilder);
 
-                BuildBaseScript oldBase = tb.GetComponent<BuildBaseScript>();
+                BuildBaseScript oldBase = baseObject.GetComponent<BuildBaseScript>();
                 oldBase.transform.SetParent(getGameWorld().transform);
                 oldBase.isAlreadyBuild = Game.game().activeBaseBuilded[i];
-                oldBase.createBase(ints, i);
+                oldBase.createBase(basePos, i);
                 arrayBases.Add(oldBase);
             }
             catch (Exception ex)
