@@ -98,15 +98,15 @@ public class InGameController : MonoBehaviour
 	public void restartPlayerAfterDeath()
 	{
 		TORVOROBaseAbstract.i("restartPlayerAfterDeath - clearing user stuff...");
-		Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-		Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
-		for (int tmp2 = 0; tmp2 < Game.game().activeMinerals.Length; tmp2++)
+		Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+		Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
+		for (int i = 0; i < Game.game().activeMinerals.Length; i++)
 		{
-			Game.game().activeMinerals[tmp2] = 0;
+			Game.game().activeMinerals[i] = 0;
 		}
-		for (int tmp = 0; tmp < Game.game().activeAction.Length; tmp++)
+		for (int i = 0; i < Game.game().activeAction.Length; i++)
 		{
-			Game.game().activeAction[tmp] = 0;
+			Game.game().activeAction[i] = 0;
 		}
 		player1 = createAndInitPlayer(player1, 0);
 		player1.restartPlayer(null, new Vector2(79f, 2f));
@@ -128,8 +128,8 @@ public class InGameController : MonoBehaviour
 	public void restartPlayerAfterVictory()
 	{
 		TORVOROBaseAbstract.i("restartPlayerAfterVictory");
-		Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-		Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+		Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+		Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
 		player1 = createAndInitPlayer(player1, 0);
 		player1.restartPlayer(Game.game(), Vector2.zero);
 		GameController.get().forceRepositionWorldForPlayerToPos(Game.game().activePositionX, Game.game().activePositionY);
