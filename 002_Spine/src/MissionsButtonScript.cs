@@ -155,12 +155,12 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[0][nextMissionLevelReq];
-            int chestiaVerificat = Game.game().activeTotalMinerals[minID];
+            int currentValue = Game.game().activeTotalMinerals[minID];
             if (tvProgress != null)
             {
-                tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
+                tvProgress.text = "" + currentValue + "/" + reqValue;
             }
-            if (chestiaVerificat >= reqValue)
+            if (currentValue >= reqValue)
             {
                 return true;
             }
@@ -172,12 +172,12 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[1][nextMissionLevelReq];
-            int chestiaVerificat = (int)Game.game().totalHeight;
+            int currentValue = (int)Game.game().totalHeight;
             if (tvProgress != null)
             {
-                tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
+                tvProgress.text = "" + currentValue + "/" + reqValue;
             }
-            if (chestiaVerificat >= reqValue)
+            if (currentValue >= reqValue)
             {
                 return true;
             }
@@ -189,12 +189,12 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[2][nextMissionLevelReq];
-            long chestiaVerificat = Game.game().totalMoney;
+            long currentValue = Game.game().totalMoney;
             if (tvProgress != null)
             {
-                tvProgress.text = "" + Game.showMoney((ulong)chestiaVerificat) + "\n" + Game.showMoney((ulong)reqValue);
+                tvProgress.text = "" + Game.showMoney((ulong)currentValue) + "\n" + Game.showMoney((ulong)reqValue);
             }
-            if (chestiaVerificat >= reqValue)
+            if (currentValue >= reqValue)
             {
                 return true;
             }
@@ -210,12 +210,12 @@ public class MissionsButtonScript : MonoBehaviour
                 return false;
             }
             int reqValue = Config.MISSION_TABLE[4][nextMissionLevelReq];
-            int chestiaVerificat = Game.game().activeTotalMinerals[(int)typeMission];
+            int currentValue = Game.game().activeTotalMinerals[(int)typeMission];
             if (tvProgress != null)
             {
-                tvProgress.text = "" + chestiaVerificat + "/" + reqValue;
+                tvProgress.text = "" + currentValue + "/" + reqValue;
             }
-            if (chestiaVerificat >= reqValue)
+            if (currentValue >= reqValue)
             {
                 return true;
             }
@@ -367,8 +367,7 @@ public class MissionsButtonScript : MonoBehaviour
         else if (type == RewardRandomType.REWARD_COINS)
             resultReward = RewardType.REWARD_COINS;
 
-        GlobalRewardItems returnReward = new GlobalRewardItems() { rewardType = resultReward, icoToShow = RewardTypeIcon[(int)resultReward], toAdd = amount };
-        return returnReward;
+        return new GlobalRewardItems() { rewardType = resultReward, icoToShow = RewardTypeIcon[(int)resultReward], toAdd = amount };
     }
 
     /// <summary>
