@@ -70,7 +70,7 @@ public class MissionsButtonScript : MonoBehaviour
         int minID = (int)typeMission;
         // The enum ranges carry meaning. 0 to 28 are minerals and 31 to 39 are treasures, with
         // deep and gold outside both ranges.
-        if (minID >= 0 && minID <= 28)//minerale
+        if (minID >= 0 && minID <= (int)MissionType.mission_mineral_28)//minerale
         {
             missionIco.sprite2D = Game.factory().getMineral((MineralType)minID);
             // MISSION_TABLE rows are used as follows: row 0 for minerals, 1 for depth, 2 for
@@ -88,9 +88,9 @@ public class MissionsButtonScript : MonoBehaviour
             missionIco.sprite2D = Game.factory().getMission(1);
             missionDesc.text = Localization.Get("mission_mineral") + "\n" + Game.showMoney((ulong)Config.MISSION_TABLE[2][levelID]) + " \n" + Localization.Get("mission_collect");
         }
-        else if (minID >= 31 && minID <= 39)
+        else if (minID >= (int)MissionType.mission_tresure_0 && minID <= (int)MissionType.mission_tresure_8)
         {
-            missionIco.sprite2D = Game.factory().getTresure(minID - 31);
+            missionIco.sprite2D = Game.factory().getTresure(minID - (int)MissionType.mission_tresure_0);
             missionDesc.text = Localization.Get("mission_mineral") + "\n" + Config.MISSION_TABLE[5][levelID] + " " + Localization.Get("mission_tresure_level");
         }
         return true;
@@ -147,7 +147,7 @@ public class MissionsButtonScript : MonoBehaviour
         }
         int nextMissionLevelReq = Game.config().getNextMissionForType(typeMission);
         int minID = (int)typeMission;
-        if (minID <= 28)//minerale
+        if (minID <= (int)MissionType.mission_mineral_28)//minerale
         {
             // Once every level of the table row is passed, the mission can never close.
             if (Config.MISSION_TABLE[0].Length <= nextMissionLevelReq)//daca nu are nivelul
@@ -199,7 +199,7 @@ public class MissionsButtonScript : MonoBehaviour
                 return true;
             }
         }
-        else if (minID >= 31 && minID <= 36)
+        else if (minID >= (int)MissionType.mission_tresure_0 && minID <= (int)MissionType.mission_tresure_5)
         {
             if (Game.game().activeTotalMinerals == null || (Game.game().activeTotalMinerals.Length <= 0 && Game.game().activeTotalMinerals.Length <= minID))
             {
