@@ -42,16 +42,16 @@ public class GUtils
 		}
 		if (value < 1000000)
 		{
-			float tmp = (value * 1f) * 0.001f;
-			return string.Format("{0}K", (long)(tmp));
+			float thousands = (value * 1f) * 0.001f;
+			return string.Format("{0}K", (long)(thousands));
 		}
 		if (value < 1000000000)
 		{
-			float tmp = (value * 1f) * 0.000001f;
-			return string.Format("{0}M", (long)(tmp));
+			float millions = (value * 1f) * 0.000001f;
+			return string.Format("{0}M", (long)(millions));
 		}
-		float tmp2 = (value * 1f) * 0.000000001f;
-		return string.Format("{0}B", (long)(tmp2));
+		float billions = (value * 1f) * 0.000000001f;
+		return string.Format("{0}B", (long)(billions));
 	}
 
 	/// <summary>
@@ -66,16 +66,16 @@ public class GUtils
 		}
 		if (value < 1000000)
 		{
-			float tmp = (value * 1f) * 0.001f;
-			return string.Format("{0:0.00}K", (tmp));
+			float thousands = (value * 1f) * 0.001f;
+			return string.Format("{0:0.00}K", (thousands));
 		}
 		if (value < 1000000000)
 		{
-			float tmp = (value * 1f) * 0.000001f;
-			return string.Format("{0:0.00}M", (tmp));
+			float millions = (value * 1f) * 0.000001f;
+			return string.Format("{0:0.00}M", (millions));
 		}
-		float tmp2 = (value * 1f) * 0.000000001f;
-		return string.Format("{0:0.00}B", (tmp2));
+		float billions = (value * 1f) * 0.000000001f;
+		return string.Format("{0:0.00}B", (billions));
 	}
 
 	/// <summary>
@@ -106,23 +106,23 @@ public class GUtils
 	/// <summary>
 	/// Uses exactly the same curve as recountFuelPrice. Keep the two in step if either changes.
 	/// </summary>
-	public static long recountLifePrice(float needFuel)
+	public static long recountLifePrice(float needLife)
 	{
-		if (needFuel < 10)
+		if (needLife < 10)
 		{
-			return (long)(needFuel * 2f);
+			return (long)(needLife * 2f);
 		}
-		if (needFuel < 50)
+		if (needLife < 50)
 		{
-			long result = (long)((needFuel - 10f) * 4f);
+			long result = (long)((needLife - 10f) * 4f);
 			return result + 20;
 		}
-		if (needFuel < 100)
+		if (needLife < 100)
 		{
-			long result = (long)((needFuel - 50f) * 6f);
+			long result = (long)((needLife - 50f) * 6f);
 			return result + 20 + 40;
 		}
-		return (long)(needFuel * 12f);
+		return (long)(needLife * 12f);
 	}
 
 	/// <summary>
@@ -131,7 +131,7 @@ public class GUtils
 	/// isUserFrozen. Outside boss mode the player's physics are frozen while cells around the
 	/// player's field cell are cleared.
 	/// </summary>
-	public static void destroyNearPlayer(int number)
+	public static void destroyNearPlayer(int bombNumber)
 	{
 		if (Game.isBossMode)
 		{
@@ -140,8 +140,8 @@ public class GUtils
 				return;
 			}
 			Game.isUserFrozen = true;
-			float tmp = Mathf.Abs(GameController.getBossCtr().transform.position.x - InGameController.getPlayer().transform.position.x);
-			GameController.getBossCtr().checkIfHit(tmp, number);
+			float distance = Mathf.Abs(GameController.getBossCtr().transform.position.x - InGameController.getPlayer().transform.position.x);
+			GameController.getBossCtr().checkIfHit(distance, bombNumber);
 			InGameController.getPlayer().playBossBombs();
 			TORVOROSyncThread.onPostStart(400, delegate
 			{
@@ -156,7 +156,7 @@ public class GUtils
 			int fieldYtmp = InGameController.getPlayer().getPlayerFieldY();
 			// The power thresholds add up. 1 adds the cells left and right, 3 the row at y+1, 5
 			// the row at y-1, 7 the row at y+2 and 9 the row at y-2, each row spanning x-1 to x+1.
-			if (number == 1)
+			if (bombNumber == 1)
 			{
 				Game.soundPlayer().playExplosionBig();
 				Game.destroyField(fieldXtmp, fieldYtmp + 1, MineralType.MineralExplosion);
@@ -191,7 +191,7 @@ public class GUtils
 					Game.destroyField(fieldXtmp, fieldYtmp - 2, MineralType.MineralExplosion);
 				}
 			}
-			else if (number == 2)
+			else if (bombNumber == 2)
 			{
 				// Starts as a plus shape. 2 fills the 3x3 square, 4 adds rows y-2 and y+2 for x-1
 				// to x+1, 6 adds columns x-2 and x+2 for y-1 to y+1, and 8 adds the four corners,
