@@ -135,7 +135,7 @@ public class IMapReplacebleController : TORVOROCustomTimeRefreshScript
             }
 
             // Jumps over the whole ring: with 10 tiles, index 3 becomes 13.
-            int newLow = (int)(box.objectPosition + objectArray.Count);
+            int newLow = box.objectPosition + objectArray.Count;
             box.transform.position = newPositionFor(newLow);
             updateItem(box, newLow);
             box.objectPosition = newLow;
@@ -151,7 +151,7 @@ public class IMapReplacebleController : TORVOROCustomTimeRefreshScript
                 return;
             }
 
-            int newHigh = (int)(box.objectPosition - objectArray.Count);
+            int newHigh = box.objectPosition - objectArray.Count;
             box.transform.position = newPositionFor(newHigh);
             updateItem(box, newHigh);
             box.objectPosition = newHigh;
@@ -187,8 +187,7 @@ public class IMapReplacebleController : TORVOROCustomTimeRefreshScript
     {
         // Centre of tile n, with a 0.03 overlap per tile: for height 1, tile 0 sits at 0.47 and
         // tile 1 at 1.44.
-        var output = new Vector3(0, (float)((double)oneObjectSize.y * (newPosition + 1) - oneObjectSize.y / 2d - (newPosition + 1) * 0.03), 2f);
-        return output;
+        return new Vector3(0, (float)((double)oneObjectSize.y * (newPosition + 1) - oneObjectSize.y / 2d - (newPosition + 1) * 0.03), 2f);
     }
 
     public virtual double getObjectHeight()

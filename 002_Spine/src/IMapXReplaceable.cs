@@ -26,7 +26,7 @@ public class IMapXReplaceable : IMapReplaceableBase
         {
             IReplacebleObject box = getLowestObject();
 
-            int newLow = (int)(box.objectPosition + objectArray.Count);
+            int newLow = box.objectPosition + objectArray.Count;
             box.transform.position = newPositionFor(newLow);
 
             updateItem(box, newLow);
@@ -36,7 +36,7 @@ public class IMapXReplaceable : IMapReplaceableBase
         {
             IReplacebleObject box = getHighestObject();
 
-            int newHigh = (int)(box.objectPosition - objectArray.Count);
+            int newHigh = box.objectPosition - objectArray.Count;
             box.transform.position = newPositionFor(newHigh);
 
             updateItem(box, newHigh);
@@ -47,8 +47,7 @@ public class IMapXReplaceable : IMapReplaceableBase
     protected override Vector3 newPositionFor(int newPosition)
     {
         // Centre of tile n along x: for width 50, tile 0 is at 25 and tile -1 is at -25.
-        var output = new Vector3((float)((double)oneObjectSize.x * (newPosition + 1) - oneObjectSize.x / 2d), offsetStatic, 2f);
-        return output;
+        return new Vector3((float)((double)oneObjectSize.x * (newPosition + 1) - oneObjectSize.x / 2d), offsetStatic, 2f);
     }
 
     public override IMapMoveDirection checkIfNeedToUpdate()

@@ -36,7 +36,7 @@ public class IMapYReplaceable : IMapReplaceableBase {
     /// The z of 2 is fixed.
     /// </summary>
     protected override Vector3 newPositionFor(int newPosition) {
-        return new Vector3(offsetStatic, (float)(oneObjectSize.y * (newPosition + 1) - oneObjectSize.y / 2), 2);
+        return new Vector3(offsetStatic, oneObjectSize.y * (newPosition + 1) - oneObjectSize.y / 2, 2);
     }
     public override IMapMoveDirection checkIfNeedToUpdate() {
         // Rounds down, so each index covers one tile height and y just below 0 is index -1.
