@@ -7,20 +7,20 @@ using UnityEngine;
 public class IMapYReplaceable : IMapReplaceableBase {
     
     protected override void updateFunction() {
-        IMapMoveDirection checkUp = checkIfNeedToUpdate();
-        if (IMapMoveDirection.MoveNone == checkUp) {
+        IMapMoveDirection moveDirection = checkIfNeedToUpdate();
+        if (IMapMoveDirection.MoveNone == moveDirection) {
             return;
         }
         // Moving up takes the lowest tile and puts it one full set above, so the same tiles keep
         // covering the view.
-        if (IMapMoveDirection.MoveUp == checkUp) {
+        if (IMapMoveDirection.MoveUp == moveDirection) {
             IReplacebleObject userDown = getLowestObject();
             // With 8 tiles, a tile at index 3 jumps to index 11.
             int newPos = userDown.objectPosition + objectArray.Count;
             userDown.transform.position = newPositionFor(newPos);
             updateItem(userDown, newPos);
             userDown.objectPosition = newPos;
-        } else if (IMapMoveDirection.MoveDown == checkUp) {
+        } else if (IMapMoveDirection.MoveDown == moveDirection) {
             IReplacebleObject userUp = getHighestObject();
             
             // This mirrors the move up: the highest tile drops by the tile count, for example from
@@ -82,11 +82,11 @@ public class IMapYReplaceable : IMapReplaceableBase {
             return;
         }
         max++;
-        IReplacebleObject userObj2 = userObj.nextEight;
+        IReplacebleObject nextUserObj = userObj.nextEight;
         int newPosUpY = posNow + 1; 
-        userObj2.transform.position = newPositionFor(newPosUpY);
-        userObj2.objectPosition = newPosUpY;
-        checkNext(userObj2, newPosUpY, max);
+        nextUserObj.transform.position = newPositionFor(newPosUpY);
+        nextUserObj.objectPosition = newPosUpY;
+        checkNext(nextUserObj, newPosUpY, max);
     }
     public override void recountNewPositionOfBoxs() {
         if (objectArray == null) {
@@ -95,10 +95,10 @@ public class IMapYReplaceable : IMapReplaceableBase {
         // The set starts startUpdatePos+1 slots below the player's slot, and each array entry
         // takes the next slot up. Unlike forceUpdateOnlyPosition, this also refreshes the
         // contents.
-        int diffY = (int)System.Math.Floor(movableObject.position.y / getObjectHeight()) - (startUpdatePos + 1);
+        int startPos = (int)System.Math.Floor(movableObject.position.y / getObjectHeight()) - (startUpdatePos + 1);
         for (int i = 0; i < objectArray.Count; i++) {
             IReplacebleObject boxifyObj = (IReplacebleObject)objectArray[i];
-            int newPos = diffY + i;
+            int newPos = startPos + i;
             boxifyObj.transform.position = newPositionFor(newPos);
             boxifyObj.objectPosition = newPos;
             updateItem(boxifyObj, newPos);
