@@ -39,7 +39,7 @@ public abstract class MapXY : IMapXYReplaceable
 
     protected override Vector3 newPositionFor(int newPositionX, int newPositionY)
     {
-        return new Vector3((float)((double)oneObjectSize.x * (double)newPositionX), (float)((double)oneObjectSize.y * (double)newPositionY), 2f);
+        return new Vector3(oneObjectSize.x * newPositionX, oneObjectSize.y * newPositionY, 2f);
     }
 
     public void repositionWorld()

@@ -30,7 +30,7 @@ public class MissionsActions : TORVOROGuiPanelInterface
 		}
 		for (int id = 0; id <= (int)MissionType.mission_tresure_5; id++)
 		{
-			GameObject rowObj = (GameObject)Instantiate(missionRow.gameObject, Vector3.zero, Quaternion.identity);
+			GameObject rowObj = Instantiate(missionRow.gameObject, Vector3.zero, Quaternion.identity);
 			rowObj.name = "mission_" + id;
 			rowObj.transform.SetParent(gridMissions.transform);
 			rowObj.transform.localScale = Vector3.one;
