@@ -11,8 +11,8 @@ public class GlobalRewardBtnScript : TORVOROButtonBaseScript {
     /// The long is cast to ulong before formatting, so a negative amount wraps to a very large
     /// number.
     /// </summary>
-    public void attachValues(long txt, string spriteID) {
-        tvCount.text = Game.showMoney((ulong)txt);
+    public void attachValues(long amount, string spriteID) {
+        tvCount.text = Game.showMoney((ulong)amount);
         icoSprite.spriteName = spriteID;
     }
 

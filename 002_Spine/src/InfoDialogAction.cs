@@ -16,9 +16,9 @@ public class InfoDialogAction : TORVOROGuiPanelInterface
 		btnOK.addOnClickDelegate(this, "onClickOK");
 	}
 
-	public void showInfoMessage(string message, string name, string textureName)
+	public void showInfoMessage(string message, string title, string textureName)
 	{
-		lTitle.text = name;
+		lTitle.text = title;
 		lMessage.text = message;
 		icon.spriteName = textureName;
 	}
