@@ -193,7 +193,7 @@ public class GameSaveData
 
             // Missing slots default to 255, meaning empty.
             activeButtonActions = convert<byte>(gd.activeButtonActions, 
-                Config.BUTTON_ACTIONS_COUNT, 255);
+                Config.BUTTON_ACTIONS_COUNT, (byte)ActionButtonType.None);
 
             activeTotalMinerals = convert<short>(gd.activeTotalMinerals, 50, 0);
 
@@ -299,7 +299,7 @@ public class GameSaveData
         for (int i = 0; i < Config.BUTTON_ACTIONS_COUNT; i++)
         {
             if (getActionIdForPos(i) == -1
-                || getActionIdForPos(i) == 255)
+                || getActionIdForPos(i) == (int)ActionButtonType.None)
             {
                 activeButtonActions[i] = (byte)buttonType;
                 return true;
@@ -500,7 +500,7 @@ public class GameSaveData
             activeAction[4] = 200;
             activeAction[5] = 200;
 
-            for (int i = 0; i <= 28; i++)
+            for (int i = 0; i <= (int)MineralType.mineralTen; i++)
             {
                 activeMinerals[i] = 200;
             }
