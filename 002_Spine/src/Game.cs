@@ -161,10 +161,10 @@ public class Game : TORVORO
 			return;
 
 		try {
-			UM_Score longValue = getLongValue(typeFor);
+			UM_Score storedScore = getLongValue(typeFor);
 			// A null stored score also cancels the submit, so a board with no loaded score never
 			// receives one.
-			if (longValue == null || longValue.LongScore > newScore)
+			if (storedScore == null || storedScore.LongScore > newScore)
 			{
 				TORVORO.d("Submit score - canceled for " + typeFor);
 				return;
@@ -236,22 +236,22 @@ public class Game : TORVORO
 		try {
 			// Remote values override the built-in cost and value tables; any failure keeps the
 			// defaults and is only logged.
-			int[] lvl = (int[])TORVORO.data ().getArray ("BASE_COST_VALUE").ToArray (typeof(int));
-			if (lvl != null)
-				Config.BASE_COST_VALUE = lvl;
-			lvl = (int[])TORVORO.data ().getArray ("TRESURE_VALUE").ToArray (typeof(int));
-			if (lvl != null)
-				Config.TRESURE_VALUE = lvl;
+			int[] intTable = (int[])TORVORO.data ().getArray ("BASE_COST_VALUE").ToArray (typeof(int));
+			if (intTable != null)
+				Config.BASE_COST_VALUE = intTable;
+			intTable = (int[])TORVORO.data ().getArray ("TRESURE_VALUE").ToArray (typeof(int));
+			if (intTable != null)
+				Config.TRESURE_VALUE = intTable;
 
-			float[] lvl2 = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.PART_ONE_COST = lvl2;
-			lvl2 = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.ACTION_COST = lvl2;
-			lvl2 = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
-			if (lvl2 != null)
-				Config.MINERAL_COST = lvl2;
+			float[] floatTable = (float[])TORVORO.data ().getArray ("PART_ONE_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.PART_ONE_COST = floatTable;
+			floatTable = (float[])TORVORO.data ().getArray ("ACTION_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.ACTION_COST = floatTable;
+			floatTable = (float[])TORVORO.data ().getArray ("MINERAL_COST").ToArray (typeof(float));
+			if (floatTable != null)
+				Config.MINERAL_COST = floatTable;
 
 			// 30 and 10 are the fallbacks when the remote data has no such key.
 			Config.NEW_LIFE_COST = TORVORO.data().getInt("NEW_LIFE_COST", 30);
@@ -411,12 +411,12 @@ public class Game : TORVORO
 	public static int GetSDKLevel()
 	{
 		IntPtr  VERSION = AndroidJNI.FindClass("android.os.Build$VERSION");
-		IntPtr  f       = AndroidJNI.GetStaticFieldID(VERSION, "SDK_INT", "I");
-		int     num     = AndroidJNI.GetStaticIntField(VERSION, f);
+		IntPtr  sdkIntField = AndroidJNI.GetStaticFieldID(VERSION, "SDK_INT", "I");
+		int     sdkLevel = AndroidJNI.GetStaticIntField(VERSION, sdkIntField);
 		
-		Log.d("ANDROID VERSION: " + num);
+		Log.d("ANDROID VERSION: " + sdkLevel);
 
-		return num;
+		return sdkLevel;
 	}
 
 	/// <summary>
@@ -592,7 +592,7 @@ public class Game : TORVORO
 				return;
 			
 			// Each dug cell lowers progress bar 1 by 0.1.
-			Game.game().activeProgressBars[1] -= 0.1f;
+			Game.game().activeProgressBars[(int)ProgressType.Fuel] -= 0.1f;
 
 			MineralType m = Game.getMineralTypeInField (x, y);
 
@@ -633,37 +633,37 @@ public class Game : TORVORO
 				if (m == MineralType.mineral_lawa_0 || m == MineralType.mineral_lawa_1) {
 					// Lava takes 80% of the maximum life, reduced by the resistance: with a max of
 					// 100 and 25% resistance it takes 60.
-					float val = Game.game().maxProgressBars [0] * 0.8f;
+					float val = Game.game().maxProgressBars [(int)ProgressType.Life] * 0.8f;
 					if (Game.game().activeLawaResistancePercent > 0f) {
 						val -= val * (Game.game().activeLawaResistancePercent / 100f);
 					}
 
-					Game.game().increment (40, true);
+					Game.game().increment ((int)StatisticsType.mission_lawa, true);
 
 					Game.lostLife (val, null);
 					// Lava leaves a bomb item and returns early, so the cell is not cleared below.
-					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemBOMB;
+					Game.game().activeFieldArray [x] [y] = (byte)MineralType.itemBOMB;
 					return;
 				} else if (m == MineralType.mineral_gas_0 || m == MineralType.mineral_gas_1) {
 					// Gas takes 60% of the maximum life, reduced by gas resistance in the same
 					// way.
-					float val = Game.game().maxProgressBars [0] * 0.6f;
+					float val = Game.game().maxProgressBars [(int)ProgressType.Life] * 0.6f;
 					if (Game.game().activeGasRersistancePercent > 0f) {
 						val -= val * (Game.game().activeGasRersistancePercent / 100f);
 					}
 
-					Game.game().increment (41, true);
+					Game.game().increment ((int)StatisticsType.mission_gas, true);
 
 					Game.lostLife (val, null);
 					// Gas leaves a nitro item and likewise skips the final clearing.
-					Game.game().activeFieldArray [x] [y] = (byte)(int)MineralType.itemNITRO;
+					Game.game().activeFieldArray [x] [y] = (byte)MineralType.itemNITRO;
 					return;
 				} 
 				
 				Game.game().activeScore += 5;
 			}
 			
-			Game.game().activeFieldArray [x] [y] = (byte)((int)MineralType.mineralNONE);
+			Game.game().activeFieldArray [x] [y] = (byte)MineralType.mineralNONE;
 		} catch(Exception ex) {
 			Debug.LogException(ex);
 		}
@@ -676,7 +676,7 @@ public class Game : TORVORO
 		if (x >= game().activeFieldArray.Length || y >= game().activeFieldArray [0].Length)
 			return;
 
-		game().activeFieldArray [x] [y] = (byte)((int)newFieldType);
+		game().activeFieldArray [x] [y] = (byte)newFieldType;
 	}
 
 	/// <summary>
@@ -687,13 +687,13 @@ public class Game : TORVORO
 	}
 
 	public static void lostLife(float life, string text) {
-		Game.game().activeProgressBars [0] -= life;
+		Game.game().activeProgressBars [(int)ProgressType.Life] -= life;
 		
 		// The damage counter is in thousandths: a loss of 1.5 adds 1500.
-		Game.game().incrementBy(43, (int)(life*1000), true);
+		Game.game().incrementBy((int)StatisticsType.mission_total_life_lost, (int)(life*1000), true);
 		
-		if (Game.game().activeProgressBars [0] < 0) {
-			Game.game().activeProgressBars [0] = 0;
+		if (Game.game().activeProgressBars [(int)ProgressType.Life] < 0) {
+			Game.game().activeProgressBars [(int)ProgressType.Life] = 0;
 		}
 
 		if ((int)life <= 0)
@@ -723,7 +723,7 @@ public class Game : TORVORO
 		
 		// Diamond items and empty cells keep their type; only other cells are overwritten.
 		if (blockType != (int)MineralType.itemDIAMOND && blockType != (int)MineralType.mineralNONE)
-			game().activeFieldArray [x] [y] = (byte)((int)type);
+			game().activeFieldArray [x] [y] = (byte)type;
 		
 		Game.get ().playerObj.checkIfNeedDestroyStoneFor (x, y);
 	}
@@ -909,9 +909,7 @@ public class Game : TORVORO
 
 	public static long getTime() {
 		// Seconds since the Unix epoch in UTC.
-		var time= (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
-
-		return time;
+		return (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
 	}
 
 	#endregion

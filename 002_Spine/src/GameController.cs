@@ -25,7 +25,7 @@ public class GameController : TORVOROGameSceneController
     /// Shared game state read by other scripts such as MovableHorizontalArea; Run lets the
     /// background scroll, Die triggers the respawn screen in Update.
     /// </summary>
-    public static GameLiveStatus mainGS = 0;
+    public static GameLiveStatus mainGS = GameLiveStatus.Pause;
 
     public GameWorld gameWorldObj;
 
@@ -203,8 +203,7 @@ public class GameController : TORVOROGameSceneController
 
             // Both branches end by showing the daily reward, then the main UI and input, then
             // resuming; the tutorial only adds a step in front.
-            bool tutorialOpen = TutorialGui.canShowTutorialFor(TutorialType.TUTORIAL_START);
-            if (tutorialOpen)
+            if (TutorialGui.canShowTutorialFor(TutorialType.TUTORIAL_START))
             {
                 GameActions.create().onShow();
                 DiggerInputManager.setVisibility(true);
@@ -383,7 +382,7 @@ public class GameController : TORVOROGameSceneController
 
         // Death is either the Die status or either of the first two progress bars reaching zero or
         // below.
-        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[(int)ProgressType.Life] <= 0 || Game.game().activeProgressBars[(int)ProgressType.Fuel] <= 0)
         {
             if (getEndGameUI().isActiveAndEnabled) return false;
             getEndGameUI().onShow();
@@ -399,7 +398,7 @@ public class GameController : TORVOROGameSceneController
 
     private void Update()
     {
-        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[0] <= 0 || Game.game().activeProgressBars[1] <= 0)
+        if (mainGS == GameLiveStatus.Die || Game.game().activeProgressBars[(int)ProgressType.Life] <= 0 || Game.game().activeProgressBars[(int)ProgressType.Fuel] <= 0)
         {
             // The end screen waits until the dying animation has finished.
             if (!InGameController.getPlayer().isDyingAnimation)
@@ -442,8 +441,8 @@ public class GameController : TORVOROGameSceneController
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife)
     {
-        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+        Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+        Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
 
         InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
 
@@ -456,8 +455,8 @@ public class GameController : TORVOROGameSceneController
 
     public virtual void buyNewLifeForDiggi(bool isFreeLife, float posX, float posY)
     {
-        Game.game().activeProgressBars[0] = Game.game().maxProgressBars[0];
-        Game.game().activeProgressBars[1] = Game.game().maxProgressBars[1];
+        Game.game().activeProgressBars[(int)ProgressType.Life] = Game.game().maxProgressBars[(int)ProgressType.Life];
+        Game.game().activeProgressBars[(int)ProgressType.Fuel] = Game.game().maxProgressBars[(int)ProgressType.Fuel];
         Game.game().activePositionX = posX;
         Game.game().activePositionY = posY;
         InGameController.@get().restartPlayerAfterDeath(Game.game(), false);
@@ -478,8 +477,7 @@ public class GameController : TORVOROGameSceneController
             return;
         }
 
-        var isShowed = Game.game().activeDialogs[(int)messageID];
-        if (isShowed == 1)
+        if (Game.game().activeDialogs[(int)messageID] == 1)
         {
             return;
         }
@@ -593,14 +591,14 @@ public class GameController : TORVOROGameSceneController
         {
             try
             {
-                int[] ints = (int[])Game.game().basePosition[i];
-                GameObject tb;
-                tb = ((GameObject)Instantiate(baseBuilder));
+                int[] basePos = (int[])Game.game().basePosition[i];
+                GameObject baseObject;
+                baseObject = Instantiate(baseBuilder);
 
-                BuildBaseScript oldBase = tb.GetComponent<BuildBaseScript>();
+                BuildBaseScript oldBase = baseObject.GetComponent<BuildBaseScript>();
                 oldBase.transform.SetParent(getGameWorld().transform);
                 oldBase.isAlreadyBuild = Game.game().activeBaseBuilded[i];
-                oldBase.createBase(ints, i);
+                oldBase.createBase(basePos, i);
                 arrayBases.Add(oldBase);
             }
             catch (Exception ex)
