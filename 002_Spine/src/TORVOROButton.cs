@@ -33,7 +33,7 @@ public class TORVOROButton : MonoBehaviour
 
   public void addOnClickDelegate(MonoBehaviour parent, string functionName)
   {
-    if ((UnityEngine.Object) this.btnAction == (UnityEngine.Object) null)
+    if (this.btnAction == null)
       this.btnAction = this.GetComponent<UIButton>();
     // Set replaces any earlier click handlers instead of adding to them.
     EventDelegate.Set(this.btnAction.onClick, new EventDelegate(parent, functionName));
@@ -41,29 +41,29 @@ public class TORVOROButton : MonoBehaviour
 
   public void disableBtn()
   {
-    if ((UnityEngine.Object) this.btnAction != (UnityEngine.Object) null)
+    if (this.btnAction != null)
       this.btnAction.SetState(UIButtonColor.State.Disabled, true);
-    if (!((UnityEngine.Object) this.boxColider != (UnityEngine.Object) null))
+    if (this.boxColider == null)
       return;
     this.boxColider.enabled = false;
   }
 
   public void disableBtnWithoutCollision()
   {
-    if (!((UnityEngine.Object) this.btnAction != (UnityEngine.Object) null))
+    if (this.btnAction == null)
       return;
     this.btnAction.SetState(UIButtonColor.State.Disabled, true);
-    ((Behaviour) this.btnAction).enabled = false;
+    this.btnAction.enabled = false;
   }
 
   public void enableBtn()
   {
-    if ((UnityEngine.Object) this.btnAction != (UnityEngine.Object) null)
+    if (this.btnAction != null)
     {
       this.btnAction.SetState(UIButtonColor.State.Normal, true);
-      ((Behaviour) this.btnAction).enabled = true;
+      this.btnAction.enabled = true;
     }
-    if (!((UnityEngine.Object) this.boxColider != (UnityEngine.Object) null))
+    if (this.boxColider == null)
       return;
     this.boxColider.enabled = true;
   }
@@ -74,23 +74,23 @@ public class TORVOROButton : MonoBehaviour
     this.boxColider = this.GetComponent<BoxCollider>();
     try
     {
-      this.tweenTarget = ((Component) this).gameObject.transform;
+      this.tweenTarget = this.gameObject.transform;
       // Recolouring uses only the first child; GetChild throws when there are no children, which
       // the empty catch hides, leaving no colour listeners.
-      Transform child = ((Component) this).gameObject.transform.GetChild(0);
-      if ((UnityEngine.Object) child != (UnityEngine.Object) null)
+      Transform child = this.gameObject.transform.GetChild(0);
+      if (child != null)
       {
-        this.icoButton = ((Component) child).gameObject.GetComponent<UISprite>();
-        if ((UnityEngine.Object) this.icoButton != (UnityEngine.Object) null && this.changeColorForChildren)
+        this.icoButton = child.gameObject.GetComponent<UISprite>();
+        if (this.icoButton != null && this.changeColorForChildren)
           this.icoButton.color = this.normalTextColor;
-        this.txtButton = ((Component) child).gameObject.GetComponent<UILabel>();
-        if ((UnityEngine.Object) this.txtButton != (UnityEngine.Object) null && this.changeColorForChildren)
+        this.txtButton = child.gameObject.GetComponent<UILabel>();
+        if (this.txtButton != null && this.changeColorForChildren)
           this.txtButton.color = this.normalTextColor;
         // The same handler serves select and press, so both tint the child with the selected
         // colour.
-        UIEventListener.Get(((Component) this).gameObject).onSelect = new UIEventListener.BoolDelegate(this.onSelectIco);
-        UIEventListener.Get(((Component) this).gameObject).onPress = new UIEventListener.BoolDelegate(this.onSelectIco);
-        UIEventListener.Get(((Component) this).gameObject).onClick = new UIEventListener.VoidDelegate(this.onClickIco);
+        UIEventListener.Get(this.gameObject).onSelect = new UIEventListener.BoolDelegate(this.onSelectIco);
+        UIEventListener.Get(this.gameObject).onPress = new UIEventListener.BoolDelegate(this.onSelectIco);
+        UIEventListener.Get(this.gameObject).onClick = new UIEventListener.VoidDelegate(this.onClickIco);
       }
     }
     catch
@@ -101,13 +101,13 @@ public class TORVOROButton : MonoBehaviour
     {
       this.btnAction.defaultColor = this.normalBckColor;
       this.btnAction.pressed = this.selectedBckColor;
-      this.btnAction.hover = (Color) Color.white;
+      this.btnAction.hover = Color.white;
     }
     if (this.forceClearButtonColors)
     {
-      this.btnAction.defaultColor = (Color) Color.white;
-      this.btnAction.pressed = (Color) Color.white;
-      this.btnAction.hover = (Color) Color.white;
+      this.btnAction.defaultColor = Color.white;
+      this.btnAction.pressed = Color.white;
+      this.btnAction.hover = Color.white;
     }
     this.onAwake();
   }
@@ -125,7 +125,7 @@ public class TORVOROButton : MonoBehaviour
     if (this.mStarted)
       return;
     this.mStarted = true;
-    if ((UnityEngine.Object) this.tweenTarget == (UnityEngine.Object) null)
+    if (this.tweenTarget == null)
       this.tweenTarget = this.transform;
     this.mScale = this.tweenTarget.localScale;
   }
@@ -134,7 +134,7 @@ public class TORVOROButton : MonoBehaviour
   {
     if (!this.mStarted)
       return;
-    this.OnHover(UICamera.IsHighlighted(((Component) this).gameObject));
+    this.OnHover(UICamera.IsHighlighted(this.gameObject));
   }
 
   /// <summary>
@@ -142,13 +142,13 @@ public class TORVOROButton : MonoBehaviour
   /// </summary>
   private void OnDisable()
   {
-    if (!this.mStarted || !((UnityEngine.Object) this.tweenTarget != (UnityEngine.Object) null))
+    if (!this.mStarted || this.tweenTarget == null)
       return;
-    TweenScale component = ((Component) this.tweenTarget).GetComponent<TweenScale>();
-    if (!((UnityEngine.Object) component != (UnityEngine.Object) null))
+    TweenScale scaleTween = this.tweenTarget.GetComponent<TweenScale>();
+    if (scaleTween == null)
       return;
-    component.value = this.mScale;
-    ((Behaviour) component).enabled = false;
+    scaleTween.value = this.mScale;
+    scaleTween.enabled = false;
   }
 
   private void OnPress(bool isPressed)
@@ -157,9 +157,9 @@ public class TORVOROButton : MonoBehaviour
       return;
     if (!this.mStarted)
       this.Start();
-    TweenScale.Begin(((Component) this.tweenTarget).gameObject, this.duration, isPressed ? Vector3.Scale(this.mScale, this.pressed) : (UICamera.IsHighlighted(((Component) this).gameObject) ? Vector3.Scale(this.mScale, this.hover) : this.mScale)).method = UITweener.Method.EaseInOut;
+    TweenScale.Begin(this.tweenTarget.gameObject, this.duration, isPressed ? Vector3.Scale(this.mScale, this.pressed) : (UICamera.IsHighlighted(this.gameObject) ? Vector3.Scale(this.mScale, this.hover) : this.mScale)).method = UITweener.Method.EaseInOut;
     // Sound plays on press down only, not on release.
-    if (!this.enableAutoSound || !(isPressed & (UnityEngine.Object) TORVOROFactorySound.Instance() != (UnityEngine.Object) null))
+    if (!this.enableAutoSound || !(isPressed & TORVOROFactorySound.Instance() != null))
       return;
     TORVOROFactorySound.Instance().playClickButton();
   }
@@ -170,7 +170,7 @@ public class TORVOROButton : MonoBehaviour
       return;
     if (!this.mStarted)
       this.Start();
-    TweenScale.Begin(((Component) this.tweenTarget).gameObject, this.duration, isOver ? Vector3.Scale(this.mScale, this.hover) : this.mScale).method = UITweener.Method.EaseInOut;
+    TweenScale.Begin(this.tweenTarget.gameObject, this.duration, isOver ? Vector3.Scale(this.mScale, this.hover) : this.mScale).method = UITweener.Method.EaseInOut;
   }
 
   private void OnSelect(bool isSelected)
@@ -185,14 +185,14 @@ public class TORVOROButton : MonoBehaviour
   {
     if (!this.enableAutoColor)
       return;
-    if ((UnityEngine.Object) this.icoButton != (UnityEngine.Object) null)
+    if (this.icoButton != null)
     {
       if (state)
         this.icoButton.color = this.selectedTextColor;
       else
         this.icoButton.color = this.normalTextColor;
     }
-    if (!((UnityEngine.Object) this.txtButton != (UnityEngine.Object) null))
+    if (this.txtButton == null)
       return;
     if (state)
       this.txtButton.color = this.selectedTextColor;
@@ -207,9 +207,9 @@ public class TORVOROButton : MonoBehaviour
   {
     if (!this.enableAutoColor)
       return;
-    if ((UnityEngine.Object) this.icoButton != (UnityEngine.Object) null)
+    if (this.icoButton != null)
       this.icoButton.color = this.normalTextColor;
-    if (!((UnityEngine.Object) this.txtButton != (UnityEngine.Object) null))
+    if (this.txtButton == null)
       return;
     this.txtButton.color = this.normalTextColor;
   }
