@@ -17,30 +17,30 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
     this.setNewValue();
     this.endValue = this.actualValue;
     this.arrayWithLabelCpy = new ArrayList();
-    for (int index = 0; index < (int) this.labelNumber; ++index)
+    for (int index = 0; index < this.labelNumber; ++index)
     {
-      GameObject gameObject = NGUITools.AddChild(((Component) this).gameObject, this.prefabLabel);
-      UITweener component = gameObject.GetComponent<UITweener>();
-      if ((UnityEngine.Object) component != (UnityEngine.Object) null)
-        component.AddOnFinished((EventDelegate.Callback) (() => gameObject.SetActive(false)));
-      gameObject.SetActive(false);
-      this.arrayWithLabelCpy.Add((object) gameObject);
+      GameObject labelCopy = NGUITools.AddChild(this.gameObject, this.prefabLabel);
+      UITweener tweener = labelCopy.GetComponent<UITweener>();
+      if (tweener != null)
+        tweener.AddOnFinished(() => labelCopy.SetActive(false));
+      labelCopy.SetActive(false);
+      this.arrayWithLabelCpy.Add(labelCopy);
     }
     // The prefab is destroyed after the pool is built, so it must be a scene object used only
     // here.
-    UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.prefabLabel);
+    UnityEngine.Object.DestroyImmediate(this.prefabLabel);
   }
 
   private void playAnimationFor(GameObject childToShow, string newText)
   {
-    if ((UnityEngine.Object) childToShow == (UnityEngine.Object) null)
+    if (childToShow == null)
       return;
-    UIPlayTween component1 = childToShow.GetComponent<UIPlayTween>();
-    if ((UnityEngine.Object) component1 == (UnityEngine.Object) null)
+    UIPlayTween playTween = childToShow.GetComponent<UIPlayTween>();
+    if (playTween == null)
       return;
     childToShow.GetComponent<UILabel>().text = newText;
     childToShow.SetActive(true);
-    component1.Play(true);
+    playTween.Play(true);
   }
 
   /// <summary>
@@ -50,10 +50,10 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
   public override void updateValue(float difference)
   {
     base.updateValue(difference);
-    if ((double) difference > 0.0)
-      this.addTopText("+ " + (object) (int) difference);
+    if (difference > 0f)
+      this.addTopText("+ " + (int) difference);
     else
-      this.addTopText("- " + (object) (int) -difference);
+      this.addTopText("- " + (int) -difference);
   }
 
   public void updateToValue(float toValue)
@@ -62,15 +62,15 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
     // values show nothing.
     float difference = toValue - this.endValue;
     base.updateValue(difference);
-    if ((double) difference > 0.0)
+    if (difference > 0f)
     {
-      this.addTopText("+ " + (object) (int) difference);
+      this.addTopText("+ " + (int) difference);
     }
     else
     {
-      if ((double) difference >= 0.0)
+      if (difference >= 0f)
         return;
-      this.addTopText("- " + (object) (int) -difference);
+      this.addTopText("- " + (int) -difference);
     }
   }
 
@@ -81,19 +81,19 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
   {
     if (this.arrayWithLabelCpy == null)
       return;
-    GameObject gameObject = (GameObject) null;
+    GameObject freeLabel = null;
     for (int index = 0; index < this.arrayWithLabelCpy.Count; ++index)
     {
       GameObject childToShow = (GameObject) this.arrayWithLabelCpy[index];
       if (!childToShow.activeSelf)
       {
-        gameObject = childToShow;
+        freeLabel = childToShow;
         break;
       }
     }
-    if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+    if (freeLabel == null)
       return;
-    this.playAnimationFor(gameObject, newText);
+    this.playAnimationFor(freeLabel, newText);
   }
 
   public void addTopText(string newText, bool withAnimation)
@@ -109,19 +109,19 @@ public class TORVOROAnimCounterLabel : TORVOROCounterLabel
     {
       if (this.arrayWithLabelCpy == null)
         return;
-      GameObject gameObject = (GameObject) null;
+      GameObject freeLabel = null;
       for (int index = 0; index < this.arrayWithLabelCpy.Count; ++index)
       {
         GameObject childToShow = (GameObject) this.arrayWithLabelCpy[index];
         if (!childToShow.activeSelf)
         {
-          gameObject = childToShow;
+          freeLabel = childToShow;
           break;
         }
       }
-      if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+      if (freeLabel == null)
         return;
-      this.playAnimationFor(gameObject, newText);
+      this.playAnimationFor(freeLabel, newText);
     }
   }
 

@@ -16,31 +16,31 @@ public class TORVOROAnimLabel : MonoBehaviour
   {
     this.labelNormal = this.GetComponent<UILabel>();
     this.arrayWithLabelCpy = new ArrayList();
-    for (int index = 0; index < (int) this.labelNumber; ++index)
+    for (int index = 0; index < this.labelNumber; ++index)
     {
-      GameObject gameObject = NGUITools.AddChild(((Component) this).gameObject, this.prefabLabel);
-      UITweener component = gameObject.GetComponent<UITweener>();
-      if ((UnityEngine.Object) component != (UnityEngine.Object) null)
-        component.AddOnFinished((EventDelegate.Callback) (() => gameObject.SetActive(false)));
-      gameObject.SetActive(false);
-      this.arrayWithLabelCpy.Add((object) gameObject);
+      GameObject labelCopy = NGUITools.AddChild(this.gameObject, this.prefabLabel);
+      UITweener tweener = labelCopy.GetComponent<UITweener>();
+      if (tweener != null)
+        tweener.AddOnFinished(() => labelCopy.SetActive(false));
+      labelCopy.SetActive(false);
+      this.arrayWithLabelCpy.Add(labelCopy);
     }
     // The prefab is destroyed after the copies are made, so it cannot be shared by several labels.
-    UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.prefabLabel);
+    UnityEngine.Object.DestroyImmediate(this.prefabLabel);
   }
 
   private void playAnimationFor(GameObject childToShow, string textToShow)
   {
-    if ((UnityEngine.Object) childToShow == (UnityEngine.Object) null)
+    if (childToShow == null)
       return;
-    UITweener component1 = childToShow.GetComponent<UITweener>();
-    if ((UnityEngine.Object) component1 == (UnityEngine.Object) null)
+    UITweener tweener = childToShow.GetComponent<UITweener>();
+    if (tweener == null)
       return;
     childToShow.GetComponent<UILabel>().text = textToShow;
     // Reset first so a reused copy starts from the beginning of its tween.
-    component1.ResetToBeginning();
+    tweener.ResetToBeginning();
     childToShow.SetActive(true);
-    component1.PlayForward();
+    tweener.PlayForward();
   }
 
   public void addTopText(string newText)
@@ -51,17 +51,17 @@ public class TORVOROAnimLabel : MonoBehaviour
     }
     else
     {
-      GameObject childToShow = (GameObject) null;
+      GameObject childToShow = null;
       for (int index = 0; index < this.arrayWithLabelCpy.Count; ++index)
       {
-        GameObject gameObject = (GameObject) this.arrayWithLabelCpy[index];
-        if (!gameObject.activeSelf)
+        GameObject labelCopy = (GameObject) this.arrayWithLabelCpy[index];
+        if (!labelCopy.activeSelf)
         {
-          childToShow = gameObject;
+          childToShow = labelCopy;
           break;
         }
       }
-      if ((UnityEngine.Object) childToShow == (UnityEngine.Object) null)
+      if (childToShow == null)
       {
         this.labelNormal.text = newText;
       }
@@ -79,24 +79,24 @@ public class TORVOROAnimLabel : MonoBehaviour
   {
     if (this.arrayWithLabelCpy == null)
       return;
-    GameObject gameObject = (GameObject) null;
+    GameObject freeLabel = null;
     for (int index = 0; index < this.arrayWithLabelCpy.Count; ++index)
     {
       GameObject childToShow = (GameObject) this.arrayWithLabelCpy[index];
       if (!childToShow.activeSelf)
       {
-        gameObject = childToShow;
+        freeLabel = childToShow;
         break;
       }
     }
-    if ((UnityEngine.Object) gameObject == (UnityEngine.Object) null)
+    if (freeLabel == null)
       return;
-    this.playAnimationFor(gameObject, newText);
+    this.playAnimationFor(freeLabel, newText);
   }
 
   public void updateText(string newText)
   {
-    if ((UnityEngine.Object) this.labelNormal == (UnityEngine.Object) null)
+    if (this.labelNormal == null)
       return;
     this.labelNormal.text = newText;
   }
