@@ -9,7 +9,7 @@ public class TORVOROButtonDefaultLanguageScript : TORVOROCustomTimeRefreshScript
   public UI2DSprite icoFlag;
   public UILabel tvText;
   public Sprite[] flagSprites;
-  private string prevStr;
+  private string prevLanguage;
 
   private void Awake()
   {
@@ -19,7 +19,7 @@ public class TORVOROButtonDefaultLanguageScript : TORVOROCustomTimeRefreshScript
 
   public override void customUpdate()
   {
-    if (!((Behaviour) this).isActiveAndEnabled)
+    if (!this.isActiveAndEnabled)
       return;
     this.initButton();
   }
@@ -27,12 +27,12 @@ public class TORVOROButtonDefaultLanguageScript : TORVOROCustomTimeRefreshScript
   protected void initButton()
   {
     // Skips work when the language has not changed since the last refresh.
-    if (TORVORO.conf() == null || this.prevStr == TORVORO.conf().language)
+    if (TORVORO.conf() == null || this.prevLanguage == TORVORO.conf().language)
       return;
-    if ((UnityEngine.Object) this.tvText != (UnityEngine.Object) null && TORVOROConst.languageDictionary.ContainsKey(TORVORO.conf().language))
+    if (this.tvText != null && TORVOROConst.languageDictionary.ContainsKey(TORVORO.conf().language))
       this.tvText.text = TORVOROConst.languageDictionary[TORVORO.conf().language][0];
     this.onSetFlag();
-    this.prevStr = TORVORO.conf().language;
+    this.prevLanguage = TORVORO.conf().language;
   }
 
   private void onSetFlag()
@@ -42,7 +42,7 @@ public class TORVOROButtonDefaultLanguageScript : TORVOROCustomTimeRefreshScript
       if (TORVOROConst.languageDictionary.ContainsKey(TORVORO.conf().language))
         this.icoFlag.sprite2D = this.findFlagForName(TORVOROConst.languageDictionary[TORVORO.conf().language][1]);
       else
-        this.icoFlag.sprite2D = (Sprite) null;
+        this.icoFlag.sprite2D = null;
     }
     catch (Exception ex)
     {
@@ -58,7 +58,7 @@ public class TORVOROButtonDefaultLanguageScript : TORVOROCustomTimeRefreshScript
   {
     for (int index = 0; index < this.flagSprites.Length; ++index)
     {
-      if (((UnityEngine.Object) this.flagSprites[index]).name.Equals("flag" + nameAsEN))
+      if (this.flagSprites[index].name.Equals("flag" + nameAsEN))
         return this.flagSprites[index];
     }
     return this.flagSprites[0];

@@ -18,13 +18,13 @@ public class TORVOROButtonLanguageScript : TORVOROButtonBaseScript
   /// </summary>
   protected override void initButton()
   {
-    if ((UnityEngine.Object) this.tvText != (UnityEngine.Object) null && TORVOROConst.languageDictionary.ContainsKey(this.languageID))
+    if (this.tvText != null && TORVOROConst.languageDictionary.ContainsKey(this.languageID))
       this.tvText.text = TORVOROConst.languageDictionary[this.languageID][0];
     this.onSetFlag(this.languageID);
-    UIButton component = this.GetComponent<UIButton>();
-    if ((UnityEngine.Object) component == (UnityEngine.Object) null)
+    UIButton button = this.GetComponent<UIButton>();
+    if (button == null)
       return;
-    EventDelegate.Add(component.onClick, new EventDelegate.Callback(this.onChangeLanguage));
+    EventDelegate.Add(button.onClick, new EventDelegate.Callback(this.onChangeLanguage));
   }
 
   /// <summary>
@@ -44,10 +44,10 @@ public class TORVOROButtonLanguageScript : TORVOROButtonBaseScript
     try
     {
       // The flag is set only when tvText exists; without a label the flag is cleared.
-      if ((UnityEngine.Object) this.tvText != (UnityEngine.Object) null && TORVOROConst.languageDictionary.ContainsKey(this.languageID))
+      if (this.tvText != null && TORVOROConst.languageDictionary.ContainsKey(this.languageID))
         this.icoFlag.sprite2D = this.parentLang.findFlagForName(TORVOROConst.languageDictionary[this.languageID][1]);
       else
-        this.icoFlag.sprite2D = (Sprite) null;
+        this.icoFlag.sprite2D = null;
     }
     catch (System.Exception ex)
     {

@@ -23,11 +23,11 @@ public class TORVOROButtonSmallLanguageScript : MonoBehaviour
     }
     else
     {
-      this.spriteFlag.sprite2D = (Sprite) null;
+      this.spriteFlag.sprite2D = null;
       this.lLangName.text = "Unknown";
     }
-    UIButton component = this.GetComponent<UIButton>();
-    EventDelegate.Add(component.onClick, new EventDelegate.Callback(this.onChangeLanguage));
+    UIButton button = this.GetComponent<UIButton>();
+    EventDelegate.Add(button.onClick, new EventDelegate.Callback(this.onChangeLanguage));
   }
 
   public virtual void onChangeLanguage()
