@@ -98,7 +98,7 @@ public class Player : MonoBehaviour
 		TORVOROSyncThread.onPostStart(100, delegate
 		{
 			// Unity's null check also catches a Player destroyed before the delayed callback runs.
-			if (!(this == null))
+			if (this != null)
 			{
 				updatePlayerVisibility(isVisible: true);
 				playerMove.setPlayerPhisicsState(true);
@@ -135,7 +135,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	private bool isAlive()
 	{
-		if (Game.game().activeProgressBars[0] <= 0f || Game.game().activeProgressBars[1] <= 0f)
+		if (Game.game().activeProgressBars[(int)ProgressType.Life] <= 0f || Game.game().activeProgressBars[(int)ProgressType.Fuel] <= 0f)
 		{
 			return false;
 		}
@@ -202,7 +202,7 @@ public class Player : MonoBehaviour
 		GameController.getMainUI().showActionAs(Localization.Get("action_game_over", true), ActionTextType.ACTION_ERROR, true);
 		TORVOROThread.onPostStart(Game.get(), 1500, delegate
 		{
-			if (!(this == null))
+			if (this != null)
 			{
 				playerMove.getRigidbody().isKinematic = true;
 				UnityEngine.Object.DestroyImmediate(playerMove.gameObject);
@@ -250,8 +250,7 @@ public class Player : MonoBehaviour
 		}
 		if (Game.game().activeShieldPercent > 0f)
 		{
-			float tmp = Game.game().activeShieldPercent / 100f;
-			damage -= (damage * tmp);
+			damage -= (damage * (Game.game().activeShieldPercent / 100f));
 		}
 		damage = (int)(damage);
 		if (damage <= 0f)
@@ -460,9 +459,9 @@ public class Player : MonoBehaviour
 		int result = 0;
 		if (Game.game().activePartsLevels != null)
 		{
-			for (int tmp = 0; tmp < Game.game().activePartsLevels.Length; tmp++)
+			for (int i = 0; i < Game.game().activePartsLevels.Length; i++)
 			{
-				result += Game.game().activePartsLevels[tmp];
+				result += Game.game().activePartsLevels[i];
 			}
 		}
 		if (result < 10)
@@ -505,15 +504,15 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void bossHit(float hitForce)
 	{
-		bool tmpRight = GameController.getBossCtr().isRight();
-		float tmp = hitForce;
-		if (!tmpRight)
+		bool isBossFacingRight = GameController.getBossCtr().isRight();
+		float pushX = hitForce;
+		if (!isBossFacingRight)
 		{
-			tmp = 0f - hitForce;
+			pushX = 0f - hitForce;
 		}
 		if (getRigidbody() != null)
 		{
-			getRigidbody().AddForce(new Vector2(tmp, 3f), ForceMode2D.Impulse);
+			getRigidbody().AddForce(new Vector2(pushX, 3f), ForceMode2D.Impulse);
 		}
 	}
 }
