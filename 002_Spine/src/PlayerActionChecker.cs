@@ -5,12 +5,11 @@ public class PlayerActionChecker : MonoBehaviour
 	/// <summary>
 	/// Tags are compared by string hash, which is computed once for the constant.
 	/// </summary>
-	private int stoneTag = ((object)"stone").GetHashCode();
+	private int stoneTag = "stone".GetHashCode();
 
 	private void OnTriggerEnter2D(Collider2D coll)
 	{
-		int codeTag = ((object)coll.gameObject.tag).GetHashCode();
-		if (codeTag == stoneTag)
+		if (coll.gameObject.tag.GetHashCode() == stoneTag)
 		{
 			InGameController.getPlayer().hitToStone(coll.gameObject);
 		}

@@ -4,7 +4,7 @@ public class PlayerBoxChooser : MonoBehaviour
 {
 	public Field belowField;
 
-	private int fieldTag = ((object)"field").GetHashCode();
+	private int fieldTag = "field".GetHashCode();
 
 	public Vector2 fieldToDig = new Vector2(-1f, 1f);
 
@@ -16,17 +16,17 @@ public class PlayerBoxChooser : MonoBehaviour
 	/// </summary>
 	private void OnTriggerStay2D(Collider2D col)
 	{
-		if (((object)col.tag).GetHashCode() == fieldTag)
+		if (col.tag.GetHashCode() == fieldTag)
 		{
 			try
 			{
-				belowField = ((Component)col.transform.parent.parent).gameObject.GetComponent<Field>();
+				belowField = col.transform.parent.parent.gameObject.GetComponent<Field>();
 				if (!belowField)
 				{
-					belowField = ((Component)col.transform.parent.parent.parent).gameObject.GetComponent<Field>();
+					belowField = col.transform.parent.parent.parent.gameObject.GetComponent<Field>();
 					if (!belowField)
 					{
-						belowField = ((Component)col.transform.parent.parent.parent.parent).gameObject.GetComponent<Field>();
+						belowField = col.transform.parent.parent.parent.parent.gameObject.GetComponent<Field>();
 						if (!belowField)
 						{
 							// No Field was found, so belowField is left null while the previous
@@ -50,7 +50,7 @@ public class PlayerBoxChooser : MonoBehaviour
 
 	private void OnTriggerExit2D(Collider2D col)
 	{
-		if (((object)col.tag).GetHashCode() == fieldTag)
+		if (col.tag.GetHashCode() == fieldTag)
 		{
 			fieldToDig = new Vector2(-1f, 1f);
 			belowFieldPos = new Vector2(-1f, -1f);
