@@ -74,8 +74,8 @@ public class MovableGround : MonoBehaviour
     {
         // Example: target y 10 and tile height 8 put the top row at y 6 and the bottom row at y
         // -2.
-        float posY = newPlayerPosition.y - ((float)objectSize.y / 2f);
-        float posX = newPlayerPosition.x - ((float)objectSize.x / 2f);
+        float posY = newPlayerPosition.y - (objectSize.y / 2f);
+        float posX = newPlayerPosition.x - (objectSize.x / 2f);
 
         leftTop.transform.position = new Vector3(posX, posY, leftTop.transform.position.z);
         rightTop.transform.position = new Vector3(posX + objectSize.x, posY, rightTop.transform.position.z);

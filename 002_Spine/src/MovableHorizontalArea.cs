@@ -28,7 +28,7 @@ public class MovableHorizontalArea : MonoBehaviour
         cloneArray = new ArrayList();
         for (int i = 0; i < countOfClones; i++)
         {
-            GameObject tile = ((GameObject)Instantiate(movableObjectToClone));
+            GameObject tile = Instantiate(movableObjectToClone);
             tile.transform.localScale = scaleChild;
             if (!randHeight)
             {

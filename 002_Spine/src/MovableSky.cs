@@ -18,7 +18,7 @@ public class MovableSky : MonoBehaviour
     public int topMaxHeight = 100;
     public Color startColor = Color.white;
     public Color endColor = Color.black;
-    float distance = 100f;
+    float colorStepPerUnit = 100f;
 
     void Start()
     {
@@ -26,7 +26,7 @@ public class MovableSky : MonoBehaviour
         // Only the red channel sets the darkening rate, and the same amount is taken from all
         // three channels. Example: white to black over 100 gives 0.01 per unit of height.
         float deltaColorToMove = Mathf.Abs(startColor.r - endColor.r);
-        distance = deltaColorToMove / ((float)topMaxHeight);
+        colorStepPerUnit = deltaColorToMove / topMaxHeight;
 
     }
 
@@ -67,7 +67,7 @@ public class MovableSky : MonoBehaviour
 
         if (newPos.y > topMaxHeight)
         {
-            newPos.y = (float)topMaxHeight;
+            newPos.y = topMaxHeight;
         }
 
         // The y clamp here follows the raw target y, but the color below uses the height already
@@ -90,7 +90,7 @@ public class MovableSky : MonoBehaviour
         }
         else
         {
-            float cl = distance * newPos.y;
+            float cl = colorStepPerUnit * newPos.y;
             mSprite.color = new Color(startColor.r - cl,
                 startColor.g - cl,
                 startColor.b - cl, 1.0f);
