@@ -22,9 +22,9 @@ public class SpecialPackDialog : TORVOROGuiPanelInterface {
     }
 
     public static SpecialPackDialog getIfExist() {
-        TORVOROGuiPanelInterface daily = TORVOROGuiPanelInterface.findUI("SpecialPackDialog");
-        if(daily != null && daily is SpecialPackDialog) {
-            return (SpecialPackDialog)daily;
+        TORVOROGuiPanelInterface panel = TORVOROGuiPanelInterface.findUI("SpecialPackDialog");
+        if(panel != null && panel is SpecialPackDialog) {
+            return (SpecialPackDialog)panel;
         }
 
         return null;
