@@ -47,9 +47,9 @@ public abstract class TORVOROButtonBaseScript : MonoBehaviour
         positionID = newPos;
     }
 
-    public void setBtnId(int newPos)
+    public void setBtnId(int newId)
     {
-        btnID = newPos;
+        btnID = newId;
     }
 
     public int getBtnId()
