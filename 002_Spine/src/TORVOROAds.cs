@@ -440,8 +440,7 @@ public abstract class TORVOROAds : MonoBehaviour {
         {
             for (int i = 0; i < adsComps.Length; i++)
             {
-                TORVOROAdsBase ads = adsComps[i];
-                _adsList.Add(ads);
+                _adsList.Add(adsComps[i]);
             }
         }
 

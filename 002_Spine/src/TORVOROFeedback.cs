@@ -201,8 +201,7 @@ public class TORVOROFeedback : MonoBehaviour {
 	{
 		WWW w2 = new WWW(link);
 		yield return w2;
-		long byt = w2.bytes.Length;
-		if(byt > 10) {
+		if(w2.bytes.Length > 10) {
 			if(endDelegate != null) 
 				endDelegate(null);
 		} else {
