@@ -105,7 +105,7 @@ public class TORVORODataRequestUtils {
 			HttpWebRequest  request = (HttpWebRequest)WebRequest.Create (url);  
 			request.ContentType = "application/x-www-form-urlencoded";   
 			request.Method = "POST";     
-			request.Timeout =  (int) TORVOROConst.serverTimeOut;                                                     
+			request.Timeout =  TORVOROConst.serverTimeOut;                                                     
 			string postPara = "username="+TORVOROConst.serverLogin+"&password="+TORVOROConst.serverPswd;   
 	
 			byte[] bt = System.Text.Encoding.ASCII.GetBytes(postPara);   
