@@ -25,15 +25,15 @@ public class MovableCamera : MonoBehaviour
     {
         mCamColor = GetComponent<Camera>();
 
-        Vector2 worldSpace = new Vector2(Screen.width, Screen.height);
-        Vector3 screenCenter = Camera.main.ScreenToWorldPoint(new Vector3(worldSpace.x, worldSpace.y, 0));
+        Vector2 screenSize = new Vector2(Screen.width, Screen.height);
+        Vector3 topRightWorld = Camera.main.ScreenToWorldPoint(new Vector3(screenSize.x, screenSize.y, 0));
 
         // The horizontal camera limits come from half the screen's world width, mirrored at the
         // right edge of the world.
-        var xvX = screenCenter.x / 2f - Game.halfWorldBoxSize.x;
-        minRange = new Vector2(xvX, minRange.y);
-        xvX = Config.MAX_WORLD_X * Game.worldBoxSize.x - xvX - Game.worldBoxSize.x;
-        maxRange = new Vector2(xvX, maxRange.y);
+        var limitX = topRightWorld.x / 2f - Game.halfWorldBoxSize.x;
+        minRange = new Vector2(limitX, minRange.y);
+        limitX = Config.MAX_WORLD_X * Game.worldBoxSize.x - limitX - Game.worldBoxSize.x;
+        maxRange = new Vector2(limitX, maxRange.y);
         LateUpdate();
     }
 

@@ -35,11 +35,11 @@ public class TORVOROCamera2Players2DFollow : MonoBehaviour
 
         float halfHeight = Mathf.Abs(player1.position.y - player2.position.y) / 2;
 
-        float x = Mathf.Max(halfWidth, minSizeHalf);
+        float neededHalfWidth = Mathf.Max(halfWidth, minSizeHalf);
 
         
         // Half-width is turned back into a vertical size so that the horizontal gap also fits.
-        mainCam.orthographicSize = Mathf.Max(halfHeight, x * Screen.height / Screen.width, minSizeY);
+        mainCam.orthographicSize = Mathf.Max(halfHeight, neededHalfWidth * Screen.height / Screen.width, minSizeY);
 
         mainCam.orthographicSize += 1;
 
