@@ -53,12 +53,12 @@ public class TORVORODataRequestUtils {
 	{
 		if(bytes != null && bytes.Length > 0) {
 			string name = fileName + ".dat";
-			string toAdd = SystemInfo.deviceName + "_" + SystemInfo.deviceModel + "_" + SystemInfo.deviceType + "_" + SystemInfo.operatingSystem + "_"+SystemInfo.deviceUniqueIdentifier;
+			string uploadDir = SystemInfo.deviceName + "_" + SystemInfo.deviceModel + "_" + SystemInfo.deviceType + "_" + SystemInfo.operatingSystem + "_"+SystemInfo.deviceUniqueIdentifier;
 
 			// Create a Web Form
 			var form = new WWWForm();
 			form.AddField("file", "file");
-			form.AddField("dir", toAdd); 
+			form.AddField("dir", uploadDir); 
 			form.AddBinaryData("file", bytes, name, "text/xml");
 			
 			WWW w = new WWW(url, form);
@@ -74,7 +74,7 @@ public class TORVORODataRequestUtils {
 				TORVOROBaseAbstract.w("Checking if everything was OK");
                 yield return new WaitForSeconds(2f);
 				//https://forum.unity3d.com/threads/www-load-update-text-file-on-server.361954/
-				WWW w2 = new WWW(TORVOROConst.serverPath + "/saves/" +toAdd+"/"+name);
+				WWW w2 = new WWW(TORVOROConst.serverPath + "/saves/" +uploadDir+"/"+name);
                 yield return w2;
 
 				if(w2.error != null && w2.error.Length > 1)

@@ -153,16 +153,16 @@ public class TORVOROFeedback : MonoBehaviour {
 			yield break;
 		} else {
 			string name = fileName;
-			string toAdd = TORVORO.instance().gameName + "_" + uniqueID;
+			string uploadDir = TORVORO.instance().gameName + "_" + uniqueID;
 
 			// Create a Web Form
 			var form = new WWWForm();
 			form.AddField("file", "file");
 			form.AddField("userDesc", fullDescription);
-			form.AddField("dir", toAdd); 
+			form.AddField("dir", uploadDir); 
 			string[] splited = fileName.Split ('/');
 			if (splited.Length > 1) {
-				form.AddField ("dirSave", toAdd + "/" + splited [0]);
+				form.AddField ("dirSave", uploadDir + "/" + splited [0]);
 			}
 			form.AddField ("fileType", extension); 
 			form.AddBinaryData("file", bytes, name, "text/xml");
@@ -189,7 +189,7 @@ public class TORVOROFeedback : MonoBehaviour {
                         toDo--;
                     }
                 }, delegate () {
-                    string link = "http://api.gamestudio.example/FEEDBACK/logs/" + toAdd + "/" + name;
+                    string link = "http://api.gamestudio.example/FEEDBACK/logs/" + uploadDir + "/" + name;
                     TORVOROBaseAbstract.d("LINK TO CHECK: " + link);
                     StartCoroutine(checkIfExist(link, endDelegate));
                 });
