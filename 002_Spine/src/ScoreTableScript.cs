@@ -21,9 +21,9 @@ public class ScoreTableScript : MonoBehaviour
     /// <summary>
     /// Each texts array needs at least 3 labels: a title, the current value, and the best value.
     /// </summary>
-    void updateTexts(UILabel[] texts, long maxValue, long nowValue, string text)
+    void updateTexts(UILabel[] texts, long maxValue, long nowValue, string title)
     {
-        texts[0].text = text;
+        texts[0].text = title;
         // Negative values are cast to ulong, which makes them show as very large numbers.
         texts[1].text = "" + Game.showMoney((ulong)nowValue);
         texts[2].text = "" + Game.showMoney((ulong)maxValue);

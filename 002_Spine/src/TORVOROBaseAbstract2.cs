@@ -40,7 +40,7 @@ public  abstract class TORVOROBaseAbstract2
 
 	}
 
-	public virtual  void unloadAchievementsFor(MineralType mInt32ype)
+	public virtual  void unloadAchievementsFor(MineralType mineralType)
 	{
 	}
 
