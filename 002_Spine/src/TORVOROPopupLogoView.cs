@@ -12,7 +12,7 @@ public class TORVOROPopupLogoView : MonoBehaviour, IChooseLanguageInterface
   private void Awake()
   {
     this.updateStatus();
-    if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+    if (this.mLangPanel == null)
       return;
     this.mLangPanel.onHide();
   }
@@ -27,31 +27,31 @@ public class TORVOROPopupLogoView : MonoBehaviour, IChooseLanguageInterface
     this.onChoosedDel = onChoosedLanguage;
     if (isFirstOpen)
     {
-      int num = 0;
+      int languageCount = 0;
       if (TORVOROLocalization.mLanguages != null)
-        num = TORVOROLocalization.mLanguages.Length;
-      if (num > 1)
+        languageCount = TORVOROLocalization.mLanguages.Length;
+      if (languageCount > 1)
       {
         // Scheduled on TORVORO.instance rather than this object, so the panel opens even if this view
         // is deactivated within the 1000 ms delay.
-        TORVOROThread.onPostStart((MonoBehaviour) TORVORO.instance(), 1000, (RunOnThread) (() =>
+        TORVOROThread.onPostStart(TORVORO.instance(), 1000, () =>
         {
-          if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+          if (this.mLangPanel == null)
             return;
-          this.mLangPanel.langDelegate = (IChooseLanguageInterface) this;
+          this.mLangPanel.langDelegate = this;
           this.mLangPanel.onShow();
-        }));
+        });
         return;
       }
     }
     // With one language or a repeat opening, the callback fires after 50 ms as if OK were pressed,
     // skipping the picker.
-    TORVOROThread.onPostStart((MonoBehaviour) this, 50, (RunOnThread) (() => onChoosedLanguage(0, TORVORODialogButtonType.DialogOK)));
+    TORVOROThread.onPostStart(this, 50, () => onChoosedLanguage(0, TORVORODialogButtonType.DialogOK));
   }
 
   private void updateStatus()
   {
-    if ((UnityEngine.Object) this.tvState == (UnityEngine.Object) null)
+    if (this.tvState == null)
       return;
     if (TORVOROConst.TORVOROStatus == null)
       this.tvState.text = string.Empty;
@@ -63,7 +63,7 @@ public class TORVOROPopupLogoView : MonoBehaviour, IChooseLanguageInterface
   {
     // onChoosedDel must have been set by onShowWithDelegate, or this call throws.
     this.onChoosedDel(0, TORVORODialogButtonType.DialogOK);
-    if (!((UnityEngine.Object) this.mLangPanel != (UnityEngine.Object) null))
+    if (this.mLangPanel == null)
       return;
     this.mLangPanel.onHide();
   }
@@ -71,11 +71,11 @@ public class TORVOROPopupLogoView : MonoBehaviour, IChooseLanguageInterface
   public void onDismissLogo()
   {
     // Fades out over 1 second but the object is destroyed after 500 ms, halfway through the fade.
-    TweenAlpha.Begin(((Component) this).gameObject, 1f, 0.0f, 0.0f).method = UITweener.Method.EaseOut;
-    TORVOROThread.onPostStart((MonoBehaviour) this, 500, (RunOnThread) (() =>
+    TweenAlpha.Begin(this.gameObject, 1f, 0.0f, 0.0f).method = UITweener.Method.EaseOut;
+    TORVOROThread.onPostStart(this, 500, () =>
     {
-      ((Component) this).gameObject.SetActive(false);
-      UnityEngine.Object.DestroyImmediate((UnityEngine.Object) ((Component) this).gameObject);
-    }));
+      this.gameObject.SetActive(false);
+      UnityEngine.Object.DestroyImmediate(this.gameObject);
+    });
   }
 }
