@@ -19,7 +19,7 @@ public class TORVOROLanguagePanel : TORVOROGuiPanelInterface, IChooseLanguageInt
   {
     for (int index = 0; index < this.flagSprites.Length; ++index)
     {
-      if (((UnityEngine.Object) this.flagSprites[index]).name.Equals("flag" + nameAsEN))
+      if (this.flagSprites[index].name.Equals("flag" + nameAsEN))
         return this.flagSprites[index];
     }
     return this.flagSprites[0];
@@ -32,27 +32,27 @@ public class TORVOROLanguagePanel : TORVOROGuiPanelInterface, IChooseLanguageInt
 
   private void createButtons()
   {
-    if ((UnityEngine.Object) this.oneButtonLang == (UnityEngine.Object) null)
+    if (this.oneButtonLang == null)
       return;
-    int num = 0;
+    int languageCount = 0;
     if (TORVOROLocalization.mLanguages != null)
-      num = TORVOROLocalization.mLanguages.Length;
-    for (int index = 0; index < num; ++index)
+      languageCount = TORVOROLocalization.mLanguages.Length;
+    for (int index = 0; index < languageCount; ++index)
     {
       // A button that fails to initialise is still added to the grid, so one bad language does not
       // block the rest.
-      GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.oneButtonLang.gameObject);
+      GameObject buttonObject = UnityEngine.Object.Instantiate<GameObject>(this.oneButtonLang.gameObject);
       try
       {
-        gameObject.GetComponent<TORVOROButtonLanguageScript>().createAsLang(TORVOROLocalization.mLanguages[index], index, (IChooseLanguageInterface) this, this);
+        buttonObject.GetComponent<TORVOROButtonLanguageScript>().createAsLang(TORVOROLocalization.mLanguages[index], index, this, this);
       }
       catch (System.Exception ex)
       {
         Debug.LogException(ex);
       }
-      gameObject.transform.SetParent(this.gridLangs.transform);
-      gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-      gameObject.SetActive(true);
+      buttonObject.transform.SetParent(this.gridLangs.transform);
+      buttonObject.transform.localScale = new Vector3(1f, 1f, 1f);
+      buttonObject.SetActive(true);
     }
     // Alphabetic sorting orders the grid by object name, not by language name.
     this.gridLangs.sorting = UIGrid.Sorting.Alphabetic;

@@ -20,21 +20,21 @@ public class TORVOROSmallLanguagePanelActions : TORVOROGuiPanelInterface
 
   private void createButtons()
   {
-    if (this.wasCreated || (UnityEngine.Object) this.oneButtonLang == (UnityEngine.Object) null)
+    if (this.wasCreated || this.oneButtonLang == null)
       return;
-    int num = 0;
+    int languageCount = 0;
     if (TORVOROLocalization.mLanguages != null)
-      num = TORVOROLocalization.mLanguages.Length;
-    for (int index = 0; index < num; ++index)
+      languageCount = TORVOROLocalization.mLanguages.Length;
+    for (int index = 0; index < languageCount; ++index)
     {
       GameObject go = UnityEngine.Object.Instantiate<GameObject>(this.oneButtonLang.gameObject);
       go.transform.SetParent(this.gridLangs.transform);
-      TORVOROButtonSmallLanguageScript component = go.GetComponent<TORVOROButtonSmallLanguageScript>();
+      TORVOROButtonSmallLanguageScript button = go.GetComponent<TORVOROButtonSmallLanguageScript>();
       // parentActions must be set before createAsLang, which uses it for the flag lookup.
-      component.parentActions = this;
+      button.parentActions = this;
       // Buttons get the delegate present at creation; changing langDelegate later does not reach
       // them.
-      component.createAsLang(this.langDelegate, TORVOROLocalization.mLanguages[index], index);
+      button.createAsLang(this.langDelegate, TORVOROLocalization.mLanguages[index], index);
       go.transform.localScale = new Vector3(1f, 1f, 1f);
       this.wasCreated = true;
       go.SetActive(true);
@@ -47,7 +47,7 @@ public class TORVOROSmallLanguagePanelActions : TORVOROGuiPanelInterface
   {
     for (int index = 0; index < this.flagSprites.Length; ++index)
     {
-      if (((UnityEngine.Object) this.flagSprites[index]).name.Equals("flag" + nameAsEN))
+      if (this.flagSprites[index].name.Equals("flag" + nameAsEN))
         return this.flagSprites[index];
     }
     return this.flagSprites[0];
