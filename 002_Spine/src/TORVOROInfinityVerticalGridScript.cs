@@ -27,7 +27,7 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
 
   public void resetPosition()
   {
-    BelteRexV2.resetScrollView((MonoBehaviour) this, this.scrollMain);
+    BelteRexV2.resetScrollView(this, this.scrollMain);
   }
 
   /// <summary>
@@ -43,23 +43,23 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
     else
     {
       TORVOROButtonBaseScript objectByBtnId = this.getObjectByBtnId(pos);
-      if ((UnityEngine.Object) objectByBtnId == (UnityEngine.Object) null)
+      if (objectByBtnId == null)
       {
-        TORVOROBaseAbstract.e("Object for scrolling is null - " + (object) pos);
+        TORVOROBaseAbstract.e("Object for scrolling is null - " + pos);
       }
       else
       {
-        if (NGUITools.GetActive((MonoBehaviour) this))
+        if (NGUITools.GetActive(this))
         {
           this.scrollMain.MoveAbsolute(new Vector3(0.0f, -objectByBtnId.gameObject.transform.position.y, 0.0f));
           this.scrollMain.UpdatePosition();
         }
         else
-          TORVOROThread.onPostStart((MonoBehaviour) this, 50, (RunOnThread) (() =>
+          TORVOROThread.onPostStart(this, 50, () =>
           {
             this.scrollMain.MoveAbsolute(new Vector3(0.0f, -objectByBtnId.gameObject.transform.position.y, 0.0f));
             this.scrollMain.UpdatePosition();
-          }));
+          });
       }
     }
   }
@@ -67,7 +67,7 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
   public TORVOROButtonBaseScript getObjectAt(int pos)
   {
     if (pos < 0 || pos >= this.objectList.size)
-      return (TORVOROButtonBaseScript) null;
+      return null;
     return this.objectList[pos];
   }
 
@@ -80,10 +80,10 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
     for (int index = 0; index < this.startNumberOfItems; ++index)
     {
       TORVOROButtonBaseScript objectAt = this.getObjectAt(index);
-      if (!((UnityEngine.Object) objectAt == (UnityEngine.Object) null) && objectAt.getBtnId() == pos)
+      if (objectAt != null && objectAt.getBtnId() == pos)
         return objectAt;
     }
-    return (TORVOROButtonBaseScript) null;
+    return null;
   }
 
   private void OnCreateButton(TORVOROButtonBaseScript createObj, int position)
@@ -106,7 +106,7 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
   {
     if (!this.wasCreated)
       return;
-    if ((double) this.transform.position.y != (double) this._lastY)
+    if (this.transform.position.y != this._lastY)
     {
       this.IsMoving = true;
       this._lastY = this.transform.position.y;
@@ -123,24 +123,24 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
 
   private void updateTable()
   {
-    if ((UnityEngine.Object) this.scrollMain == (UnityEngine.Object) null || (UnityEngine.Object) this.scrollMain.panel == (UnityEngine.Object) null)
+    if (this.scrollMain == null || this.scrollMain.panel == null)
       return;
     // First row index is the scroll offset divided by cellHeight, minus 3 rows of margin above.
     // Example: offset 575 with cellHeight 115 gives 5 - 3 = 2.
-    int num1 = (int) (((double) this.scrollMain.panel.transform.localPosition.y + (double) this.transform.localPosition.y) / (double) this.cellHeight) - 3;
+    int firstIndex = (int) (((double) this.scrollMain.panel.transform.localPosition.y + (double) this.transform.localPosition.y) / (double) this.cellHeight) - 3;
     // Near the end of the data the window is shifted up 3 more rows so the recycled instances
     // still cover the last rows.
-    if (num1 + 3 > this.getCount())
-      num1 -= 3;
-    int num2 = 0;
-    for (int index = num1; index < num1 + this.startNumberOfItems; ++index)
+    if (firstIndex + 3 > this.getCount())
+      firstIndex -= 3;
+    int poolIndex = 0;
+    for (int index = firstIndex; index < firstIndex + this.startNumberOfItems; ++index)
     {
-      // Instances are taken in list order; null entries are skipped without advancing num2, so
+      // Instances are taken in list order; null entries are skipped without advancing poolIndex, so
       // each live instance gets the next index.
-      TORVOROButtonBaseScript objectAt = this.getObjectAt(num2);
-      if (!((UnityEngine.Object) objectAt == (UnityEngine.Object) null))
+      TORVOROButtonBaseScript objectAt = this.getObjectAt(poolIndex);
+      if (objectAt != null)
       {
-        ++num2;
+        ++poolIndex;
         this.updateItemAndPosition(objectAt, index);
       }
     }
@@ -154,15 +154,15 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
   {
     if (newIdx < 0 || newIdx >= this.getCount())
     {
-      ((Component) instance).gameObject.transform.localPosition = Vector3.zero;
-      ((UnityEngine.Object) instance).name = "Item Disabled";
-      ((Component) instance).gameObject.SetActive(false);
+      instance.gameObject.transform.localPosition = Vector3.zero;
+      instance.name = "Item Disabled";
+      instance.gameObject.SetActive(false);
       instance.disableBtn();
     }
     else
     {
-      ((Component) instance).transform.localPosition = new Vector3(0.0f, (float) newIdx * -this.cellHeight - this.topPadding, 0.0f);
-      ((Component) instance).gameObject.SetActive(true);
+      instance.transform.localPosition = new Vector3(0.0f, newIdx * -this.cellHeight - this.topPadding, 0.0f);
+      instance.gameObject.SetActive(true);
       this.OnCreateButton(instance, newIdx);
     }
   }
@@ -178,9 +178,9 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
     this.startTopX = this.firstObj.transform.localPosition.x;
     this.parentUI = parent;
     this.wasCreated = true;
-    if ((UnityEngine.Object) this.scrollMain == (UnityEngine.Object) null)
+    if (this.scrollMain == null)
     {
-      this.scrollMain = ((Component) ((Component) this).gameObject.transform.parent).gameObject.GetComponent<UIScrollView>();
+      this.scrollMain = this.gameObject.transform.parent.gameObject.GetComponent<UIScrollView>();
       this.gridCollider = this.GetComponent<BoxCollider>();
     }
     // At least 4 instances are kept, since the visible window reaches 3 rows above the current
@@ -191,18 +191,18 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
     {
       GameObject go = UnityEngine.Object.Instantiate<GameObject>(oneItem, Vector3.zero, Quaternion.identity);
       go.SetActive(true);
-      go.transform.SetParent(((Component) this).transform);
+      go.transform.SetParent(this.transform);
       go.transform.localScale = Vector3.one;
-      TORVOROButtonBaseScript component = go.GetComponent<TORVOROButtonBaseScript>();
-      if ((UnityEngine.Object) component == (UnityEngine.Object) null)
+      TORVOROButtonBaseScript btnBaseScript = go.GetComponent<TORVOROButtonBaseScript>();
+      if (btnBaseScript == null)
       {
         TORVOROBaseAbstract.e("btnBaseScript is not an instance of TORVOROButtonBaseScript");
         // A template without TORVOROButtonBaseScript stops creation midway; wasCreated stays true, so
         // no retry happens.
         return;
       }
-      this.objectList.Add(component);
-      this.updateItemAndPosition(component, index);
+      this.objectList.Add(btnBaseScript);
+      this.updateItemAndPosition(btnBaseScript, index);
     }
     oneItem.SetActive(false);
     this.reupdate();
@@ -210,9 +210,9 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
 
   private void Start()
   {
-    if ((UnityEngine.Object) this.scrollMain == (UnityEngine.Object) null)
+    if (this.scrollMain == null)
     {
-      this.scrollMain = ((Component) ((Component) this).gameObject.transform.parent).gameObject.GetComponent<UIScrollView>();
+      this.scrollMain = this.gameObject.transform.parent.gameObject.GetComponent<UIScrollView>();
       this.gridCollider = this.GetComponent<BoxCollider>();
     }
     this.reupdate();
@@ -224,11 +224,11 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
   /// </summary>
   public void reupdate()
   {
-    if ((UnityEngine.Object) this.gridCollider == (UnityEngine.Object) null || (UnityEngine.Object) this.firstObj == (UnityEngine.Object) null || (UnityEngine.Object) this.lastObj == (UnityEngine.Object) null)
+    if (this.gridCollider == null || this.firstObj == null || this.lastObj == null)
       return;
     // Update is suspended while the bounds change and the scroll position resets.
     this.wasCreated = false;
-    this.totalHeight = this.cellHeight * (float) this.getCount() + this.topPadding + this.bottomPadding;
+    this.totalHeight = this.cellHeight * this.getCount() + this.topPadding + this.bottomPadding;
     // Extra 100 units of height and double cell width keep the drag area larger than the content.
     this.gridCollider.size = new Vector3(this.cellWidth * 2f, this.totalHeight + 100f, 1f);
     this.gridCollider.center = new Vector3(0.0f, (float) ((double) this.totalHeight * -0.5 + (double) this.cellHeight * 0.5), 1f);
@@ -243,7 +243,7 @@ public class TORVOROInfinityVerticalGridScript : MonoBehaviour
   /// </summary>
   private int getCount()
   {
-    if ((UnityEngine.Object) this.parentUI == (UnityEngine.Object) null)
+    if (this.parentUI == null)
       return 0;
     return this.parentUI.getCountOfGrid();
   }
