@@ -62,7 +62,7 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
             TORVOROBaseAbstract.e("Object for scrolling is null - " + pos);
             return;
         }
-        if (NGUITools.GetActive(this as Behaviour))
+        if (NGUITools.GetActive(this))
         {
 
             scrollMain.MoveAbsolute(new Vector3(-btn.gameObject.transform.position.x, 0, 0));
@@ -151,15 +151,15 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
         idx -= 3;
         if (idx + 3 > getCount())
             idx -= 3;
-        int pozycja = 0;
+        int poolIndex = 0;
         // The loop covers startNumberOfItems+1 indices. Once the pool runs out, getObjectAt
         // returns null and the remaining indices are skipped.
         for (int i = idx; i <= idx + startNumberOfItems; i++)
         {
-            TORVOROButtonBaseScript script = getObjectAt(pozycja);
+            TORVOROButtonBaseScript script = getObjectAt(poolIndex);
             if (script == null)
                 continue;
-            pozycja++;
+            poolIndex++;
             updateItemAndPosition(script, i);
         }
     }
@@ -208,7 +208,7 @@ public class TORVOROInfinityHorizontalGridScript : MonoBehaviour
 
         for (int i = 0; i < startNumberOfItems; i++)
         {
-            GameObject newItem = Instantiate(oneItem, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject newItem = Instantiate(oneItem, Vector3.zero, Quaternion.identity);
             newItem.SetActive(true);
             newItem.transform.SetParent(this.transform);
             newItem.transform.localScale = Vector3.one;
