@@ -157,9 +157,9 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
     public virtual void onClickClose()
     {
         if (delegateReturnDialog != null)
-            delegateReturnDialog((int)-1, TORVORODialogButtonType.DialogClose, returnDialogObject(TORVORODialogButtonType.DialogClose));
+            delegateReturnDialog(-1, TORVORODialogButtonType.DialogClose, returnDialogObject(TORVORODialogButtonType.DialogClose));
         else if (delegateDialog != null)
-            delegateDialog((int)-1, TORVORODialogButtonType.DialogClose);
+            delegateDialog(-1, TORVORODialogButtonType.DialogClose);
 
         onHide();
     }
@@ -330,14 +330,14 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
         if (tmp == null)
         {
             TORVOROBaseAbstract.e("Panel UI doesn't exist for " + pathForObject);
-            return (T)null;
+            return null;
         }
         T newUIPanel = tmp.GetComponent<T>();
         if (newUIPanel == null)
         {
             TORVOROBaseAbstract.e("Did you forget to add specyfic main class for object? - " + pathForObject);
             Destroy(tmp);
-            return (T)null;
+            return null;
         }
         newUIPanel.name = customName == null ? pathForObject : customName;
         newUIPanel.transform.SetParent(UIRoot.list[UIRoot.list.Count - 1].transform);
@@ -357,10 +357,10 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
         try
         {
             // The loop runs over a copy because onHide can remove entries through destroyOnHide.
-            foreach (KeyValuePair<string, TORVOROGuiPanelInterface> blu in new List<KeyValuePair<string, TORVOROGuiPanelInterface>>(createdInstance))
+            foreach (KeyValuePair<string, TORVOROGuiPanelInterface> entry in new List<KeyValuePair<string, TORVOROGuiPanelInterface>>(createdInstance))
             {
-                TORVOROGuiPanelInterface uiObj = blu.Value;
-                if (uiObj != null && uiObj != null)
+                TORVOROGuiPanelInterface uiObj = entry.Value;
+                if (uiObj != null)
                     uiObj.onHide();
             }
         }
@@ -382,9 +382,9 @@ public class TORVOROGuiPanelInterface : TORVOROFunctionsBase
     {
         if (createdInstance == null)
             return;
-        foreach (KeyValuePair<string, TORVOROGuiPanelInterface> blu in createdInstance)
+        foreach (KeyValuePair<string, TORVOROGuiPanelInterface> entry in createdInstance)
         {
-            TORVOROGuiPanelInterface uiObj = blu.Value;
+            TORVOROGuiPanelInterface uiObj = entry.Value;
             if (uiObj == null)
                 continue;
             DestroyImmediate(uiObj.gameObject);
