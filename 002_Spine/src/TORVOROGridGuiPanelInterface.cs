@@ -31,7 +31,7 @@ public class TORVOROGridGuiPanelInterface : TORVOROGuiPanelInterface
 		}
 		for(int id = start; id < count; id++)
 		{
-			GameObject item = (GameObject)Instantiate(oneGridItem, Vector3.zero, Quaternion.identity);
+			GameObject item = Instantiate(oneGridItem, Vector3.zero, Quaternion.identity);
 			OnCreateButton(item, id);
 			
 			item.SetActive(activeFromBegining);
@@ -171,7 +171,7 @@ public class TORVOROGridGuiPanelInterface : TORVOROGuiPanelInterface
 		}
 		for(int id = start; id < count; id++)
 		{
-			GameObject item = (GameObject)Instantiate(oneGridItem, Vector3.zero, Quaternion.identity);
+			GameObject item = Instantiate(oneGridItem, Vector3.zero, Quaternion.identity);
 			
 			if(createDelegate != null)
 			{
