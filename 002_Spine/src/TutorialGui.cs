@@ -12,7 +12,7 @@ public class TutorialGui : TORVOROGuiPanelInterface
 	/// </summary>
 	public static TutorialGui create()
 	{
-		return (TutorialGui)TORVOROGuiPanelInterface.create<TutorialGui> ("NEWUI/TutorialGui", "TutorialGui");
+		return TORVOROGuiPanelInterface.create<TutorialGui> ("NEWUI/TutorialGui", "TutorialGui");
 	}
 	
 	public override void onAwake(TORVOROData data)
