@@ -6,11 +6,11 @@ public class VersionLabelScript : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
     {
-        tvVersion = this.GetComponent<UILabel>() as UILabel;
+        tvVersion = this.GetComponent<UILabel>();
         
         // Text is set once in Awake from the game_version localization key; without a UILabel it
         // stays unset.
         if(tvVersion != null)
-            tvVersion.text = Localization.Get("game_version") as string; 
+            tvVersion.text = Localization.Get("game_version"); 
 	}
 }
