@@ -96,7 +96,7 @@ public class TORVOROLeaderScript : MonoBehaviour {
 
 				// Example: minBetterScore 100 and distance 20 need a score above 120; 121
 				// qualifies, 120 does not.
-				if (candidate.LongScore > ((long)minBetterScore + (long)minDistanceBetweenUsers)) {
+				if (candidate.LongScore > ((long)minBetterScore + minDistanceBetweenUsers)) {
 					tmpUserToShow = candidate;
 					distanceToBeat = minBetterScore + (ulong)minDistanceBetweenUsers;
 					break;
@@ -151,9 +151,9 @@ public class TORVOROLeaderScript : MonoBehaviour {
 		}
 	}
 
-	private void SmallPhotoLoaded (Texture2D obj) {
-		if (obj != null) {
-			playerIco.sprite2D = Sprite.Create (obj, new Rect (0, 0, obj.width, obj.height), new Vector2 (0.5f, 0.5f));
+	private void SmallPhotoLoaded (Texture2D photo) {
+		if (photo != null) {
+			playerIco.sprite2D = Sprite.Create (photo, new Rect (0, 0, photo.width, photo.height), new Vector2 (0.5f, 0.5f));
 		} else {
 			playerIco.sprite2D = defaultIco;
 		}
