@@ -5,11 +5,11 @@ public class TwoWikiMinerals : TORVOROButtonBaseScript
     public WikiMineralScript one;
 	public WikiMineralScript two;
 	
-	public void initWith(WikiData oneID, WikiData twoID)
+	public void initWith(WikiData oneData, WikiData twoData)
 	{
 		// Both child views must be assigned in the inspector.
-		this.one.createWikiMineral(oneID);
-		this.two.createWikiMineral(twoID);
+		this.one.createWikiMineral(oneData);
+		this.two.createWikiMineral(twoData);
 	}
 
     protected override void initButton()
