@@ -154,9 +154,9 @@ public class TORVOROFilesUtils : MonoBehaviour {
     
 
     //========================================================= FILES WITH GAME MECHANIC =======================================
-    public static void saveData(string newLanguage)
+    public static void saveData(string newData)
     {
-        writeStringToFile(newLanguage, TORVOROConst.gameSavePath + "data.dat");
+        writeStringToFile(newData, TORVOROConst.gameSavePath + "data.dat");
     }
 
 
@@ -180,9 +180,9 @@ public class TORVOROFilesUtils : MonoBehaviour {
     //========================================================= FILES WITH GAME MECHANIC =======================================
 
     //========================================================= FILES WITH GAME TRANSLATIONS =======================================
-    public static void saveTranslations(string newLanguage)
+    public static void saveTranslations(string newTranslations)
     {
-        writeStringToFile(newLanguage, TORVOROConst.gameSavePath + "translations.dat");
+        writeStringToFile(newTranslations, TORVOROConst.gameSavePath + "translations.dat");
     }
 
     public static void loadTranslations()
@@ -224,20 +224,20 @@ public class TORVOROFilesUtils : MonoBehaviour {
     }
 
 
-    private static bool exist(string folderName)
+    private static bool exist(string filePath)
     {
-        return File.Exists(folderName);
+        return File.Exists(filePath);
     }
 
 
-    private static void deleteFile(string folderName)
+    private static void deleteFile(string filePath)
     {
-        File.Delete(folderName);
+        File.Delete(filePath);
     }
 
-    private static long getSizeOfFile(string folderName)
+    private static long getSizeOfFile(string filePath)
     {
-        FileInfo info = new FileInfo(folderName);
+        FileInfo info = new FileInfo(filePath);
         return info.Length;
     }
 
