@@ -180,8 +180,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
                 continue;
             }
 
-            bool unlockReturn = canUnlockReward(i);
-            if (unlockReturn)
+            if (canUnlockReward(i))
             {
                 unlockReward(i);
 
