@@ -70,12 +70,12 @@ public class UpgradePartScript : TORVOROButtonBaseScript, IBuyInterface
 
 	void IBuyInterface.onBuyElement()
 	{
-		int digger = InGameController.get().getPlayerLevel();
+		int diggerLevel = InGameController.get().getPlayerLevel();
 		Game.game().activePartsLevels[btnID]++;
 		rebuildStatistics(Game.game());
 		Game.soundPlayer().playBtnSell();
 		refresh();
-		if (InGameController.get().getPlayerLevel() != digger)
+		if (InGameController.get().getPlayerLevel() != diggerLevel)
 		{
 			InGameController.get().updatePlayer();
 			InGameController.get().startPlayers();
@@ -85,12 +85,12 @@ public class UpgradePartScript : TORVOROButtonBaseScript, IBuyInterface
 		notifyParentWithId(-1);
 	}
 
-	public static void rebuildStatistics(GameSaveData g)
+	public static void rebuildStatistics(GameSaveData game)
 	{
-		g.recheckStatistics();
-		int engine = g.activePartsLevels[(int)UpgradePartItem.PART_ENGINE];
-		g.activeMaxVelX = Config.MAX_SPEED_X[engine];
-		g.activeMaxVelY = Config.MAX_SPEED_Y[engine];
-		g.activeExplosionPower = Config.MAX_EXPLOSION_POWER[g.activePartsLevels[(int)UpgradePartItem.PART_EXPLOSION_POWER]];
+		game.recheckStatistics();
+		int engine = game.activePartsLevels[(int)UpgradePartItem.PART_ENGINE];
+		game.activeMaxVelX = Config.MAX_SPEED_X[engine];
+		game.activeMaxVelY = Config.MAX_SPEED_Y[engine];
+		game.activeExplosionPower = Config.MAX_EXPLOSION_POWER[game.activePartsLevels[(int)UpgradePartItem.PART_EXPLOSION_POWER]];
 	}
 }
