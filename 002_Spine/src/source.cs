@@ -121,28 +121,28 @@ public class TORVOROTask
 	{
 		string save = string.Empty;
 		save += (string.Empty + ((byte)taskType) + "|");
-		save += (string.Empty + ((byte)taskReward) + "|");
-		save += (string.Empty + ((byte)taskRewardLevel) + "|");
+		save += (string.Empty + taskReward + "|");
+		save += (string.Empty + taskRewardLevel + "|");
 		save += (string.Empty + ((byte)taskStatus) + "|");
 		save += (string.Empty + ((byte)taskWhen) + "|");
-		save += (string.Empty + ((byte)taskWhatNeed) + "|");
-		save += (string.Empty + ((short)taskHowMuch));
+		save += (string.Empty + taskWhatNeed + "|");
+		save += (string.Empty + taskHowMuch);
 		return save;
 	}
 
 	public void fromSave(string task)
 	{
-		string[] array = task.Split(new char[]
+		string[] fields = task.Split(new char[]
 		{
 			'|'
 		});
-		taskType = (TASK_TYPE)byte.Parse(array[0]);
-		taskReward = byte.Parse(array[1]);
-		taskRewardLevel = byte.Parse(array[2]);
-		taskStatus = (TASK_STATUS)byte.Parse(array[3]);
-		taskWhen = (TASK_TIMING)byte.Parse(array[4]);
-		taskWhatNeed = byte.Parse(array[5]);
-		taskHowMuch = short.Parse(array[6]);
+		taskType = (TASK_TYPE)byte.Parse(fields[0]);
+		taskReward = byte.Parse(fields[1]);
+		taskRewardLevel = byte.Parse(fields[2]);
+		taskStatus = (TASK_STATUS)byte.Parse(fields[3]);
+		taskWhen = (TASK_TIMING)byte.Parse(fields[4]);
+		taskWhatNeed = byte.Parse(fields[5]);
+		taskHowMuch = short.Parse(fields[6]);
 	}
 }
 
@@ -185,21 +185,21 @@ public class TORVOROTaskSystemController
 
 	public string[] saveTasks()
 	{
-		string[] array = new string[taskList.Count];
+		string[] saves = new string[taskList.Count];
 		for (int i = 0; i < taskList.Count; i++)
 		{
-			TORVOROTask r = (TORVOROTask)taskList[i];
-			array[i] = r.toSave();
+			TORVOROTask task = (TORVOROTask)taskList[i];
+			saves[i] = task.toSave();
 		}
-		return array;
+		return saves;
 	}
 
 	private void startAvabilityChecking()
 	{
 		for (int i = 0; i < taskList.Count; i++)
 		{
-			TORVOROTask r = (TORVOROTask)taskList[i];
-			r.checkAvability();
+			TORVOROTask task = (TORVOROTask)taskList[i];
+			task.checkAvability();
 		}
 	}
 
@@ -213,10 +213,10 @@ public class TORVOROTaskSystemController
 
 	public bool canWeFinishTask(int taskID)
 	{
-		TORVOROTask r = (TORVOROTask)taskList[taskID];
+		TORVOROTask task = (TORVOROTask)taskList[taskID];
 
 		//don't check if task is unavailable
-		if (!r.isAvailable())
+		if (!task.isAvailable())
 		{
 			return false;
 		}
@@ -228,13 +228,13 @@ public class TORVOROTaskSystemController
 		}
 
 		//return on the basics
-		if (r.taskType == TASK_TYPE.TASK_COLLECT_ACHIEVE)
+		if (task.taskType == TASK_TYPE.TASK_COLLECT_ACHIEVE)
 		{
-			return checkingInterfaceDel.checkTaskForCollectAndAchieve(r, r.taskWhatNeed, r.taskHowMuch);
+			return checkingInterfaceDel.checkTaskForCollectAndAchieve(task, task.taskWhatNeed, task.taskHowMuch);
 		}
-		else if (r.taskType == TASK_TYPE.TASK_UNLOCK)
+		else if (task.taskType == TASK_TYPE.TASK_UNLOCK)
 		{
-			return checkingInterfaceDel.checkTaskForUnlock(r, r.taskWhatNeed);
+			return checkingInterfaceDel.checkTaskForUnlock(task, task.taskWhatNeed);
 		}
 		return false;
 	}
