@@ -472,8 +472,8 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 		{
 			byte[] newOnlineSaveArray = this.getNewOnlineSaveArray();
 			TORVOROBaseAbstract.i("(" + this.gameConfig.saveSync + ")Saving data... please wait (" + newOnlineSaveArray + ")");
-			string str = "(v" + this.gameConfig.saveSync + ")Modified data at: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
-			Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(this.gameSaveName, str, this.texForSave, newOnlineSaveArray, this.gameConfig.saveSync);
+			string description = "(v" + this.gameConfig.saveSync + ")Modified data at: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
+			Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(this.gameSaveName, description, this.texForSave, newOnlineSaveArray, this.gameConfig.saveSync);
 		}
 		catch
 		{
@@ -695,12 +695,12 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				return;
 			}
-			string text2 = (string)jsonObject["status"];
-			if (text2 == null || text2 == "OK")
+			string status = (string)jsonObject["status"];
+			if (status == null || status == "OK")
 			{
 				return;
 			}
-			if (text2 == "data&localization")
+			if (status == "data&localization")
 			{
 				this.updateStatus("Downloading new data...");
 				this.downloadFileFromUrl("http://api.game-services.example/GAME_DATA/data/" + TORVORO.instance().gameName + "/" +"Digger2 - Diggers.txt", "Digger2 - Diggers");
@@ -715,7 +715,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 				return;
 			}
 
-			if (text2 == "data")
+			if (status == "data")
 			{
 				this.updateStatus("Downloading new data...");
 				this.downloadFileFromUrl("http://api.game-services.example/GAME_DATA/data/" + TORVORO.instance().gameName + "/" + "Digger2 - Diggers.txt", "Digger2 - Diggers");
@@ -724,7 +724,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 				return;
 			}
 
-			if (text2 == "localization")
+			if (status == "localization")
 			{
 				//localizations
 				this.updateStatus("Downloading new translations...");
@@ -776,8 +776,8 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				return;
 			}
-			JsonObject array = (JsonObject)jsonObject["data"];
-			this.recParseJSON(array, this.dataGame, string.Empty);
+			JsonObject dataObject = (JsonObject)jsonObject["data"];
+			this.recParseJSON(dataObject, this.dataGame, string.Empty);
 		}
 		catch (Exception ex)
 		{
@@ -814,10 +814,10 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 	/// decimal point, else an int array), e.g. "ints": { "NEW_LIFE_COST": "30" }. Values may be JSON
 	/// strings or numbers; objects of other names are searched the same way.
 	/// </summary>
-	protected void recParseJSON(JsonObject array, TORVOROData mainData, string parentName = "")
+	protected void recParseJSON(JsonObject node, TORVOROData mainData, string parentName = "")
 	{
 		System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
-		foreach (KeyValuePair<string, JsonNode> pair in array)
+		foreach (KeyValuePair<string, JsonNode> pair in node)
 		{
 			if (pair.Value is JsonObject)
 			{
@@ -934,22 +934,22 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				for (int i = 0; i < leaderboardScoreList.Count; i++)
 				{
-					UM_Score texM = this.leaderboardScoreList[i];
-					string str = "YES";
-					if (texM.Player.SmallPhoto == null)
+					UM_Score score = this.leaderboardScoreList[i];
+					string photoExists = "YES";
+					if (score.Player.SmallPhoto == null)
 					{
-						str = "NO";
+						photoExists = "NO";
 					}
 					TORVOROBaseAbstract.d(string.Concat(new object[]
 					{
 						"SCORE: ",
-						texM.Player.Name,
+						score.Player.Name,
 						"(",
-						texM.Player.PlayerId,
+						score.Player.PlayerId,
 						") - ",
-						texM.LongScore,
+						score.LongScore,
 						"\nPHOTO EXIST: ",
-						str
+						photoExists
 					}));
 				}
 			}
