@@ -11,7 +11,7 @@ public class TORVOROSyncThread : TORVOROSyncBaseThread {
     	RunOnThreadFinish onMainDel) {
     	TORVOROSyncThread th = new TORVOROSyncThread();
         th.onFinish = onMainDel;
-        th.startTimer((float)timeToWaitInMs);
+        th.startTimer(timeToWaitInMs);
         TORVORO.instance().addTimer(th);
         return th;
     }
