@@ -15,7 +15,7 @@ public class UserPanelActions : TORVOROGuiPanelInterface
 
 	private UpgradePartScript[] parts;
 
-	public static new UserPanelActions create()
+	public static UserPanelActions create()
 	{
 		return TORVOROGuiPanelInterface.create<UserPanelActions>("NEWUI/UserPanelActions", "UserPanelActions");
 	}
