@@ -121,28 +121,28 @@ public class TORVOROTask
 	{
 		string save = string.Empty;
 		save += (string.Empty + ((byte)taskType) + "|");
-		save += (string.Empty + ((byte)taskReward) + "|");
-		save += (string.Empty + ((byte)taskRewardLevel) + "|");
+		save += (string.Empty + taskReward + "|");
+		save += (string.Empty + taskRewardLevel + "|");
 		save += (string.Empty + ((byte)taskStatus) + "|");
 		save += (string.Empty + ((byte)taskWhen) + "|");
-		save += (string.Empty + ((byte)taskWhatNeed) + "|");
-		save += (string.Empty + ((short)taskHowMuch));
+		save += (string.Empty + taskWhatNeed + "|");
+		save += (string.Empty + taskHowMuch);
 		return save;
 	}
 
 	public void fromSave(string task)
 	{
-		string[] array = task.Split(new char[]
+		string[] fields = task.Split(new char[]
 		{
 			'|'
 		});
-		taskType = (TASK_TYPE)byte.Parse(array[0]);
-		taskReward = byte.Parse(array[1]);
-		taskRewardLevel = byte.Parse(array[2]);
-		taskStatus = (TASK_STATUS)byte.Parse(array[3]);
-		taskWhen = (TASK_TIMING)byte.Parse(array[4]);
-		taskWhatNeed = byte.Parse(array[5]);
-		taskHowMuch = short.Parse(array[6]);
+		taskType = (TASK_TYPE)byte.Parse(fields[0]);
+		taskReward = byte.Parse(fields[1]);
+		taskRewardLevel = byte.Parse(fields[2]);
+		taskStatus = (TASK_STATUS)byte.Parse(fields[3]);
+		taskWhen = (TASK_TIMING)byte.Parse(fields[4]);
+		taskWhatNeed = byte.Parse(fields[5]);
+		taskHowMuch = short.Parse(fields[6]);
 	}
 }
 
@@ -185,21 +185,21 @@ public class TORVOROTaskSystemController
 
 	public string[] saveTasks()
 	{
-		string[] array = new string[taskList.Count];
+		string[] saves = new string[taskList.Count];
 		for (int i = 0; i < taskList.Count; i++)
 		{
-			TORVOROTask r = (TORVOROTask)taskList[i];
-			array[i] = r.toSave();
+			TORVOROTask task = (TORVOROTask)taskList[i];
+			saves[i] = task.toSave();
 		}
-		return array;
+		return saves;
 	}
 
 	private void startAvabilityChecking()
 	{
 		for (int i = 0; i < taskList.Count; i++)
 		{
-			TORVOROTask r = (TORVOROTask)taskList[i];
-			r.checkAvability();
+			TORVOROTask task = (TORVOROTask)taskList[i];
+			task.checkAvability();
 		}
 	}
 
@@ -213,10 +213,10 @@ public class TORVOROTaskSystemController
 
 	public bool canWeFinishTask(int taskID)
 	{
-		TORVOROTask r = (TORVOROTask)taskList[taskID];
+		TORVOROTask task = (TORVOROTask)taskList[taskID];
 
 		//don't check if task is unavailable
-		if (!r.isAvailable())
+		if (!task.isAvailable())
 		{
 			return false;
 		}
@@ -228,13 +228,13 @@ public class TORVOROTaskSystemController
 		}
 
 		//return on the basics
-		if (r.taskType == TASK_TYPE.TASK_COLLECT_ACHIEVE)
+		if (task.taskType == TASK_TYPE.TASK_COLLECT_ACHIEVE)
 		{
-			return checkingInterfaceDel.checkTaskForCollectAndAchieve(r, r.taskWhatNeed, r.taskHowMuch);
+			return checkingInterfaceDel.checkTaskForCollectAndAchieve(task, task.taskWhatNeed, task.taskHowMuch);
 		}
-		else if (r.taskType == TASK_TYPE.TASK_UNLOCK)
+		else if (task.taskType == TASK_TYPE.TASK_UNLOCK)
 		{
-			return checkingInterfaceDel.checkTaskForUnlock(r, r.taskWhatNeed);
+			return checkingInterfaceDel.checkTaskForUnlock(task, task.taskWhatNeed);
 		}
 		return false;
 	}
@@ -472,8 +472,8 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 		{
 			byte[] newOnlineSaveArray = this.getNewOnlineSaveArray();
 			TORVOROBaseAbstract.i("(" + this.gameConfig.saveSync + ")Saving data... please wait (" + newOnlineSaveArray + ")");
-			string str = "(v" + this.gameConfig.saveSync + ")Modified data at: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
-			Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(this.gameSaveName, str, this.texForSave, newOnlineSaveArray, this.gameConfig.saveSync);
+			string description = "(v" + this.gameConfig.saveSync + ")Modified data at: " + DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
+			Singleton<GooglePlaySavedGamesManager>.Instance.CreateNewSnapshot(this.gameSaveName, description, this.texForSave, newOnlineSaveArray, this.gameConfig.saveSync);
 		}
 		catch
 		{
@@ -695,12 +695,12 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				return;
 			}
-			string text2 = (string)jsonObject["status"];
-			if (text2 == null || text2 == "OK")
+			string status = (string)jsonObject["status"];
+			if (status == null || status == "OK")
 			{
 				return;
 			}
-			if (text2 == "data&localization")
+			if (status == "data&localization")
 			{
 				this.updateStatus("Downloading new data...");
 				this.downloadFileFromUrl("http://api.game-services.example/GAME_DATA/data/" + TORVORO.instance().gameName + "/" +"Digger2 - Diggers.txt", "Digger2 - Diggers");
@@ -715,7 +715,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 				return;
 			}
 
-			if (text2 == "data")
+			if (status == "data")
 			{
 				this.updateStatus("Downloading new data...");
 				this.downloadFileFromUrl("http://api.game-services.example/GAME_DATA/data/" + TORVORO.instance().gameName + "/" + "Digger2 - Diggers.txt", "Digger2 - Diggers");
@@ -724,7 +724,7 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 				return;
 			}
 
-			if (text2 == "localization")
+			if (status == "localization")
 			{
 				//localizations
 				this.updateStatus("Downloading new translations...");
@@ -776,8 +776,8 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				return;
 			}
-			JsonObject array = (JsonObject)jsonObject["data"];
-			this.recParseJSON(array, this.dataGame, string.Empty);
+			JsonObject dataObject = (JsonObject)jsonObject["data"];
+			this.recParseJSON(dataObject, this.dataGame, string.Empty);
 		}
 		catch (Exception ex)
 		{
@@ -814,10 +814,10 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 	/// decimal point, else an int array), e.g. "ints": { "NEW_LIFE_COST": "30" }. Values may be JSON
 	/// strings or numbers; objects of other names are searched the same way.
 	/// </summary>
-	protected void recParseJSON(JsonObject array, TORVOROData mainData, string parentName = "")
+	protected void recParseJSON(JsonObject node, TORVOROData mainData, string parentName = "")
 	{
 		System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
-		foreach (KeyValuePair<string, JsonNode> pair in array)
+		foreach (KeyValuePair<string, JsonNode> pair in node)
 		{
 			if (pair.Value is JsonObject)
 			{
@@ -934,22 +934,22 @@ public abstract class TORVOROGameServices : TORVOROMobileServices
 			{
 				for (int i = 0; i < leaderboardScoreList.Count; i++)
 				{
-					UM_Score texM = this.leaderboardScoreList[i];
-					string str = "YES";
-					if (texM.Player.SmallPhoto == null)
+					UM_Score score = this.leaderboardScoreList[i];
+					string photoExists = "YES";
+					if (score.Player.SmallPhoto == null)
 					{
-						str = "NO";
+						photoExists = "NO";
 					}
 					TORVOROBaseAbstract.d(string.Concat(new object[]
 					{
 						"SCORE: ",
-						texM.Player.Name,
+						score.Player.Name,
 						"(",
-						texM.Player.PlayerId,
+						score.Player.PlayerId,
 						") - ",
-						texM.LongScore,
+						score.LongScore,
 						"\nPHOTO EXIST: ",
-						str
+						photoExists
 					}));
 				}
 			}
