@@ -13,7 +13,7 @@ public class BuyPanelActions : TORVOROGuiPanelInterface
 
 	private IBuyInterface buyDelegate;
 
-	public static new BuyPanelActions create()
+	public static BuyPanelActions create()
 	{
 		return TORVOROGuiPanelInterface.create<BuyPanelActions>("NEWUI/BuyPanelActions", "BuyPanelActions");
 	}

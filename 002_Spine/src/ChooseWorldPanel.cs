@@ -14,7 +14,7 @@ public class ChooseWorldPanel : TORVOROGuiPanelInterface
 
 	private bool isStarting;
 
-	public static new ChooseWorldPanel create()
+	public static ChooseWorldPanel create()
 	{
 		return TORVOROGuiPanelInterface.create<ChooseWorldPanel>("NEWUI/ChooseWorldPanel", "ChooseWorldPanel");
 	}

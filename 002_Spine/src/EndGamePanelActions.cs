@@ -12,7 +12,7 @@ public class EndGamePanelActions : TORVOROGuiPanelInterface
 	public TORVOROButton btnContinue;
 	public TORVOROButton btnMainMenu;
 
-	public static new EndGamePanelActions create()
+	public static EndGamePanelActions create()
 	{
 		return TORVOROGuiPanelInterface.create<EndGamePanelActions>("NEWUI/EndGamePanelActions", "EndGamePanelActions");
 	}

@@ -50,7 +50,7 @@ public class GameActions : TORVOROGuiPanelInterface
 	private int claimableMissions = -1;
 	private float missionCheckTimer;
 
-	public static new GameActions create()
+	public static GameActions create()
 	{
 		return TORVOROGuiPanelInterface.create<GameActions>("NEWUI/GameActions", "GameActions");
 	}

@@ -11,7 +11,7 @@ public class IntroScriptActions : TORVOROGuiPanelInterface
 
     private bool canExit;
 
-    public static new IntroScriptActions create()
+    public static IntroScriptActions create()
     {
         return TORVOROGuiPanelInterface.create<IntroScriptActions>("NEWUI/PanelIntro", "PanelIntro");
     }

@@ -8,7 +8,7 @@ public class MapActions : TORVOROGuiPanelInterface
 {
 	public TORVOROButton btnShowPlayer;
 
-	public static new MapActions create()
+	public static MapActions create()
 	{
 		return TORVOROGuiPanelInterface.create<MapActions>("NEWUI/MapActions", "MapActions");
 	}

@@ -13,7 +13,7 @@ public class MissionsActions : TORVOROGuiPanelInterface
 
 	private List<OneMission4LevelsScript> missionRows = new List<OneMission4LevelsScript>();
 
-	public static new MissionsActions create()
+	public static MissionsActions create()
 	{
 		return TORVOROGuiPanelInterface.create<MissionsActions>("NEWUI/MissionsActions", "MissionsActions");
 	}

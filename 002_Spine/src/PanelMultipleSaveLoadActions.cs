@@ -12,7 +12,7 @@ public class PanelMultipleSaveLoadActions : TORVOROGuiPanelInterface
 
 	private bool isLoadMode = true;
 
-	public static new PanelMultipleSaveLoadActions create()
+	public static PanelMultipleSaveLoadActions create()
 	{
 		return TORVOROGuiPanelInterface.create<PanelMultipleSaveLoadActions>("NEWUI/PanelMultipleSaveLoadActions", "PanelMultipleSaveLoadActions");
 	}

@@ -17,7 +17,7 @@ public class PanelMyShoopsActions : TORVOROGuiPanelInterface
 	public TORVOROTabButtonScript tabMissions;
 	public TORVOROTabButtonScript tabMinerals;
 
-	public static new PanelMyShoopsActions create()
+	public static PanelMyShoopsActions create()
 	{
 		return TORVOROGuiPanelInterface.create<PanelMyShoopsActions>("NEWUI/PanelMyShoopsActions", "PanelMyShoopsActions");
 	}

@@ -9,7 +9,7 @@ public class PauseActions : TORVOROGuiPanelInterface
 	public TORVOROButton btnResume;
 	public TORVOROButton btnMainMenu;
 
-	public static new PauseActions create()
+	public static PauseActions create()
 	{
 		return TORVOROGuiPanelInterface.create<PauseActions>("NEWUI/PauseActions", "PauseActions");
 	}

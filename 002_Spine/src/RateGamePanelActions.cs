@@ -11,7 +11,7 @@ public class RateGamePanelActions : TORVOROGuiPanelInterface
 	public TORVOROButton btnLater;
 	public TORVOROButton btnNever;
 
-	public static new RateGamePanelActions create()
+	public static RateGamePanelActions create()
 	{
 		return TORVOROGuiPanelInterface.create<RateGamePanelActions>("NEWUI/RateGamePanelActions", "RateGamePanelActions");
 	}

@@ -12,7 +12,7 @@ public class RewardAchieveGUI : TORVOROGuiPanelInterface
 
 	private AdsDelegateEndAds endDelegate;
 
-	public static new RewardAchieveGUI create()
+	public static RewardAchieveGUI create()
 	{
 		return TORVOROGuiPanelInterface.create<RewardAchieveGUI>("NEWUI/RewardAchieveGUI", "RewardAchieveGUI");
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ShopIAPAction : IAPMainPanel
 {
-	public static new ShopIAPAction create()
+	public static ShopIAPAction create()
 	{
 		return TORVOROGuiPanelInterface.create<ShopIAPAction>("NEWUI/ShopIAPAction", "ShopIAPAction");
 	}

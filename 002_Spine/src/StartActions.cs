@@ -11,7 +11,7 @@ public class StartActions : TORVOROGuiPanelInterface
 	public TORVOROButton btnShop;
 	public TORVOROButton btnFeedback;
 
-	public static new StartActions create()
+	public static StartActions create()
 	{
 		return TORVOROGuiPanelInterface.create<StartActions>("NEWUI/StartActions", "StartActions");
 	}
