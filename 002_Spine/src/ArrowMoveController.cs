@@ -17,7 +17,7 @@ public class ArrowMoveController : MonoBehaviour
 		isPressed = pressed;
 	}
 
-	public float isPressedValue()
+	public float getPressedValue()
 	{
 		return isPressed ? pressedValue : 0f;
 	}

@@ -111,9 +111,9 @@ public class DiggerInputManager : MonoBehaviour {
         if (addMove.isPressed && subMove.isPressed) {
             return 0;
         } else if (addMove.isPressed) {
-            return addMove.isPressedValue();
+            return addMove.getPressedValue();
         } else if (subMove.isPressed) {
-            return -subMove.isPressedValue();
+            return -subMove.getPressedValue();
         }
 
         return 0;

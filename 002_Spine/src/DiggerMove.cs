@@ -137,7 +137,7 @@ public class DiggerMove : PlayerMoveBase
 		return isDigging;
 	}
 
-	public bool isUserFlyingOfMoving()
+	public bool isUserFlyingOrMoving()
 	{
 		return isFlying || isMoving;
 	}

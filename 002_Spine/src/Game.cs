@@ -130,7 +130,7 @@ public class Game : TORVORO
 	/// <summary>
 	/// Maps a leaderboard type to the player's stored score; returns null for any type not listed.
 	/// </summary>
-	private UM_Score getLongValue(LeaderboardType typeFor)
+	private UM_Score getStoredScore(LeaderboardType typeFor)
 	{
 		switch(typeFor)
 		{
@@ -161,7 +161,7 @@ public class Game : TORVORO
 			return;
 
 		try {
-			UM_Score storedScore = getLongValue(typeFor);
+			UM_Score storedScore = getStoredScore(typeFor);
 			// A null stored score also cancels the submit, so a board with no loaded score never
 			// receives one.
 			if (storedScore == null || storedScore.LongScore > newScore)

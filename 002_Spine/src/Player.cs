@@ -297,7 +297,7 @@ public class Player : MonoBehaviour
 		{
 			return false;
 		}
-		if (playerMove.isUserFlyingOfMoving())
+		if (playerMove.isUserFlyingOrMoving())
 		{
 			return false;
 		}
@@ -493,7 +493,7 @@ public class Player : MonoBehaviour
 		return playerMove.userIsMoving();
 	}
 
-	public bool userIdDigging()
+	public bool userIsDigging()
 	{
 		return playerMove.userIsDigging();
 	}

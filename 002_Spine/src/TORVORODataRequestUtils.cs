@@ -13,7 +13,7 @@ public class TORVORODataRequestUtils {
 
 	public delegate void finishSendingDelegate(string errorMessage);
 
-    public static bool getHtmlFromUrl() {
+    public static bool canReachInternet() {
         try {
             using(var client = new TimeoutWebClient())
 			using(client.OpenRead ("http://www.google.com")) {
@@ -32,7 +32,7 @@ public class TORVORODataRequestUtils {
         TORVOROBaseAbstract.i("Starting checking internet connection (" + TORVOROConst.isInternetConnection + ")");
 			
 		TORVOROConst.isChecking = true;
-		TORVOROConst.isInternetConnection = getHtmlFromUrl();
+		TORVOROConst.isInternetConnection = canReachInternet();
         TORVOROBaseAbstract.i("Internet status - " + TORVOROConst.isInternetConnection);
 		TORVOROConst.isChecking = false;
 	}

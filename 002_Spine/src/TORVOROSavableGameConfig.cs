@@ -132,7 +132,7 @@ public class TORVOROSavableGameConfig : TORVOROSavable
     /// Returns the seconds until the next locked reward from index 1 onward unlocks, or -1 when
     /// none is locked. Index 0 is skipped.
     /// </summary>
-    public long getNeedTimeToNextReview()
+    public long getNeedTimeToNextReward()
     {
         for (int i = 1; i < rewardsListToClaim.Length; i++)
         {

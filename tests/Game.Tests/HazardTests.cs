@@ -178,7 +178,7 @@ public class HazardTests
 		shell.execute("press bottomArrow");
 		Assert.True(GameRun.runUntil(() => player.getPlayerFieldY() == row, 150), "dug to row " + row);
 		shell.execute("release bottomArrow");
-		Assert.True(GameRun.runUntil(() => !player.userIdDigging(), 30));
+		Assert.True(GameRun.runUntil(() => !player.userIsDigging(), 30));
 		Assert.Equal(row, player.getPlayerFieldY());
 	}
 }

@@ -22,7 +22,7 @@ public class SaveTests
 		GameRun.run("press bottomArrow");
 		Assert.True(GameRun.runUntil(() => g.activeMinerals[(int)MineralType.mineralCOAL] == 1, 60));
 		GameRun.run("release bottomArrow");
-		GameRun.runUntil(() => !InGameController.getPlayer().userIdDigging(), 60);
+		GameRun.runUntil(() => !InGameController.getPlayer().userIsDigging(), 60);
 		GameRun.frames(10);
 		g.activeMoney = 4321;
 		Game.diamondsOnSession = 7;

@@ -30,7 +30,7 @@ public class WorldTests
 		Assert.True(Game.config().checkWikiMineralForAndSet(MineralType.mineralCOAL));
 
 		// A full backpack refuses the next coal.
-		GameRun.runUntil(() => !InGameController.getPlayer().userIdDigging(), 60);
+		GameRun.runUntil(() => !InGameController.getPlayer().userIsDigging(), 60);
 		g.activeMinerals[(int)MineralType.mineralClay] = (short)(g.activeMaxMineralsNumber - 1);
 		int below = InGameController.getPlayer().getPlayerFieldY() + 1;
 		g.activeFieldArray[x][below] = (byte)MineralType.mineralCOAL;
@@ -48,7 +48,7 @@ public class WorldTests
 		Assert.False(GameController.get().isAnyTutorialOpened());
 
 		// The digger drives into the dug cell: depth and the deepest row follow.
-		Assert.True(GameRun.runUntil(() => !InGameController.getPlayer().userIdDigging(), 60));
+		Assert.True(GameRun.runUntil(() => !InGameController.getPlayer().userIsDigging(), 60));
 		GameRun.frames(5);
 		Assert.Equal(-below, g.activeHeight);
 		Assert.Equal(below, g.totalHeight);
@@ -83,7 +83,7 @@ public class WorldTests
 		Assert.Equal(life - 60f, g.activeProgressBars[0], 3);
 
 		// At depth 500 the gift dialog shows; its OK adds 10000 money, and it never shows again.
-		GameRun.runUntil(() => !InGameController.getPlayer().userIdDigging(), 60);
+		GameRun.runUntil(() => !InGameController.getPlayer().userIsDigging(), 60);
 		long money = g.activeMoney;
 		g.activeFieldArray[x][501] = (byte)MineralType.mineralField;
 		InGameController.get().teleportPlayerTo(x, 500);

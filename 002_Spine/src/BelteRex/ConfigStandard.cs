@@ -39,7 +39,7 @@ namespace BelteRex
             Utils.Save(this);
         }
 
-        public virtual void loadFromPrefabs()
+        public virtual void loadFromPlayerPrefs()
         {
             // Missing keys give the PlayerPrefs defaults, so before any save sound and music read
             // as off, not as the field defaults.
@@ -51,7 +51,7 @@ namespace BelteRex
             Debug.Log("CONF STATE: "+language+" SOUND "+isSound+" MUSIC "+isMusic);
         }
 
-        public virtual void saveToPrefabs()
+        public virtual void saveToPlayerPrefs()
         {
             PlayerPrefs.SetString("language"    , language);
             PlayerPrefs.SetInt("isSound"        , isSound     ==true?1:0);
